@@ -1,0 +1,42 @@
+using UnityEngine;
+
+/// <summary>
+/// Simple example script of how a chat participant can be attached to HUD display.
+/// </summary>
+
+[AddComponentMenu("NGUI/Examples/Chat Participant")]
+public class ChatParticipant : MonoBehaviour
+{
+	// Use this for initialization
+	void Start ()
+	{
+		// Removes this component when no HUDRoot exists.
+		if (HUDRoot.go == null)
+		{
+			Destroy(this);
+			return;
+		}
+	}
+    public GameObject  BirthIcon(string path, string pSpriteName)
+    {
+        // An existing BuffIcon child is destroyed first so repeated calls leave only one.
+        Transform temhudtran = ToolDispose.GetChild(HUDRoot.go.transform, "BuffIcon");
+        if (temhudtran)
+        {
+            GameObject.Destroy(temhudtran.gameObject);
+        }
+        GameObject icon = Instantiate(Resources.Load(path)) as GameObject;
+        icon.transform.parent = HUDRoot.go.transform;
+        icon.AddComponent<UIFollowTarget>().target = this.transform;
+        icon.transform.localScale = Vector3.one;
+        UISprite sprit = icon.GetComponentInChildren<UISprite>();
+        if (!sprit)
+        {
+            // Returns null when the prefab has no UISprite; the created icon is then left unnamed.
+            return null;
+        }
+        sprit.spriteName = pSpriteName;
+        icon.name = "BuffIcon";
+        return icon;
+    }
+}

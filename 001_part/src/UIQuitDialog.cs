@@ -1,0 +1,20 @@
+using UnityEngine;
+
+/// <summary>
+/// 退出弹出框
+/// </summary>
+public class UIQuitDialog : UIPopup
+{
+    private static EventDelegate.Callback dn;
+
+    public override void OnLoad()
+    {
+        base.OnLoad();
+        UIButton y = transform.Find("Yes").GetComponent<UIButton>();
+        EventDelegate.Add(y.onClick, () =>
+        {
+            // Yes quits the app at once with no further confirmation.
+            Application.Quit();
+        });
+    }
+}
