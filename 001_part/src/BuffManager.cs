@@ -362,7 +362,7 @@ public class BuffManager : ManagerBase
         Sprint.isTransform = false;
         Shield.m_IsShield = false;
         Phantom.isPhantom = false;
-        MagnetBuff.isAttract = false;
+        Magnet.isAttract = false;
         SpeedBuffNum = 0;
     }
     //生成特效

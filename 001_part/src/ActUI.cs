@@ -1,0 +1,16 @@
+using UnityEngine;
+
+/// <summary>
+/// One step of a tutorial story: the widget to point at, the arrow and the text.
+/// </summary>
+public class ActUI
+{
+    public string path;
+    public int arrowDir;
+    public Vector2 offset;
+    public string msg;
+    public bool isClickedOnce;
+    public bool isClickEnable;
+    public int storyId;
+    public int actionIndex;
+}

@@ -1,0 +1,16 @@
+using UnityEngine;
+
+/// <summary>
+/// A row of Data/ChapterLevel.csv: a level of the chapter screen, in play order. IsRace is false for
+/// a story level (played without the settlement).
+/// </summary>
+public class ChapterLevel
+{
+    public int ID;
+    public int Chapter;
+    public string Seq;
+    public string RaceImg;
+    public string Goal;
+    public string SuggestSpeed;
+    public bool IsRace;
+}

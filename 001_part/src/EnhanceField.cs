@@ -1,0 +1,9 @@
+using UnityEngine;
+
+/// <summary>
+/// The values of one enhancement of a girl level.
+/// </summary>
+public class EnhanceField
+{
+    public float[] values;
+}

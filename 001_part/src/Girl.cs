@@ -1,0 +1,13 @@
+using UnityEngine;
+
+/// <summary>
+/// A row of Data/Girl.csv: a companion girl.
+/// </summary>
+public class Girl
+{
+    public int ID;
+    public string Name;
+    public string Description;
+    public int GirlHead;
+    public bool IsShow;
+}

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+/// <summary>
+/// An owned car: its level.
+/// </summary>
+public class Own
+{
+    public int lv = 1;
+}

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+/// <summary>
+/// An owned girl: her level.
+/// </summary>
+public class OwnGirl
+{
+    public int lv = 1;
+}

@@ -1,0 +1,82 @@
+// Stand-in for UnityEngine (Unity's engine API): Time, Screen, Application, Debug, Input, KeyCode and the attributes scripts use.
+using System;
+using System.Collections.Generic;
+
+namespace UnityEngine;
+
+// Advanced by Engine.Tick.
+public static class Time
+{
+    internal static double timeD;
+    public static float time => (float)timeD;
+    public static float deltaTime { get; private set; }
+    public static float unscaledDeltaTime { get; private set; }
+    public static float timeScale { get; set; } = 1f;
+    public static int frameCount { get; private set; }
+
+    internal static void Advance(float dt)
+    {
+        frameCount++;
+        unscaledDeltaTime = dt;
+        deltaTime = dt * timeScale;
+        timeD += deltaTime;
+    }
+}
+
+public static class Screen
+{
+    public static int width => 1280;
+    public static int height => 720;
+}
+
+// Quit and LoadLevel are only recorded.
+public static class Application
+{
+    public static bool quitRequested;
+    public static string loadedLevelName { get; private set; } = "";
+    public static void Quit() => quitRequested = true;
+    public static void LoadLevel(string name) => loadedLevelName = name;
+}
+
+// To standard error.
+public static class Debug
+{
+    public static void Log(object message) => Console.Error.WriteLine(message);
+    public static void LogWarning(object message) => Log("Warning: " + message);
+    public static void LogError(object message) => Log("Error: " + message);
+    internal static void LogException(Exception e) => Log("Exception: " + e);
+}
+
+public enum KeyCode
+{
+    None = 0, Backspace = 8, Tab = 9, Return = 13, Escape = 27, Space = 32,
+    Alpha0 = 48, Alpha1, Alpha2, Alpha3, Alpha4, Alpha5, Alpha6, Alpha7, Alpha8, Alpha9,
+    A = 97, B, C, D, E, F, G, H, I, J, K, L, M, N, O, P, Q, R, S, T, U, V, W, X, Y, Z,
+    Delete = 127, UpArrow = 273, DownArrow, RightArrow, LeftArrow, Mouse0 = 323, Mouse1, Mouse2
+}
+
+// What the host pressed before a Tick is down during it.
+public static class Input
+{
+    static HashSet<KeyCode> pending = new(), down = new();
+    internal static void Press(KeyCode key) => pending.Add(key);
+    internal static void BeginFrame() { down = pending; pending = new(); }
+    internal static void EndFrame() => down = new();
+    public static bool GetKeyDown(KeyCode key) => down.Contains(key);
+    public static bool GetMouseButtonDown(int button) => down.Contains(KeyCode.Mouse0 + button);
+}
+
+[AttributeUsage(AttributeTargets.Field)]
+public sealed class SerializeField : Attribute { }
+
+[AttributeUsage(AttributeTargets.Field)]
+public sealed class HideInInspector : Attribute { }
+
+[AttributeUsage(AttributeTargets.Class, AllowMultiple = true)]
+public sealed class RequireComponent(Type requiredComponent) : Attribute
+{
+    internal readonly Type type = requiredComponent;
+}
+
+[AttributeUsage(AttributeTargets.Class)]
+public sealed class AddComponentMenu(string menuName) : Attribute { }

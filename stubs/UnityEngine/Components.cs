@@ -1,0 +1,169 @@
+// Stand-in for UnityEngine (Unity's engine API): built-in components: Camera, renderers and materials, colliders, Animator, ParticleSystem, audio.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+
+namespace UnityEngine;
+
+// Projects through its transform, field of view (or orthographic size) and the 1280x720 screen.
+public class Camera : Behaviour
+{
+    public float fieldOfView = 60f, orthographicSize = 5f;
+    public bool orthographic;
+
+    public static Camera main => Engine.behaviours.OfType<Camera>().FirstOrDefault(c => !c.destroyed && c.enabled && c.go.Live && c.go.tag == "MainCamera");
+
+    float HalfHeight(float distance) => orthographic ? orthographicSize : distance * MathF.Tan(fieldOfView * Mathf.Deg2Rad / 2f);
+    const float Aspect = 1280f / 720f;
+
+    public Vector3 ScreenToWorldPoint(Vector3 p)
+    {
+        float h = HalfHeight(p.z);
+        Vector3 local = new((p.x / Screen.width * 2f - 1f) * (h * Aspect), (p.y / Screen.height * 2f - 1f) * h, p.z);
+        return transform.position + transform.rotation * local;
+    }
+
+    public Vector3 WorldToScreenPoint(Vector3 p)
+    {
+        Vector3 local = Quaternion.Inverse(transform.rotation) * (p - transform.position);
+        float h = HalfHeight(local.z);
+        if (Math.Abs(h) < 1e-12f) return new(Screen.width / 2f, Screen.height / 2f, local.z);
+        return new((local.x / (h * Aspect) + 1f) / 2f * Screen.width, (local.y / h + 1f) / 2f * Screen.height, local.z);
+    }
+}
+
+// One object per name.
+public sealed class Shader : Object
+{
+    static readonly Dictionary<string, Shader> shaders = new();
+    public static Shader Find(string name) => shaders.TryGetValue(name, out Shader s) ? s : shaders[name] = new Shader { name = name };
+}
+
+public class Material : Object
+{
+    public Material(Shader shader) => this.shader = shader;
+
+    public Material(Material source)
+    {
+        shader = source.shader;
+        name = source.name;
+    }
+
+    public Shader shader { get; set; }
+}
+
+public class MeshFilter : Component { }
+
+// `material` gives this renderer's own copy.
+public class Renderer : Component
+{
+    public bool enabled = true;
+    [SerializeField] Material[] m_Materials = new Material[0];
+    bool owned;
+
+    public Material sharedMaterial
+    {
+        get => m_Materials.FirstOrDefault();
+        set
+        {
+            m_Materials = m_Materials.Skip(1).Prepend(value).ToArray();
+            owned = false;
+        }
+    }
+
+    public Material material { get => materials.FirstOrDefault(); set => sharedMaterial = value; }
+
+    public Material[] materials
+    {
+        get
+        {
+            if (!owned) m_Materials = m_Materials.Select(m => m == null ? null : new Material(m) { name = m.name + " (Instance)" }).ToArray();
+            owned = true;
+            return (Material[])m_Materials.Clone();
+        }
+    }
+}
+
+public class MeshRenderer : Renderer { }
+
+public class SkinnedMeshRenderer : Renderer { }
+
+public class Collider : Component
+{
+    public bool enabled = true, isTrigger;
+}
+
+public class BoxCollider : Collider
+{
+    public Vector3 center, size = Vector3.one;
+}
+
+// Clips last 1 s.
+public struct AnimatorStateInfo
+{
+    public float normalizedTime;
+}
+
+// A changed int parameter starts a new state; its time grows with deltaTime * speed.
+public class Animator : Behaviour
+{
+    readonly Dictionary<string, int> parameters = new();
+    public float speed = 1f;
+    float time;
+
+    public void SetInteger(string name, int value)
+    {
+        if (parameters.TryGetValue(name, out int old) ? old != value : value != 0) time = 0;
+        parameters[name] = value;
+    }
+
+    public int GetInteger(string name) => parameters.GetValueOrDefault(name);
+    public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex) => new() { normalizedTime = time };
+    public bool IsInTransition(int layerIndex) => false;
+    internal override void Advance(float deltaTime) => time += deltaTime * speed;
+}
+
+public class ParticleSystem : Component
+{
+    public bool isPlaying { get; private set; }
+
+    public void Play(bool withChildren = true)
+    {
+        foreach (ParticleSystem ps in withChildren ? go.GetComponentsInChildren<ParticleSystem>(true) : new[] { this }) ps.isPlaying = true;
+    }
+}
+
+// Plays until stopped, or until the clip's length has passed when not looping.
+public class AudioSource : Behaviour
+{
+    public AudioClip clip;
+    [SerializeField] float m_Volume = 1f;
+    public bool loop;
+    public float volume { get => m_Volume; set => m_Volume = Mathf.Clamp01(value); }
+    public bool isPlaying { get; private set; }
+    public float time { get; set; }
+
+    public void Play()
+    {
+        isPlaying = clip != null;
+        time = 0f;
+    }
+
+    public void Stop()
+    {
+        isPlaying = false;
+        time = 0f;
+    }
+
+    internal override void Advance(float deltaTime)
+    {
+        if (!isPlaying) return;
+        time += deltaTime;
+        if (!loop && (clip == null || time >= clip.length)) isPlaying = false;
+    }
+}
+
+public class AudioListener : Behaviour
+{
+    public static float volume { get; set; } = 1f;
+}

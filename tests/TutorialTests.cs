@@ -1,0 +1,100 @@
+using System.Collections.Generic;
+using System.Reflection;
+using UnityEngine;
+using Xunit;
+
+/// <summary>Tutorial stories, options, and the smaller parts.</summary>
+public class TutorialTests
+{
+    const string Arrow = "Tutorial/ArrowHint/Arrow", Tip = "UITip/Label";
+
+    static bool Enabled(string path)
+    {
+        return Play.Find(path).GetComponent<Collider>().enabled;
+    }
+
+    [Fact]
+    public void MainStoryPointsWaitsForTapThenClickAndStaysDone()
+    {
+        Play.Home();
+        ((HashSet<int>)typeof(StoryManager).GetField("done", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null)).Clear();
+        UIChange.instance.JumpTo("Store");
+        UIChange.instance.JumpTo("Main");
+        Play.Wait(0.1f);
+        Assert.Equal("Store", Tutorial.instance.aHint.widget.name);
+        Assert.Equal("欢迎来到车库!\n点击任意处继续。", Play.Text(Tip));
+        Assert.False(Enabled("UIMain/Girl"));
+        Host.Run("tap");
+        Assert.Equal("点击商城购买道具。", Play.Text(Tip));
+        Host.Run("tap");
+        Assert.NotNull(Play.Find(Tip));
+        Play.Click("UIMain/Store");
+        Assert.NotNull(Play.Find("UIStore"));
+        Play.Click("UITop/Normal/Btn_Back");
+        Assert.Null(Play.Find(Arrow));
+        Assert.True(Enabled("UIMain/Girl"));
+        Assert.True(Enabled("UITop/Main/Btn_Settings"));
+    }
+
+    [Fact]
+    public void BackStepHidesSkipsEnablesAndOnlyItsStoryEnds()
+    {
+        Play.Home();
+        Dictionary<int, StoryStep> rows = CsvTable<StoryStep>.GetTable();
+        rows[901] = new StoryStep { StoryId = 90, UI = "UICarPurchase", Path = "@back", ClickEnable = true, Hide = "Nope;Sell/Lv", Enable = "GoToCarUpgrade" };
+        Transform buy = UIManager.GetUI<UICarPurchase>().transform;
+        GameObject lv = buy.Find("Sell/Lv").gameObject;
+        UIButton upgrade = buy.Find("GoToCarUpgrade").GetComponent<UIButton>();
+        upgrade.enabled = false;
+        Play.Click("UIMain/CarPurchase");
+        rows.Remove(901);
+        Assert.Equal("Btn_Back", Tutorial.instance.aHint.widget.name);
+        Assert.False(lv.activeSelf);
+        Assert.True(upgrade.enabled);
+        Tutorial.instance.OnFinished(1);
+        Assert.False(upgrade.collider.enabled);
+        Play.Click("UITop/Normal/Btn_Back");
+        lv.SetActive(true);
+        Assert.Null(Play.Find(Arrow));
+        Assert.True(upgrade.collider.enabled);
+        Assert.True(Enabled("UITop/Main/Btn_Settings"));
+    }
+
+    [Fact]
+    public void OptionsSpawnIntoTableAndClickReportsChoice()
+    {
+        Play.Home();
+        UIManager.Instance.LoadUI("UIOption", true);
+        Play.Wait(0.1f);
+        int chosen = 0;
+        UIManager.GetUIObject("UIOption").GetComponent<UIOption>().onClick += c => chosen = c;
+        Assert.Equal(3, Play.Find("UIOption/Table").transform.childCount);
+        Assert.Equal("kill the enemey", Play.Text("UIOption/Table/Option1"));
+        Play.Click("UIOption/Table/Option1");
+        Assert.Equal(2, chosen);
+        UIManager.GetUIObject("UIOption").SetActive(false);
+    }
+
+    [Fact]
+    public void PreloadModelPathFlipInAndDescriptionPart()
+    {
+        Play.Home();
+        Assert.NotNull(GameObject.Find("UI Root").transform.Find("UICarPurchase"));
+        Assert.Null(Play.Find("UICarPurchase"));
+        Assert.Equal("Model/Car101", ModelManager.GetAssetPath(101));
+        SellCarDescriptionPart part = Object.Instantiate(Resources.Load<GameObject>("UI/SellCarDescriptionPart")).GetComponent<SellCarDescriptionPart>();
+        part.flipIn.direction = Vector3.right;
+        Play.Wait(0.02f);
+        part.FlipShow("car_104");
+        Assert.Equal("car_104", part.sprite.spriteName);
+        Transform img = part.sprite.transform;
+        part.flipIn.Play();
+        Play.Wait(1.1f);
+        Assert.Equal(5f, img.position.x, 3);
+        part.flipIn.Play();
+        Assert.Equal(0f, img.position.x, 3);
+        part.SetVisible(false);
+        Assert.False(part.gameObject.activeSelf);
+        Object.Destroy(part.gameObject);
+    }
+}
