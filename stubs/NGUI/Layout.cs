@@ -2,14 +2,9 @@
 using System.Collections.Generic;
 using UnityEngine;
 
-/// <summary>Places its children in cells, maxPerLine to a line (0: one line), at Start and when repositionNow is set.</summary>
-public class UIGrid : MonoBehaviour
+/// <summary>Lays out its children at Start and when repositionNow is set.</summary>
+public abstract class UIWidgetContainer : MonoBehaviour
 {
-    public enum Arrangement { Horizontal, Vertical }
-
-    public Arrangement arrangement = Arrangement.Horizontal;
-    public float cellWidth = 200f, cellHeight = 200f;
-    public int maxPerLine;
     public bool hideInactive = true, repositionNow;
 
     void Start() => Reposition();
@@ -22,7 +17,19 @@ public class UIGrid : MonoBehaviour
         }
     }
 
-    void Reposition()
+    protected abstract void Reposition();
+}
+
+/// <summary>Places its children in cells, maxPerLine to a line (0: one line), at Start and when repositionNow is set.</summary>
+public class UIGrid : UIWidgetContainer
+{
+    public enum Arrangement { Horizontal, Vertical }
+
+    public Arrangement arrangement = Arrangement.Horizontal;
+    public float cellWidth = 200f, cellHeight = 200f;
+    public int maxPerLine;
+
+    protected override void Reposition()
     {
         repositionNow = false;
         List<Transform> list = NGUITools.Children(transform, hideInactive);
@@ -39,23 +46,12 @@ public class UIGrid : MonoBehaviour
 }
 
 /// <summary>Stacks its children in columns, cells sized by their widgets plus padding, at Start and when repositionNow is set.</summary>
-public class UITable : MonoBehaviour
+public class UITable : UIWidgetContainer
 {
     public int columns = 1;
     public Vector2 padding;
-    public bool hideInactive = true, repositionNow;
 
-    void Start() => Reposition();
-
-    void Update()
-    {
-        if (repositionNow)
-        {
-            Reposition();
-        }
-    }
-
-    void Reposition()
+    protected override void Reposition()
     {
         repositionNow = false;
         List<Transform> list = NGUITools.Children(transform, hideInactive);
