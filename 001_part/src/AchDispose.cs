@@ -1,8 +1,5 @@
-using UnityEngine;
-
 /// <summary>
-/// The player's achievements as counts kept with the save: how many are finished, and how many of
-/// those still wait for their reward; ShowAchUI opens the achievement screen while one waits.
+/// Achievement counts: finished, and finished but not yet rewarded.
 /// </summary>
 public class AchDispose
 {
@@ -16,7 +13,7 @@ public class AchDispose
 
     public static int GetRewardAchCount()
     {
-        return Mathf.Max(0, finished - rewarded);
+        return finished - rewarded;
     }
 
     public static void ShowAchUI()

@@ -1,7 +1,5 @@
-using UnityEngine;
-
 /// <summary>
-/// The achievement screen: the number of achievements finished and of rewards waiting; Close hides it.
+/// The achievement screen: finished and waiting counts; Close hides it.
 /// </summary>
 public class AchUIMgr : UIBase
 {

@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// One step of a tutorial story: the widget to point at, the arrow and the text.
+/// One tutorial step: the widget to point at, the arrow and the text.
 /// </summary>
 public class ActUI
 {

@@ -1,7 +1,5 @@
-using UnityEngine;
-
 /// <summary>
-/// One step of a CgAnim: the clip, when it starts (ms) and its speed.
+/// One step of a CgAnim: the clip, its start (ms) and speed.
 /// </summary>
 public class AniData
 {

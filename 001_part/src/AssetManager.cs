@@ -1,8 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// Loads assets from Resources: at once (LoadRightNow) or handed to a callback on a later frame
-/// (LoadAsync), as the game's asset loading did.
+/// Loads assets from Resources, at once or on a later frame.
 /// </summary>
 public class AssetManager
 {
@@ -13,20 +12,11 @@ public class AssetManager
         {
             ToolLog.LogError(LogUser.All, "asset not found: ", path);
         }
-        return new AssetResout(path, asset);
+        return new AssetResout(asset);
     }
 
     public static void LoadAsync(object owner, string path, AssetLoadCallback callback, int group = -1, params object[] args)
     {
-        TimeManager.AddTimeBack(delegate(object[] unused)
-        {
-            Object unityOwner = owner as Object;
-            bool ownerGone = !ReferenceEquals(unityOwner, null) && unityOwner == null;
-            if (ownerGone || callback == null)
-            {
-                return;
-            }
-            callback(LoadRightNow(path, group), args);
-        }, 0f, 1);
+        TimeManager.AddTimeBack(delegate { callback(LoadRightNow(path, group), args); }, 0f, 1);
     }
 }

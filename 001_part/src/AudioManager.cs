@@ -2,40 +2,27 @@ using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
-/// Plays the game's sounds by id: the clip Resources "Audio/&lt;id&gt;" through an AudioSource of its
-/// own on a hidden object, so sounds of different ids play together; StopAll stops them all.
+/// Plays the clip Resources "Audio/&lt;id&gt;" on an AudioSource of its own per id.
 /// </summary>
 public class AudioManager
 {
-    private static AudioManager mInstance;
+    public static AudioManager Instance = new AudioManager();
+
     private GameObject holder;
     private readonly Dictionary<int, AudioSource> sources = new Dictionary<int, AudioSource>();
-
-    public static AudioManager Instance
-    {
-        get
-        {
-            if (mInstance == null)
-            {
-                mInstance = new AudioManager();
-            }
-            return mInstance;
-        }
-    }
 
     public void PlayAudio(int id)
     {
         AudioSource source;
-        if (!sources.TryGetValue(id, out source) || source == null)
+        if (!sources.TryGetValue(id, out source))
         {
-            AudioClip clip = Resources.Load<AudioClip>("Audio/" + id);
-            if (clip == null)
+            if (holder == null)
             {
-                ToolLog.LogError(LogUser.All, "no audio clip ", id);
-                return;
+                holder = new GameObject("AudioManager");
+                Object.DontDestroyOnLoad(holder);
             }
-            source = Holder().AddComponent<AudioSource>();
-            source.clip = clip;
+            source = holder.AddComponent<AudioSource>();
+            source.clip = Resources.Load<AudioClip>("Audio/" + id);
             sources[id] = source;
         }
         source.Stop();
@@ -46,20 +33,7 @@ public class AudioManager
     {
         foreach (AudioSource source in sources.Values)
         {
-            if (source != null)
-            {
-                source.Stop();
-            }
+            source.Stop();
         }
-    }
-
-    private GameObject Holder()
-    {
-        if (holder == null)
-        {
-            holder = new GameObject("AudioManager");
-            Object.DontDestroyOnLoad(holder);
-        }
-        return holder;
     }
 }

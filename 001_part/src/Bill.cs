@@ -1,28 +1,16 @@
 using System;
-using UnityEngine;
 
 /// <summary>
-/// Pays a price: coins or diamonds from the pack, RMB through the billing service with the
-/// BillingCode row's code; then calls success with the args, or fail.
+/// Pays a price: coins or diamonds from the pack, RMB through Pay; then success(args) or fail().
 /// </summary>
 public class Bill
 {
-    private static Bill mInstance;
-
-    public static Bill instance
-    {
-        get
-        {
-            if (mInstance == null)
-            {
-                mInstance = new Bill();
-            }
-            return mInstance;
-        }
-    }
+    public static Bill instance = new Bill();
 
     private Action<int[]> mSuccess;
+    public Action fail;
 
+    // A new payer's success drops an earlier payer's fail.
     public Action<int[]> success
     {
         get { return mSuccess; }
@@ -33,58 +21,28 @@ public class Bill
         }
     }
 
-    public Action fail;
-
     public void Begin(MoneyType type, int cost, int billID, bool isPause = false, params int[] args)
     {
-        // The handlers of the payer at the start get the answer.
         Action<int[]> onSuccess = mSuccess;
         Action onFail = fail;
-        if (args == null)
+        PayCallback answer = delegate(bool paid, object[] payArgs)
         {
-            args = new int[0];
-        }
-
-        switch (type)
-        {
-            case MoneyType.Coin:
-            case MoneyType.Diamond:
-                {
-                    bool succ;
-                    Save.GetPackData().Cost(type, cost, out succ);
-                    Answer(succ, args, onSuccess, onFail);
-                }
-                break;
-            case MoneyType.RMB:
-                {
-                    BillingCode code = CsvTable<BillingCode>.GetRow(billID);
-                    if (code == null)
-                    {
-                        Debug.LogError("Bill: no billing code " + billID);
-                        Answer(false, args, onSuccess, onFail);
-                        return;
-                    }
-                    Pay.TryPay(isPause, (paid, payArgs) => Answer(paid, args, onSuccess, onFail), new object[] { code.CODE });
-                }
-                break;
-            default:
-                Answer(false, args, onSuccess, onFail);
-                break;
-        }
-    }
-
-    private static void Answer(bool paid, int[] args, Action<int[]> onSuccess, Action onFail)
-    {
-        if (paid)
-        {
-            if (onSuccess != null)
+            if (paid && onSuccess != null)
             {
                 onSuccess(args);
             }
-        }
-        else if (onFail != null)
+            else if (!paid && onFail != null)
+            {
+                onFail();
+            }
+        };
+        if (type == MoneyType.RMB)
         {
-            onFail();
+            Pay.TryPay(isPause, answer, new object[] { CsvTable<BillingCode>.GetRow(billID).CODE });
+            return;
         }
+        bool succ;
+        Save.GetPackData().Cost(type, cost, out succ);
+        answer(succ);
     }
 }

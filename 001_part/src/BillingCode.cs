@@ -1,11 +1,7 @@
-using UnityEngine;
-
 /// <summary>
-/// A row of Data/BillingCode.csv: the billing service's code of an RMB purchase.
+/// A row of Data/BillingCode.csv: the billing service's code.
 /// </summary>
 public class BillingCode
 {
-    public int ID;
-    public string Name;
     public string CODE;
 }

@@ -1,13 +1,8 @@
-using UnityEngine;
-
 /// <summary>
-/// A row of Data/Buff.csv: how long a buff lasts, how it relates to the buffs already running, what
-/// it changes (attribute ids with their values) and the effect shown while it runs.
+/// A row of Data/Buff.csv.
 /// </summary>
 public class Buff
 {
-    public int ID;
-    public string Name;
     public float BuffTime;
     public int AddType;
     public int AddCount;

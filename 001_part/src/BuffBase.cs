@@ -2,17 +2,11 @@ using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
-/// A running buff made from its Buff row: the attributes it changes (summed into BuffInfo), the
-/// special effects it starts (101 sprint, 109 phantom, 110 shield, 111 magnet), its effect on the
-/// car, the speed effect, and a BuffTimer object that ends it when its time is up.
+/// A running buff from its Buff row: attributes summed into BuffInfo, special buffs (101 sprint,
+/// 109 phantom, 110 shield, 111 magnet), its effect, the speed effect and a BuffTimer.
 /// </summary>
 public class BuffBase
 {
-    private const int SprintAttribute = 101;
-    private const int PhantomAttribute = 109;
-    private const int ShieldAttribute = 110;
-    private const int MagnetAttribute = 111;
-
     public int BuffId;
     public GameObject BuffTimerObj;
     public GameObject EffectObj;
@@ -23,48 +17,25 @@ public class BuffBase
     private float time;
     private int effectId;
     private readonly List<SpBuff> spBuffs = new List<SpBuff>();
-    private bool started;
-    private bool ended;
-    private bool countsAsSpeed;
+    private bool isSpeed;
 
     public static BuffBase CreateBuff(int buffId, float time)
     {
         Buff row = CsvTable<Buff>.GetRow(buffId);
-        if (row == null)
-        {
-            ToolLog.LogError(LogUser.All, "no buff ", buffId);
-            return null;
-        }
         BuffBase buff = new BuffBase();
         buff.BuffId = buffId;
         buff.time = time;
         buff.effectId = row.EffectID;
-        int[] ids = row.AttributeIds ?? new int[0];
-        float[] values = row.AttributeValues ?? new float[0];
-        for (int i = 0; i < ids.Length; i++)
-        {
-            buff.AttributeId.Add(ids[i]);
-            buff.AttributeData.Add(i < values.Length ? values[i] : 0f);
-        }
+        buff.AttributeId.AddRange(row.AttributeIds);
+        buff.AttributeData.AddRange(row.AttributeValues);
         buff.SetBuffInfo();
         return buff;
     }
 
     public void SetBuffInfo()
     {
-        if (BuffInfo == null)
-        {
-            BuffInfo = new BuffInfo();
-        }
-        BuffInfo.MaxSpeed = 0f;
-        BuffInfo.PerMaxSpeed = 0f;
-        BuffInfo.Accelerate = 0f;
-        BuffInfo.PerAccelerate = 0f;
-        BuffInfo.TurnSpeed = 0f;
-        BuffInfo.PerTurnSpeed = 0f;
-        BuffInfo.Impact = 0f;
-        BuffInfo.PerImpact = 0f;
-        for (int i = 0; i < AttributeId.Count && i < AttributeData.Count; i++)
+        BuffInfo = new BuffInfo();
+        for (int i = 0; i < AttributeId.Count; i++)
         {
             float value = AttributeData[i];
             switch (AttributeId[i])
@@ -84,18 +55,11 @@ public class BuffBase
     public void BuffTimeStart()
     {
         BuffTimerObj = new GameObject("BuffTimer" + BuffId);
-        BuffTimer timer = BuffTimerObj.AddComponent<BuffTimer>();
-        timer.mbuffTime = time;
-        timer.StartCount(this, time);
+        BuffTimerObj.AddComponent<BuffTimer>().StartCount(this, time);
     }
 
     public void BuffEventStart()
     {
-        if (started || ended)
-        {
-            return;
-        }
-        started = true;
         for (int i = 0; i < AttributeId.Count; i++)
         {
             SpBuff sp = MakeSpBuff(AttributeId[i]);
@@ -104,105 +68,53 @@ public class BuffBase
                 spBuffs.Add(sp);
                 sp.SpBuffStart();
             }
+            // Sprint or a raised max speed shows the speed effect.
+            isSpeed |= AttributeId[i] == 101 || (AttributeId[i] == 1 || AttributeId[i] == 2) && AttributeData[i] > 0f;
         }
-        if (effectId != 0)
+        Effect effect = CsvTable<Effect>.GetRow(effectId);
+        if (effect != null)
         {
-            Effect effect = CsvTable<Effect>.GetRow(effectId);
-            if (effect != null)
-            {
-                EffectObj = AssetManager.LoadRightNow(effect.AssetPath, -1).CreateGameObject();
-                if (EffectObj != null)
-                {
-                    Transform t = EffectObj.transform;
-                    t.parent = PlayerManager.GetPlayer().CarBody.transform;
-                    t.localPosition = Vector3.zero;
-                    t.localRotation = Quaternion.identity;
-                    t.localScale = Vector3.one;
-                }
-            }
+            EffectObj = AssetManager.LoadRightNow(effect.AssetPath, -1).CreateGameObject();
+            EffectObj.transform.parent = PlayerManager.GetPlayer().CarBody.transform;
+            EffectObj.transform.localPosition = Vector3.zero;
+            EffectObj.transform.localRotation = Quaternion.identity;
         }
-        countsAsSpeed = AddsSpeed();
-        if (countsAsSpeed)
+        if (isSpeed)
         {
             BuffManager.SpeedBuffNum++;
-            if (BuffManager.SpeedFxObj != null)
-            {
-                BuffManager.SpeedFxObj.SetActive(true);
-            }
+            BuffManager.SpeedFxObj.SetActive(true);
         }
     }
 
     public void BuffEnd()
     {
-        if (ended)
+        foreach (SpBuff sp in spBuffs)
         {
-            RemoveFromLists();
-            return;
-        }
-        ended = true;
-        for (int i = 0; i < spBuffs.Count; i++)
-        {
-            spBuffs[i].SpBuffEnd();
+            sp.SpBuffEnd();
         }
         spBuffs.Clear();
-        if (EffectObj != null)
+        Object.Destroy(EffectObj);
+        Object.Destroy(BuffTimerObj);
+        if (isSpeed)
         {
-            Object.Destroy(EffectObj);
-        }
-        if (BuffTimerObj != null)
-        {
-            Object.Destroy(BuffTimerObj);
-        }
-        if (countsAsSpeed)
-        {
-            countsAsSpeed = false;
-            BuffManager.SpeedBuffNum = Mathf.Max(0, BuffManager.SpeedBuffNum - 1);
-            if (BuffManager.SpeedBuffNum == 0 && BuffManager.SpeedFxObj != null)
+            isSpeed = false;
+            if (--BuffManager.SpeedBuffNum <= 0)
             {
                 BuffManager.SpeedFxObj.SetActive(false);
             }
         }
-        RemoveFromLists();
-    }
-
-    private void RemoveFromLists()
-    {
-        int index = BuffManager.MyBuffList.IndexOf(this);
-        if (index >= 0)
-        {
-            BuffManager.MyBuffList.RemoveAt(index);
-            if (index < BuffManager.MyBuffInfoList.Count && BuffManager.MyBuffInfoList[index] == BuffInfo)
-            {
-                BuffManager.MyBuffInfoList.RemoveAt(index);
-            }
-            else
-            {
-                BuffManager.MyBuffInfoList.Remove(BuffInfo);
-            }
-        }
-    }
-
-    private bool AddsSpeed()
-    {
-        for (int i = 0; i < AttributeId.Count && i < AttributeData.Count; i++)
-        {
-            int id = AttributeId[i];
-            if (id == SprintAttribute || (id == 1 || id == 2) && AttributeData[i] > 0f)
-            {
-                return true;
-            }
-        }
-        return false;
+        BuffManager.MyBuffList.Remove(this);
+        BuffManager.MyBuffInfoList.Remove(BuffInfo);
     }
 
     private SpBuff MakeSpBuff(int attribute)
     {
         switch (attribute)
         {
-            case SprintAttribute: return new Sprint(time);
-            case PhantomAttribute: return new Phantom();
-            case ShieldAttribute: return new Shield();
-            case MagnetAttribute: return new Magnet();
+            case 101: return new Sprint(time);
+            case 109: return new Phantom();
+            case 110: return new Shield();
+            case 111: return new Magnet();
         }
         return null;
     }

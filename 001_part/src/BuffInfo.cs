@@ -1,5 +1,3 @@
-using UnityEngine;
-
 /// <summary>
 /// What a buff adds to the car: flat values and percentages.
 /// </summary>

@@ -1,11 +1,8 @@
-using UnityEngine;
-
 /// <summary>
-/// A row of Data/Car.csv: one car of the showroom, its price and unlock condition.
+/// A row of Data/Car.csv: a car, its price and unlock condition (a level to pass).
 /// </summary>
 public class Car
 {
-    public int ID;
     public string Name;
     public string Description;
     public string Type;

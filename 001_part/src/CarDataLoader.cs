@@ -1,27 +1,13 @@
 using System;
 using System.Collections.Generic;
-using UnityEngine;
 
 /// <summary>
-/// Reads the cars (Data/Car.csv) and their properties per level (Data/CarLevelData.csv). Serializable
-/// and built with no argument, as CarSwitch holds one in a serialized field.
+/// The cars and their properties per level; serializable, as CarSwitch holds one in a field.
 /// </summary>
 [Serializable]
 public class CarDataLoader
 {
-    private static CarDataLoader mInstance;
-
-    public static CarDataLoader instance
-    {
-        get
-        {
-            if (mInstance == null)
-            {
-                mInstance = new CarDataLoader();
-            }
-            return mInstance;
-        }
-    }
+    public static CarDataLoader instance = new CarDataLoader();
 
     public Dictionary<int, Car> table
     {
@@ -35,22 +21,11 @@ public class CarDataLoader
 
     public CarLevelData GetCarLevelData(int carID, int lv)
     {
-        int max = GetMaxLevel(carID);
-        if (max <= 0)
-        {
-            return null;
-        }
-        lv = Mathf.Clamp(lv, 1, max);
         return CsvTable<CarLevelData>.GetRow(carID * 100 + lv);
     }
 
     public int GetMaxLevel(int carID)
     {
-        Car car = GetTable(carID);
-        if (car == null || car.Enhances == null)
-        {
-            return 0;
-        }
-        return car.Enhances.Length;
+        return GetTable(carID).Enhances.Length;
     }
 }

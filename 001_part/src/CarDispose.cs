@@ -1,29 +1,15 @@
 using UnityEngine;
 
-/// <summary>
-/// Treatments of car models.
-/// </summary>
 public class CarDispose
 {
-    private const string FlashShader = "Custom/CarFlash";
-
     public static void ToFlashShader(Transform model)
     {
-        if (model == null)
+        Shader flash = Shader.Find("Custom/CarFlash");
+        foreach (Renderer renderer in model.GetComponentsInChildren<Renderer>(true))
         {
-            return;
-        }
-        Shader flash = Shader.Find(FlashShader);
-        Renderer[] renderers = model.GetComponentsInChildren<Renderer>(true);
-        for (int i = 0; i < renderers.Length; i++)
-        {
-            Material[] materials = renderers[i].materials;
-            for (int j = 0; j < materials.Length; j++)
+            foreach (Material material in renderer.materials)
             {
-                if (materials[j] != null)
-                {
-                    materials[j].shader = flash;
-                }
+                material.shader = flash;
             }
         }
     }

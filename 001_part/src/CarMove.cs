@@ -1,8 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// The moving of a car on the track. The race that drives it is not part of this code; BuffObject
-/// only holds a reference of this type.
+/// A car moving on the track; the race that drives it is not in this code.
 /// </summary>
 public class CarMove : MonoBehaviour
 {

@@ -1,22 +1,17 @@
 using System.Collections.Generic;
-using UnityEngine;
 
 /// <summary>
-/// The player's cars: the owned ones with their levels, the selected one and the unlocked ones. A new
-/// player owns car 1 at level 1, selected.
+/// The player's cars: owned ones with their levels, the selected one, the unlocked ones.
 /// </summary>
 public class CarSave : SaveBase
 {
-    private const int FirstCar = 1;
-
-    public int selected;
+    public int selected = 1;
     public CarUnlock unlock = new CarUnlock();
     private readonly Dictionary<int, Own> owned = new Dictionary<int, Own>();
 
     public CarSave()
     {
-        Own(FirstCar);
-        selected = FirstCar;
+        Own(selected);
     }
 
     public void Own(int carID)

@@ -1,19 +1,19 @@
 using UnityEngine;
 
 /// <summary>
-/// Turns the shown car slowly about its up axis while enabled.
+/// Turns the shown car about its up axis while enabled.
 /// </summary>
 public class CarShow : MonoBehaviour
 {
+    private const float Speed = 20f;
+
     public Transform car;
-    [SerializeField]
-    private float speed = 20f;
 
     void Update()
     {
         if (car != null)
         {
-            car.Rotate(Vector3.up * speed * Time.deltaTime, Space.World);
+            car.Rotate(Vector3.up * Speed * Time.deltaTime, Space.World);
         }
     }
 }

@@ -1,28 +1,15 @@
-using UnityEngine;
-
 /// <summary>
-/// Unlock conditions of cars, from the Car rows: a car with an UnlockLevel needs that level passed
-/// (recorded in CarSave.unlock); a car without one is free.
+/// Unlock conditions of cars: a car with an UnlockLevel waits for RaceLevel.Unlock of that level.
 /// </summary>
 public class CarUnlockSearch
 {
     public bool IsNeedUnlock(int carID)
     {
-        Car car = CarDataLoader.instance.GetTable(carID);
-        if (car == null || car.UnlockLevel <= 0)
-        {
-            return false;
-        }
-        return !Save.GetCarData().unlock.Check(carID);
+        return CarDataLoader.instance.GetTable(carID).UnlockLevel > 0 && !Save.GetCarData().unlock.Check(carID);
     }
 
     public string GetInfo(int carID)
     {
-        Car car = CarDataLoader.instance.GetTable(carID);
-        if (car == null || car.UnlockInfo == null)
-        {
-            return string.Empty;
-        }
-        return car.UnlockInfo;
+        return CarDataLoader.instance.GetTable(carID).UnlockInfo;
     }
 }

@@ -1,8 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// What an animation sequence plays: the object whose Animator plays it, its steps, and the event
-/// called as each step starts (by the step's index; either may be null).
+/// A CgAnim's object, its steps and the event of each step (by index; may be null).
 /// </summary>
 public class CgAnimInfo
 {
@@ -13,7 +12,7 @@ public class CgAnimInfo
     public CgAnimInfo(GameObject obj, AniData[] anims, CgEventHandle[] events)
     {
         this.obj = obj;
-        this.anims = anims ?? new AniData[0];
-        this.events = events ?? new CgEventHandle[0];
+        this.anims = anims;
+        this.events = events;
     }
 }

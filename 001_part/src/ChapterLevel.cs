@@ -1,8 +1,5 @@
-using UnityEngine;
-
 /// <summary>
-/// A row of Data/ChapterLevel.csv: a level of the chapter screen, in play order. IsRace is false for
-/// a story level (played without the settlement).
+/// A row of Data/ChapterLevel.csv: a level, in play order; IsRace is false for a story level.
 /// </summary>
 public class ChapterLevel
 {

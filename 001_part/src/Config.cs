@@ -1,7 +1,5 @@
-using UnityEngine;
-
 /// <summary>
-/// Fixed ids of the game (all present in the tables) and the main screen's banners.
+/// Fixed ids (all present in the tables) and the main screen's banners.
 /// </summary>
 public class Config
 {

@@ -1,8 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// Destroys its effect's object when it has been enabled for its life time; disabling it keeps the
-/// effect for reuse.
+/// Destroys its effect after it has been enabled for a while.
 /// </summary>
 public class EfffectDestroy : MonoBehaviour
 {

@@ -1,5 +1,3 @@
-using UnityEngine;
-
 /// <summary>
 /// The values of one enhancement of a girl level.
 /// </summary>

@@ -1,8 +1,4 @@
-using UnityEngine;
-
-/// <summary>
-/// Currencies: Car.CostType, Prop.CostType and StoreItem.CostType hold these values.
-/// </summary>
+// Currencies: the CostType of Car, Prop and StoreItem.
 public enum MoneyType
 {
     Coin = 1,
@@ -10,9 +6,7 @@ public enum MoneyType
     RMB = 3,
 }
 
-/// <summary>
-/// Kinds of prop: Prop.Type and StoreItem.CosumType hold these values.
-/// </summary>
+// Prop.Type and StoreItem.CosumType.
 public enum PropType
 {
     Common = 1,
@@ -23,35 +17,26 @@ public enum PropType
     Coin = 6,
 }
 
-/// <summary>
-/// Texts that InfoPopControl pops; each value is a MainConfig row id.
-/// </summary>
+// MainConfig row ids.
 public enum InfoPopType
 {
     Help = 1,
     About = 2,
 }
 
-/// <summary>
-/// Showroom halls that UI3D can show.
-/// </summary>
 public enum HallType
 {
     Warehouse = 1,
 }
 
-/// <summary>
-/// Hand mode of the race controls; the value is Settings.operateMode (0 left hand, 1 right hand).
-/// </summary>
+// Settings.operateMode.
 public enum OperateMode
 {
     Left = 0,
     Right = 1,
 }
 
-/// <summary>
-/// Grade of a finished race: notPass, or the number of cups won.
-/// </summary>
+// A finished race: notPass, or the cups won.
 public enum GKRewardLevel
 {
     notPass = 0,
@@ -60,37 +45,26 @@ public enum GKRewardLevel
     threeCups = 3,
 }
 
-/// <summary>
-/// What follows a passed level: another race in the chapter, or the next level is elsewhere and the
-/// player goes back to the chapter list.
-/// </summary>
+// After a passed level: the next race in the chapter, or back to the chapter list.
 public enum GKType
 {
     Race = 0,
     NextLevel = 1,
 }
 
-/// <summary>
-/// Events sent through EventManager.
-/// </summary>
 public enum EventKey
 {
     OverTake,
     AccountInfo,
 }
 
-/// <summary>
-/// Whose log lines these are; ToolLog prefixes them with the name.
-/// </summary>
 public enum LogUser
 {
     All,
     MIVIVEX,
 }
 
-/// <summary>
-/// Where an arrow points or from which side a widget slides in; ActUI.arrowDir holds the value.
-/// </summary>
+// ActUI.arrowDir.
 public enum ArrowDirection
 {
     Left = 0,
@@ -99,9 +73,7 @@ public enum ArrowDirection
     Bottom = 3,
 }
 
-/// <summary>
-/// Animation clips of the robot form; the value is the Animator's "animId" integer.
-/// </summary>
+// The Animator's "animId".
 public enum CgAnimType
 {
     transform = 1,
@@ -109,9 +81,6 @@ public enum CgAnimType
     transform_car = 3,
 }
 
-/// <summary>
-/// How SlipEffect moves its widgets: in, out, or out and back in.
-/// </summary>
 public enum SlipType
 {
     In,
@@ -119,9 +88,7 @@ public enum SlipType
     PingPong,
 }
 
-/// <summary>
-/// Features that open as the game goes on; the value is a FuncLock row id.
-/// </summary>
+// FuncLock row ids.
 public enum FuncLockType
 {
     CarPurchase = 1,

@@ -1,11 +1,7 @@
-using UnityEngine;
-
 /// <summary>
-/// A row of Data/FuncLock.csv: whether a feature (row id = FuncLockType value) is open.
+/// A row of Data/FuncLock.csv: whether a feature (id = FuncLockType) is open.
 /// </summary>
 public class FuncLock
 {
-    public int ID;
-    public string Name;
     public bool IsOpen;
 }

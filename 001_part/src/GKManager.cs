@@ -1,20 +1,15 @@
-using UnityEngine;
-
 /// <summary>
-/// The race's end conditions: after the revive offer the race goes on (revived) or ends as not
-/// passed, sending AccountInfo with a notPass RewardInfo to the result flow.
+/// The race's end: not revived, it ends as not passed.
 /// </summary>
 public class GKManager
 {
     public static void SetRevive(bool value)
     {
-        if (value)
+        if (!value)
         {
-            ToolLog.Log(LogUser.All, "revived: the race goes on");
-            return;
+            RewardInfo info = new RewardInfo();
+            info.RewardLevel = GKRewardLevel.notPass;
+            EventManager.SendEvent(EventKey.AccountInfo, info);
         }
-        RewardInfo info = new RewardInfo();
-        info.RewardLevel = GKRewardLevel.notPass;
-        EventManager.SendEvent(EventKey.AccountInfo, info);
     }
 }

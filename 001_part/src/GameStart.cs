@@ -1,9 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// The game's start, placed in the scene: its Start sets up what the rest expects to exist (the
-/// model table, the buff manager, the preloaded screens, the race result flow) and shows the main
-/// screen.
+/// Placed in the scene: sets up what the rest expects to exist and shows the main screen.
 /// </summary>
 public class GameStart : MonoBehaviour
 {
@@ -12,7 +10,7 @@ public class GameStart : MonoBehaviour
         new ModelManager();
         BuffManager.Instance.Init();
         UIPreload.instance.Load();
-        // Made now: its Start registers the race's end, which must be heard before a race ends.
+        // Made now, so that its Start hears the race's end.
         ResultControl result = ResultControl.instance;
         UIChange.instance.JumpTo("Main");
     }

@@ -1,7 +1,5 @@
-using UnityEngine;
-
 /// <summary>
-/// A row of Data/Girl.csv: a companion girl.
+/// A row of Data/Girl.csv.
 /// </summary>
 public class Girl
 {

@@ -1,8 +1,7 @@
 using System.Collections.Generic;
-using UnityEngine;
 
 /// <summary>
-/// A girl at one level: her enhancements by kind (the keys PlayerInfo.GetGirlValue reads).
+/// A girl at one level: her enhancements by kind.
 /// </summary>
 public class GirlLevel
 {

@@ -1,8 +1,7 @@
 using System.Collections.Generic;
-using UnityEngine;
 
 /// <summary>
-/// The player's girls with their levels and the chosen one (-1: none). A new player has none.
+/// The player's girls with their levels, and the chosen one (-1: none).
 /// </summary>
 public class GirlSave : SaveBase
 {

@@ -1,11 +1,9 @@
 using System;
 using System.Collections.Generic;
-using UnityEngine;
 
 /// <summary>
-/// The girls that the girl screen lists and the one it shows: the girls shown from the start
-/// (Girl.IsShow) and those owned, plus any added by Extend; Move steps through them, wrapping around,
-/// and tells `to` the girl shown.
+/// The girls the girl screen lists (shown or owned, plus those added by Extend); Move steps
+/// through them, wrapping around, and tells `to` the girl shown.
 /// </summary>
 public class GirlSwitcher
 {
@@ -16,10 +14,9 @@ public class GirlSwitcher
 
     public GirlSwitcher()
     {
-        GirlSave save = Save.GetGirlData();
         foreach (Girl girl in CsvTable<Girl>.GetTable().Values)
         {
-            if (girl.IsShow || save.FindOwn(girl.ID) != null)
+            if (girl.IsShow || Save.GetGirlData().FindOwn(girl.ID) != null)
             {
                 girls.Add(girl.ID);
             }
@@ -28,7 +25,7 @@ public class GirlSwitcher
 
     public int current
     {
-        get { return girls.Count > 0 ? girls[index] : -1; }
+        get { return girls[index]; }
     }
 
     public void Extend(int girlID)
@@ -41,23 +38,12 @@ public class GirlSwitcher
 
     public void Move(int step)
     {
-        if (girls.Count == 0)
-        {
-            return;
-        }
-        index = ((index + step) % girls.Count + girls.Count) % girls.Count;
-        if (to != null)
-        {
-            to(current);
-        }
+        index = (index + step + girls.Count) % girls.Count;
+        to(current);
     }
 
     public void Select(int girlID)
     {
-        int found = girls.IndexOf(girlID);
-        if (found >= 0)
-        {
-            index = found;
-        }
+        index = Math.Max(0, girls.IndexOf(girlID));
     }
 }

@@ -2,8 +2,7 @@ using System;
 using UnityEngine;
 
 /// <summary>
-/// The race controls' hand mode: in right-hand mode the steering sits at the right edge and the
-/// pedals at the left, in left-hand mode the other way round.
+/// The race controls' hand mode: right hand has the steering at the right edge, the pedals left.
 /// </summary>
 [Serializable]
 public class HandChange
@@ -17,28 +16,17 @@ public class HandChange
 
     public OperateMode curMode
     {
-        get
-        {
-            return mode;
-        }
+        get { return mode; }
         set
         {
             mode = value;
-            float side = UIManager.activeWidth / 2f - EdgeGap;
-            float steerX = mode == OperateMode.Right ? side : -side;
-            Place(steer, steerX);
-            Place(pedal, -steerX);
+            float x = UIManager.activeWidth / 2f - EdgeGap;
+            if (mode == OperateMode.Left)
+            {
+                x = -x;
+            }
+            steer.localPosition = new Vector3(x, steer.localPosition.y, steer.localPosition.z);
+            pedal.localPosition = new Vector3(-x, pedal.localPosition.y, pedal.localPosition.z);
         }
-    }
-
-    private static void Place(Transform t, float x)
-    {
-        if (t == null)
-        {
-            return;
-        }
-        Vector3 pos = t.localPosition;
-        pos.x = x;
-        t.localPosition = pos;
     }
 }

@@ -1,10 +1,7 @@
-using UnityEngine;
-
 /// <summary>
 /// A row of Data/Img.csv: the sprite name of an image id.
 /// </summary>
 public class Img
 {
-    public int ID;
     public string Name;
 }

@@ -1,11 +1,8 @@
-using UnityEngine;
-
 /// <summary>
-/// A row of Data/MainConfig.csv: a titled text (row ids are InfoPopType values).
+/// A row of Data/MainConfig.csv: a titled text (ids are InfoPopType values).
 /// </summary>
 public class MainConfig
 {
-    public int ID;
     public string Des;
     public string StrValue;
 }

@@ -1,7 +1,5 @@
-using UnityEngine;
-
 /// <summary>
-/// Base of the game's managers: one shared instance each, set up once by Init when the game starts.
+/// Base of the game's managers, set up once by Init.
 /// </summary>
 public class ManagerBase
 {

@@ -1,5 +1,3 @@
-using UnityEngine;
-
 /// <summary>
 /// One option of a choice: its text and the number it reports.
 /// </summary>

@@ -1,5 +1,3 @@
-using UnityEngine;
-
 /// <summary>
 /// An owned car: its level.
 /// </summary>

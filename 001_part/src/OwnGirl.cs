@@ -1,5 +1,3 @@
-using UnityEngine;
-
 /// <summary>
 /// An owned girl: her level.
 /// </summary>

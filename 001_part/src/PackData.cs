@@ -1,29 +1,22 @@
 using System.Collections.Generic;
-using UnityEngine;
 
 /// <summary>
-/// The player's coins, diamonds and common props. A new player has 5000 coins, 100 diamonds and 3 of
-/// each common prop (the Prop rows of type Common, keyed by their id as text).
+/// The player's coins, diamonds and common props (Prop id as text to count); a new player has
+/// 5000 coins, 100 diamonds and 3 of each common prop.
 /// </summary>
 public class PackData : SaveBase
 {
-    private const int StartCoins = 5000;
-    private const int StartDiamonds = 100;
-    private const int StartPropCount = 3;
-
-    public int CoinCount;
-    public int DiamondCount;
+    public int CoinCount = 5000;
+    public int DiamondCount = 100;
     public Dictionary<string, int> CommonProps = new Dictionary<string, int>();
 
     public PackData()
     {
-        CoinCount = StartCoins;
-        DiamondCount = StartDiamonds;
-        foreach (Prop prop in CsvTable<Prop>.GetTable().Values)
+        foreach (KeyValuePair<int, Prop> prop in CsvTable<Prop>.GetTable())
         {
-            if (prop.Type == (int)PropType.Common)
+            if (prop.Value.Type == (int)PropType.Common)
             {
-                CommonProps[prop.ID.ToString()] = StartPropCount;
+                CommonProps[prop.Key.ToString()] = 3;
             }
         }
     }
@@ -31,28 +24,15 @@ public class PackData : SaveBase
     public void Cost(MoneyType type, int count, out bool succ)
     {
         succ = false;
-        if (count < 0)
+        if (type == MoneyType.Coin && CoinCount >= count)
         {
-            return;
+            CoinCount -= count;
+            succ = true;
         }
-        switch (type)
+        else if (type == MoneyType.Diamond && DiamondCount >= count)
         {
-            case MoneyType.Coin:
-                if (CoinCount >= count)
-                {
-                    CoinCount -= count;
-                    succ = true;
-                }
-                break;
-            case MoneyType.Diamond:
-                if (DiamondCount >= count)
-                {
-                    DiamondCount -= count;
-                    succ = true;
-                }
-                break;
-            default:
-                break;
+            DiamondCount -= count;
+            succ = true;
         }
     }
 
@@ -70,12 +50,6 @@ public class PackData : SaveBase
     public void PickProp(int propID, int count)
     {
         Prop prop = CsvTable<Prop>.GetRow(propID);
-        if (prop == null)
-        {
-            Debug.LogError("PackData: no prop " + propID);
-            return;
-        }
-        int value;
         switch ((PropType)prop.Type)
         {
             case PropType.Coin:
@@ -85,37 +59,13 @@ public class PackData : SaveBase
                 DiamondCount += count;
                 break;
             case PropType.Common:
-                string key = propID.ToString();
-                int owned;
-                CommonProps.TryGetValue(key, out owned);
-                CommonProps[key] = owned + count;
+                CommonProps[propID.ToString()] += count;
                 break;
             case PropType.Car:
-                if (int.TryParse(prop.Value, out value))
-                {
-                    Save.GetCarData().Own(value);
-                }
+                Save.GetCarData().Own(int.Parse(prop.Value));
                 break;
             case PropType.Girl:
-                if (int.TryParse(prop.Value, out value))
-                {
-                    Save.GetGirlData().Own(value);
-                }
-                break;
-            case PropType.Pack:
-                if (int.TryParse(prop.Value, out value))
-                {
-                    List<PropInfo> contents = PropManager.GetPack(value);
-                    for (int n = 0; n < count; n++)
-                    {
-                        for (int i = 0; i < contents.Count; i++)
-                        {
-                            PickProp(contents[i].PropId, contents[i].PropCount);
-                        }
-                    }
-                }
-                break;
-            default:
+                Save.GetGirlData().Own(int.Parse(prop.Value));
                 break;
         }
     }

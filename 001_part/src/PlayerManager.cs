@@ -1,8 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// Keeps the player's car of the race, built from PlayerInfo (the car chosen on the pre-race screen;
-/// the selected car when none was chosen yet).
+/// The player's car of the race, built from PlayerInfo (the selected car when none was chosen).
 /// </summary>
 public class PlayerManager
 {
@@ -14,17 +13,14 @@ public class PlayerManager
         if (PlayerInfo.carModelId == 0)
         {
             Car car = CarDataLoader.instance.GetTable(Save.GetCarData().selected);
-            if (car != null)
-            {
-                PlayerInfo.carModelId = car.ModelID;
-                PlayerInfo.carTransormID = car.TransformID;
-            }
+            PlayerInfo.carModelId = car.ModelID;
+            PlayerInfo.carTransormID = car.TransformID;
         }
-        if (player != null && player.CarBody != null && builtModelId != PlayerInfo.carModelId)
+        if (player != null && (player.CarBody == null || builtModelId != PlayerInfo.carModelId))
         {
             Release();
         }
-        if (player == null || player.CarBody == null)
+        if (player == null)
         {
             builtModelId = PlayerInfo.carModelId;
             player = new Player(PlayerInfo.carModelId, PlayerInfo.carTransormID);
@@ -34,7 +30,7 @@ public class PlayerManager
 
     internal static void Release()
     {
-        if (player != null && player.CarBody != null)
+        if (player != null)
         {
             Object.DestroyImmediate(player.CarBody);
         }

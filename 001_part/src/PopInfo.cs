@@ -1,7 +1,5 @@
-using UnityEngine;
-
 /// <summary>
-/// The title and text of a popped bulletin.
+/// The title and text of a bulletin.
 /// </summary>
 public class PopInfo
 {

@@ -1,37 +1,12 @@
-using UnityEngine;
-
 /// <summary>
-/// Messages of a known kind through UINotify: kind 1 says a car was bought (arg: its name).
+/// Messages of a kind through UINotify: kind 1 says a car (arg) was bought.
 /// </summary>
 public class PopNotity
 {
-    private const int CarBought = 1;
-    private const string CarBoughtFormat = "恭喜获得新车:{0}!";
-
-    private static PopNotity mInstance;
-
-    public static PopNotity instance
-    {
-        get
-        {
-            if (mInstance == null)
-            {
-                mInstance = new PopNotity();
-            }
-            return mInstance;
-        }
-    }
+    public static PopNotity instance = new PopNotity();
 
     public void Pop(int type, string arg)
     {
-        switch (type)
-        {
-            case CarBought:
-                UINotify.Show(string.Format(CarBoughtFormat, arg));
-                break;
-            default:
-                UINotify.Show(arg);
-                break;
-        }
+        UINotify.Show(type == 1 ? "恭喜获得新车:" + arg + "!" : arg);
     }
 }

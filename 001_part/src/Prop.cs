@@ -1,9 +1,6 @@
-using UnityEngine;
-
 /// <summary>
-/// A row of Data/Prop.csv: anything the player can own. Type is a PropType; Value is the car id
-/// (Car), girl id (Girl) or PropPack id (Pack). Unit, Cost and CostType price a common prop on the
-/// pre-race screen.
+/// A row of Data/Prop.csv: anything the player can own. Type is a PropType; Value is the car,
+/// girl or PropPack id.
 /// </summary>
 public class Prop
 {

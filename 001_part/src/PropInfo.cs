@@ -1,5 +1,3 @@
-using UnityEngine;
-
 /// <summary>
 /// A number of one prop.
 /// </summary>

@@ -1,25 +1,17 @@
 using System.Collections.Generic;
-using UnityEngine;
 
-/// <summary>
-/// Reads packs and chests (Data/PropPack.csv).
-/// </summary>
 public class PropManager
 {
+    // The props in a pack or chest (Data/PropPack.csv).
     public static List<PropInfo> GetPack(int packID)
     {
-        var list = new List<PropInfo>();
         PropPack pack = CsvTable<PropPack>.GetRow(packID);
-        if (pack == null)
-        {
-            Debug.LogError("PropManager: no pack " + packID);
-            return list;
-        }
+        List<PropInfo> list = new List<PropInfo>();
         for (int i = 0; i < pack.Props.Length; i++)
         {
-            var info = new PropInfo();
+            PropInfo info = new PropInfo();
             info.PropId = pack.Props[i];
-            info.PropCount = i < pack.Counts.Length ? pack.Counts[i] : 1;
+            info.PropCount = pack.Counts[i];
             list.Add(info);
         }
         return list;

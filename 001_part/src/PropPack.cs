@@ -1,12 +1,8 @@
-using UnityEngine;
-
 /// <summary>
-/// A row of Data/PropPack.csv: the props in a pack or chest, Props[i] (Prop id) times Counts[i].
+/// A row of Data/PropPack.csv: Props[i] (Prop ids) times Counts[i].
 /// </summary>
 public class PropPack
 {
-    public int ID;
-    public string Name;
     public int[] Props;
     public int[] Counts;
 }

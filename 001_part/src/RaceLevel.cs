@@ -1,70 +1,63 @@
 using System.Collections.Generic;
-using UnityEngine;
 
 /// <summary>
-/// The level chosen for the next race: its id, the texts the pre-race screen shows and the chapter
-/// screen it was chosen on; the levels unlocked and the best grade (cups) won on each level so far.
+/// The level chosen for the next race (its ChapterLevel row) and the best grade won per level.
 /// </summary>
 public class RaceLevel
 {
     public static RaceLevel instance = new RaceLevel();
 
-    private static readonly HashSet<int> unlocked = new HashSet<int>();
     private static readonly Dictionary<int, GKRewardLevel> cups = new Dictionary<int, GKRewardLevel>();
 
     public int id = 1;
-    public string seq = "1";
-    public string raceImg = string.Empty;
-    public string goal = string.Empty;
-    public string suggestSpeed = string.Empty;
-    private UIChapters chapter;
 
-    private RaceLevel()
+    public string seq
     {
-        ChapterLevel first = CsvTable<ChapterLevel>.GetRow(id);
-        if (first != null)
-        {
-            seq = first.Seq;
-            raceImg = first.RaceImg;
-            goal = first.Goal;
-            suggestSpeed = first.SuggestSpeed;
-        }
+        get { return CsvTable<ChapterLevel>.GetRow(id).Seq; }
+    }
+
+    public string raceImg
+    {
+        get { return CsvTable<ChapterLevel>.GetRow(id).RaceImg; }
+    }
+
+    public string goal
+    {
+        get { return CsvTable<ChapterLevel>.GetRow(id).Goal; }
+    }
+
+    public string suggestSpeed
+    {
+        get { return CsvTable<ChapterLevel>.GetRow(id).SuggestSpeed; }
     }
 
     public UIChapters uiChapter
     {
-        get
-        {
-            if (chapter == null)
-            {
-                chapter = UIManager.GetUI<UIChapters>();
-            }
-            return chapter;
-        }
-        set
-        {
-            chapter = value;
-        }
+        get { return UIManager.GetUI<UIChapters>(); }
     }
 
+    // The level is passed: the cars it unlocks are unlocked.
     public void Unlock()
     {
-        unlocked.Add(id);
+        foreach (KeyValuePair<int, Car> car in CarDataLoader.instance.table)
+        {
+            if (car.Value.UnlockLevel == id)
+            {
+                Save.GetCarData().unlock.Now(car.Key);
+            }
+        }
     }
 
+    // Keeps the best grade; true when the level was not passed before.
     public bool RefreshCupsAndUnlockGoods(GKRewardLevel level)
     {
-        if (level == GKRewardLevel.notPass)
-        {
-            return false;
-        }
         GKRewardLevel best;
-        bool passedBefore = cups.TryGetValue(id, out best) && best != GKRewardLevel.notPass;
-        if (!passedBefore || (int)level > (int)best)
+        bool passed = cups.TryGetValue(id, out best);
+        if (!passed || level > best)
         {
             cups[id] = level;
         }
         Unlock();
-        return !passedBefore;
+        return !passed;
     }
 }

@@ -1,8 +1,7 @@
 using System.Collections.Generic;
-using UnityEngine;
 
 /// <summary>
-/// The result of a race, sent with EventKey.AccountInfo: the grade and what the settlement shows.
+/// A race's result, sent with EventKey.AccountInfo: the grade, the coins and the chests.
 /// </summary>
 public class RewardInfo
 {

@@ -1,8 +1,7 @@
 using System.Collections.Generic;
-using UnityEngine;
 
 /// <summary>
-/// A chest won in a race: the chest's Prop id and the props inside.
+/// A chest won in a race: its Prop id and the props inside.
 /// </summary>
 public class RewardProp
 {

@@ -1,9 +1,5 @@
-using UnityEngine;
-
 /// <summary>
-/// The player's data, kept in memory: one object of each kind, made on first use for a new player
-/// (car 1 owned at level 1 and selected, 5000 coins, 100 diamonds, 3 of each common prop, no girl,
-/// nothing bought).
+/// The player's data, kept in memory, made on first use for a new player.
 /// </summary>
 public class Save
 {
@@ -15,46 +11,26 @@ public class Save
 
     public static CarSave GetCarData()
     {
-        if (car == null)
-        {
-            car = new CarSave();
-        }
-        return car;
+        return car ?? (car = new CarSave());
     }
 
     public static PackData GetPackData()
     {
-        if (pack == null)
-        {
-            pack = new PackData();
-        }
-        return pack;
+        return pack ?? (pack = new PackData());
     }
 
     public static GirlSave GetGirlData()
     {
-        if (girl == null)
-        {
-            girl = new GirlSave();
-        }
-        return girl;
+        return girl ?? (girl = new GirlSave());
     }
 
     public static Settings GetSettingsData()
     {
-        if (settings == null)
-        {
-            settings = new Settings();
-        }
-        return settings;
+        return settings ?? (settings = new Settings());
     }
 
     public static StoreSave GetStoreData()
     {
-        if (store == null)
-        {
-            store = new StoreSave();
-        }
-        return store;
+        return store ?? (store = new StoreSave());
     }
 }

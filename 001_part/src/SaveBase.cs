@@ -1,7 +1,5 @@
-using UnityEngine;
-
 /// <summary>
-/// Base of the player's saved data; Save keeps one object of each kind in memory.
+/// Base of the player's saved data.
 /// </summary>
 public abstract class SaveBase
 {

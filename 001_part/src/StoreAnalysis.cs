@@ -1,15 +1,9 @@
 using System.Collections.Generic;
-using UnityEngine;
 
 /// <summary>
-/// The store's goods: the StoreItem rows in store order (the order of Data/StoreItem.csv).
+/// The StoreItem rows in store order.
 /// </summary>
 public class StoreAnalysis
 {
-    public List<StoreItem> stores;
-
-    public StoreAnalysis()
-    {
-        stores = new List<StoreItem>(CsvTable<StoreItem>.GetTable().Values);
-    }
+    public List<StoreItem> stores = new List<StoreItem>(CsvTable<StoreItem>.GetTable().Values);
 }

@@ -1,9 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// The store's scroll arrows: with more items (ArrowManager.StoreItemNum) than fit in view, the left
-/// arrow shows when items lie before the view and the right one when items lie after it. Checked
-/// when enabled and after each drag or removal.
+/// The store's scroll arrows: left shows while items lie before the view, right while items lie
+/// after it; checked when enabled and after each drag or removal.
 /// </summary>
 public class StoreArrowCtrl : MonoBehaviour
 {
@@ -13,18 +12,9 @@ public class StoreArrowCtrl : MonoBehaviour
     public float itemWidth = 300f;
     public int visibleCount = 3;
 
-    private UIScrollView scroll;
-
     void Awake()
     {
-        if (panel != null)
-        {
-            scroll = panel.GetComponent<UIScrollView>();
-            if (scroll != null)
-            {
-                scroll.onDragFinished += DragOnFinished;
-            }
-        }
+        panel.GetComponent<UIScrollView>().onDragFinished += DragOnFinished;
     }
 
     void OnEnable()
@@ -34,18 +24,8 @@ public class StoreArrowCtrl : MonoBehaviour
 
     public void DragOnFinished()
     {
-        int count = ArrowManager.StoreItemNum;
-        float scrolled = panel != null ? panel.clipOffset.x : 0f;
-        int first = itemWidth > 0f ? Mathf.Max(0, Mathf.RoundToInt(scrolled / itemWidth)) : 0;
-        SetVisible(left, count > visibleCount && first > 0);
-        SetVisible(right, count > visibleCount && first + visibleCount < count);
-    }
-
-    private static void SetVisible(GameObject arrow, bool value)
-    {
-        if (arrow != null)
-        {
-            arrow.SetActive(value);
-        }
+        int first = Mathf.Max(0, Mathf.RoundToInt(panel.clipOffset.x / itemWidth));
+        left.SetActive(first > 0);
+        right.SetActive(first + visibleCount < ArrowManager.StoreItemNum);
     }
 }

@@ -1,8 +1,6 @@
-using UnityEngine;
-
 /// <summary>
-/// A row of Data/StoreItem.csv: a store entry. CosumType is a PropType; ContentID is a Prop id
-/// (Common, Girl, Car), a PropPack id (Pack) or unused (Coin, Diamond: Count is the amount).
+/// A row of Data/StoreItem.csv. CosumType is a PropType; ContentID a Prop id or, for a Pack, a
+/// PropPack id; Count the amount of coins, diamonds or common props.
 /// </summary>
 public class StoreItem
 {

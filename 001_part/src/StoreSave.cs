@@ -1,8 +1,7 @@
 using System.Collections.Generic;
-using UnityEngine;
 
 /// <summary>
-/// The one-time store items bought: StoreItem id (as text) to the number of times.
+/// The one-time store items bought: StoreItem id as text to the times bought.
 /// </summary>
 public class StoreSave : SaveBase
 {
@@ -10,9 +9,8 @@ public class StoreSave : SaveBase
 
     public void Save(int id)
     {
-        string key = id.ToString();
         int count;
-        purchasedNonCosums.TryGetValue(key, out count);
-        purchasedNonCosums[key] = count + 1;
+        purchasedNonCosums.TryGetValue(id.ToString(), out count);
+        purchasedNonCosums[id.ToString()] = count + 1;
     }
 }

@@ -2,14 +2,11 @@ using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
-/// Runs the tutorial stories (Data/StoryStep.csv) on the scene's Tutorial: when a screen shows, its
-/// first story not done yet starts; each finished step shows the next, and after the last the story
-/// ends and is kept as done. One story runs at a time.
+/// Runs the tutorial stories (Data/StoryStep.csv) on the scene's Tutorial, one at a time: a shown
+/// screen starts its first story not done; each finished step shows the next, the last ends it.
 /// </summary>
 public class StoryManager
 {
-    private const char PathSeparator = ';';
-
     private static readonly HashSet<int> done = new HashSet<int>();
     private static int running = -1;
     private static int runningStep = -1;
@@ -21,21 +18,23 @@ public class StoryManager
         {
             return runningUI == ui;
         }
-        Tutorial tutorial = Tutorial.instance;
-        if (tutorial == null)
+        StoryStep first = null;
+        foreach (StoryStep step in CsvTable<StoryStep>.GetTable().Values)
         {
-            return false;
+            if (step.UI == ui && !done.Contains(step.StoryId)
+                && (first == null || step.StoryId < first.StoryId || step.StoryId == first.StoryId && step.Step < first.Step))
+            {
+                first = step;
+            }
         }
-        StoryStep first = FirstUnfinished(ui);
         if (first == null)
         {
             return false;
         }
         running = first.StoryId;
-        runningStep = first.Step;
         runningUI = ui;
-        tutorial.OnBegin(running);
-        ShowStep(tutorial, first);
+        Tutorial.instance.OnBegin(running);
+        ShowStep(first);
         return true;
     }
 
@@ -45,95 +44,41 @@ public class StoryManager
         {
             return;
         }
-        Tutorial tutorial = Tutorial.instance;
-        StoryStep next = Find(storyId, actionIndex + 1);
-        if (next != null && tutorial != null)
+        foreach (StoryStep step in CsvTable<StoryStep>.GetTable().Values)
         {
-            runningStep = next.Step;
-            ShowStep(tutorial, next);
-            return;
+            if (step.StoryId == storyId && step.Step == actionIndex + 1)
+            {
+                ShowStep(step);
+                return;
+            }
         }
         done.Add(storyId);
         running = -1;
         runningStep = -1;
         runningUI = null;
-        if (tutorial != null)
-        {
-            tutorial.OnFinished(storyId);
-        }
+        Tutorial.instance.OnFinished(storyId);
     }
 
-    private static void ShowStep(Tutorial tutorial, StoryStep step)
+    private static void ShowStep(StoryStep step)
     {
+        runningStep = step.Step;
         ActUI act = new ActUI();
         act.path = step.Path;
         act.arrowDir = step.ArrowDir;
         act.offset = new Vector2(step.OffsetX, step.OffsetY);
-        act.msg = (step.Msg ?? string.Empty).Replace("\\n", "\n");
+        act.msg = step.Msg == null ? "" : step.Msg.Replace("\\n", "\n");
         act.isClickedOnce = step.ClickedOnce;
         act.isClickEnable = step.ClickEnable;
         act.storyId = step.StoryId;
         act.actionIndex = step.Step;
-        tutorial.OnShow(act);
-
-        List<string> hide = Paths(step.Hide);
-        if (hide.Count > 0)
+        Tutorial.instance.OnShow(act);
+        if (!string.IsNullOrEmpty(step.Hide))
         {
-            tutorial.HideWidgets(hide);
+            Tutorial.instance.HideWidgets(new List<string>(step.Hide.Split(';')));
         }
-        List<string> enable = Paths(step.Enable);
-        if (enable.Count > 0)
+        if (!string.IsNullOrEmpty(step.Enable))
         {
-            tutorial.SetEnableBtns(enable);
+            Tutorial.instance.SetEnableBtns(new List<string>(step.Enable.Split(';')));
         }
-    }
-
-    private static StoryStep FirstUnfinished(string ui)
-    {
-        StoryStep first = null;
-        foreach (StoryStep step in CsvTable<StoryStep>.GetTable().Values)
-        {
-            if (step.UI != ui || done.Contains(step.StoryId))
-            {
-                continue;
-            }
-            if (first == null || step.StoryId < first.StoryId
-                || (step.StoryId == first.StoryId && step.Step < first.Step))
-            {
-                first = step;
-            }
-        }
-        return first;
-    }
-
-    private static StoryStep Find(int storyId, int index)
-    {
-        foreach (StoryStep step in CsvTable<StoryStep>.GetTable().Values)
-        {
-            if (step.StoryId == storyId && step.Step == index)
-            {
-                return step;
-            }
-        }
-        return null;
-    }
-
-    private static List<string> Paths(string cell)
-    {
-        List<string> paths = new List<string>();
-        if (string.IsNullOrEmpty(cell))
-        {
-            return paths;
-        }
-        string[] parts = cell.Split(PathSeparator);
-        for (int i = 0; i < parts.Length; i++)
-        {
-            string path = parts[i].Trim();
-            if (path.Length > 0)
-            {
-                paths.Add(path);
-            }
-        }
-        return paths;
     }
 }

@@ -1,13 +1,10 @@
-using UnityEngine;
-
 /// <summary>
-/// A row of Data/StoryStep.csv: one step of a tutorial story. Stories run on the screen named by UI
-/// (its class name); Step counts from 0. Path is the widget under the screen, Hide and Enable hold
-/// paths split by ';' (widgets to hide, buttons to leave working).
+/// A row of Data/StoryStep.csv: a step (from 0) of a tutorial story on the screen UI. Path is the
+/// widget to point at; Hide and Enable hold ';'-separated paths of widgets to hide and buttons to
+/// leave working.
 /// </summary>
 public class StoryStep
 {
-    public int ID;
     public int StoryId;
     public int Step;
     public string UI;

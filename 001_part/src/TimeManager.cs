@@ -2,18 +2,18 @@ using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
-/// Timed callbacks driven by the frame loop: a hidden object's Update counts game time down and calls
-/// each handler when its time is up, as many times as asked.
+/// Timed callbacks: a hidden object's Update calls each handler when its time is up, as many
+/// times as asked, from the next frame on.
 /// </summary>
 public class TimeManager
 {
     private static readonly List<TimeBack> timers = new List<TimeBack>();
-    private static Driver driver;
+    private static GameObject driver;
 
     private class TimeBack
     {
         public TimerEndHandle handler;
-        public float interval;
+        public float time;
         public float left;
         public int times;
         public int frame;
@@ -21,63 +21,37 @@ public class TimeManager
 
     public static void AddTimeBack(TimerEndHandle handler, float time, int times)
     {
-        if (handler == null)
-        {
-            return;
-        }
-        EnsureDriver();
-        TimeBack back = new TimeBack();
-        back.handler = handler;
-        back.interval = Mathf.Max(0f, time);
-        back.left = back.interval;
-        back.times = Mathf.Max(1, times);
-        back.frame = Time.frameCount;
-        timers.Add(back);
-    }
-
-    private static void EnsureDriver()
-    {
         if (driver == null)
         {
-            GameObject go = new GameObject("TimeManager");
-            Object.DontDestroyOnLoad(go);
-            driver = go.AddComponent<Driver>();
+            driver = new GameObject("TimeManager");
+            Object.DontDestroyOnLoad(driver);
+            driver.AddComponent<Driver>();
         }
-    }
-
-    private static void Tick(float delta)
-    {
-        TimeBack[] current = timers.ToArray();
-        for (int i = 0; i < current.Length; i++)
-        {
-            TimeBack back = current[i];
-            if (back.frame >= Time.frameCount || !timers.Contains(back))
-            {
-                continue;
-            }
-            back.left -= delta;
-            if (back.left > 0f)
-            {
-                continue;
-            }
-            back.times--;
-            if (back.times <= 0)
-            {
-                timers.Remove(back);
-            }
-            else
-            {
-                back.left += back.interval;
-            }
-            back.handler();
-        }
+        TimeBack back = new TimeBack();
+        back.handler = handler;
+        back.time = back.left = time;
+        back.times = times;
+        back.frame = Time.frameCount;
+        timers.Add(back);
     }
 
     private class Driver : MonoBehaviour
     {
         void Update()
         {
-            Tick(Time.deltaTime);
+            foreach (TimeBack back in timers.ToArray())
+            {
+                if (back.frame == Time.frameCount || !timers.Contains(back) || (back.left -= Time.deltaTime) > 0f)
+                {
+                    continue;
+                }
+                back.left += back.time;
+                if (--back.times <= 0)
+                {
+                    timers.Remove(back);
+                }
+                back.handler();
+            }
         }
     }
 }

@@ -1,23 +1,13 @@
 using UnityEngine;
 
-/// <summary>
-/// Helpers on transforms.
-/// </summary>
 public class ToolDispose
 {
+    // The descendant named name, or null.
     public static Transform GetChild(Transform parent, string name)
     {
-        if (parent == null)
-        {
-            return null;
-        }
         foreach (Transform child in parent)
         {
-            if (child.name == name)
-            {
-                return child;
-            }
-            Transform found = GetChild(child, name);
+            Transform found = child.name == name ? child : GetChild(child, name);
             if (found != null)
             {
                 return found;

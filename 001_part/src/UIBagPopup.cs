@@ -2,16 +2,11 @@ using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
-/// The window after buying a pack (packID, a PropPack row): when it shows, the pack's props go to
-/// the player and each shows on an item (Icon, Name, Count; items past the props hide); Ok closes it.
+/// The window after buying a pack (packID): on show the pack's props go to the player, each shown
+/// on an item (the items past them hide); Ok closes it.
 /// </summary>
 public class UIBagPopup : UIPopup
 {
-    private const string IconPath = "Icon";
-    private const string NamePath = "Name";
-    private const string CountPath = "Count";
-    private const string CountFormat = "x{0}";
-
     public int packID;
 
     public Transform[] items;
@@ -27,32 +22,20 @@ public class UIBagPopup : UIPopup
     {
         base.OnShow();
         List<PropInfo> props = PropManager.GetPack(packID);
-        PackData pack = Save.GetPackData();
-        for (int i = 0; i < props.Count; i++)
+        foreach (PropInfo info in props)
         {
-            pack.PickProp(props[i].PropId, props[i].PropCount);
+            Save.GetPackData().PickProp(info.PropId, info.PropCount);
         }
         for (int i = 0; i < items.Length; i++)
         {
-            bool used = i < props.Count;
-            items[i].gameObject.SetActive(used);
-            if (used)
+            items[i].gameObject.SetActive(i < props.Count);
+            if (i < props.Count)
             {
-                ShowItem(items[i], props[i]);
+                Prop prop = CsvTable<Prop>.GetRow(props[i].PropId);
+                UIGlobal.GetChildWidget<UISprite>(items[i], "Icon").spriteName = CsvTable<Img>.GetRow(prop.ImgID).Name;
+                UIGlobal.GetChildWidget<UILabel>(items[i], "Name").text = prop.Name;
+                UIGlobal.GetChildWidget<UILabel>(items[i], "Count").text = "x" + props[i].PropCount;
             }
         }
-    }
-
-    private static void ShowItem(Transform item, PropInfo info)
-    {
-        Prop prop = CsvTable<Prop>.GetRow(info.PropId);
-        if (prop == null)
-        {
-            return;
-        }
-        Img img = CsvTable<Img>.GetRow(prop.ImgID);
-        UIGlobal.GetChildWidget<UISprite>(item, IconPath).spriteName = img != null ? img.Name : string.Empty;
-        UIGlobal.GetChildWidget<UILabel>(item, NamePath).text = prop.Name;
-        UIGlobal.GetChildWidget<UILabel>(item, CountPath).text = string.Format(CountFormat, info.PropCount);
     }
 }

@@ -1,8 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// A screen or window made from its prefab by UIManager: OnLoad runs once after the prefab is made,
-/// OnShow before it is shown and OnHide before it is hidden.
+/// A screen or window made by UIManager: OnLoad once after the prefab is made, OnShow before it
+/// shows, OnHide before it hides.
 /// </summary>
 public class UIBase : MonoBehaviour
 {

@@ -1,17 +1,13 @@
 using System;
 using System.Collections.Generic;
-using UnityEngine;
 
 /// <summary>
-/// The car upgrade screen: the showroom switches among the owned cars; the shown car's level, stats
-/// and the coins for its next level (Car.Enhances[level]); Upgrade pays them and raises the level.
-/// The car shown last is saved as the selected car.
+/// The car upgrade screen: the owned cars in the showroom, the shown car's level, stats and the
+/// coins for its next level (Car.Enhances[level]); Upgrade pays them and raises the level.
 /// </summary>
 public class UICarUpgrade : UIBase
 {
     private const string MaxLevelText = "已满级";
-    private const string NoCoinsText = "金币不足!";
-    private const string UpgradedFormat = "{0}升到{1}级!";
 
     public SwitcherLayout layout;
     public UILabel nameLabel;
@@ -22,37 +18,28 @@ public class UICarUpgrade : UIBase
     public UILabel costLabel;
     public UIButton upgradeBtn;
 
-    private CarSwitch switcher;
-    private CarDataLoader loader;
     private int[] cars = new int[0];
     private int curCar = -1;
 
     public int lastCar
     {
-        get
-        {
-            int index = Array.IndexOf(cars, Save.GetCarData().selected);
-            return index < 0 ? 0 : index;
-        }
+        get { return Math.Max(0, Array.IndexOf(cars, Save.GetCarData().selected)); }
     }
 
     public override void OnLoad()
     {
         base.OnLoad();
-        switcher = CarSwitch.instance;
-        loader = CarDataLoader.instance;
         EventDelegate.Add(upgradeBtn.onClick, Upgrade);
     }
 
     public void SetCars()
     {
-        CarSave save = Save.GetCarData();
         List<int> owned = new List<int>();
-        foreach (var item in CarDataLoader.instance.table)
+        foreach (int id in CarDataLoader.instance.table.Keys)
         {
-            if (save.IsOwn(item.Key))
+            if (Save.GetCarData().IsOwn(id))
             {
-                owned.Add(item.Key);
+                owned.Add(id);
             }
         }
         cars = owned.ToArray();
@@ -61,10 +48,9 @@ public class UICarUpgrade : UIBase
 
     public void SaveSelectCar(int carID)
     {
-        CarSave save = Save.GetCarData();
-        if (save.IsOwn(carID))
+        if (Save.GetCarData().IsOwn(carID))
         {
-            save.selected = carID;
+            Save.GetCarData().selected = carID;
         }
     }
 
@@ -72,14 +58,14 @@ public class UICarUpgrade : UIBase
     {
         base.OnShow();
         SetCars();
-        layout.Set(switcher);
-        switcher.to += switcher_to;
+        layout.Set(CarSwitch.instance);
+        CarSwitch.instance.to += ShowCar;
         UI3D.instance.Change(HallType.Warehouse);
     }
 
     void OnEnable()
     {
-        switcher.Show(lastCar);
+        CarSwitch.instance.Show(lastCar);
         RobotZoom.instance.InBuyAndUpgrade();
     }
 
@@ -87,60 +73,40 @@ public class UICarUpgrade : UIBase
     {
         base.OnHide();
         SaveSelectCar(curCar);
-        switcher.to -= switcher_to;
-        switcher.Stop();
+        CarSwitch.instance.to -= ShowCar;
+        CarSwitch.instance.Stop();
     }
 
-    void switcher_to(int carID)
+    private void ShowCar(int carID)
     {
         curCar = carID;
-        ShowCar();
-    }
-
-    private void ShowCar()
-    {
-        Car car = loader.GetTable(curCar);
-        Own own = Save.GetCarData().FindOwn(curCar);
-        if (car == null || own == null)
-        {
-            return;
-        }
-        CarLevelData data = loader.GetCarLevelData(curCar, own.lv);
+        Car car = CarDataLoader.instance.GetTable(carID);
+        int lv = Save.GetCarData().FindOwn(carID).lv;
+        CarLevelData data = CarDataLoader.instance.GetCarLevelData(carID, lv);
         nameLabel.text = car.Name;
-        levelLabel.text = own.lv + "/" + loader.GetMaxLevel(curCar);
+        levelLabel.text = lv + "/" + car.Enhances.Length;
         speedLabel.text = data.maxSpeed.ToString();
         accLabel.text = data.acc.ToString();
         cornerLabel.text = data.cornerSpeed.ToString();
-        costLabel.text = IsMax(car, own) ? MaxLevelText : car.Enhances[own.lv].ToString();
-    }
-
-    private static bool IsMax(Car car, Own own)
-    {
-        return own.lv >= car.Enhances.Length;
+        costLabel.text = lv < car.Enhances.Length ? car.Enhances[lv].ToString() : MaxLevelText;
     }
 
     private void Upgrade()
     {
-        Car car = loader.GetTable(curCar);
+        Car car = CarDataLoader.instance.GetTable(curCar);
         Own own = Save.GetCarData().FindOwn(curCar);
-        if (car == null || own == null)
-        {
-            return;
-        }
-        if (IsMax(car, own))
+        if (own.lv >= car.Enhances.Length)
         {
             UINotify.Show(MaxLevelText);
             return;
         }
         bool paid;
         Save.GetPackData().Cost(MoneyType.Coin, car.Enhances[own.lv], out paid);
-        if (!paid)
+        if (paid)
         {
-            UINotify.Show(NoCoinsText);
-            return;
+            own.lv++;
+            ShowCar(curCar);
         }
-        own.lv++;
-        ShowCar();
-        UINotify.Show(string.Format(UpgradedFormat, car.Name, own.lv));
+        UINotify.Show(paid ? car.Name + "升到" + own.lv + "级!" : "金币不足!");
     }
 }

@@ -1,49 +1,23 @@
 using System;
 using System.Collections.Generic;
-using UnityEngine;
 
 /// <summary>
-/// Switches between the game's screens (UI&lt;name&gt;, e.g. "Main" is UIMain): one screen shows at a
-/// time under the top bar. ChangeTo remembers the way back for the top bar's back button, JumpTo
-/// starts afresh; ReadyToRace swaps the screens for the race's UIGame and LeaveRace brings them back.
+/// Shows one screen (UI&lt;name&gt;) at a time under the top bar. ChangeTo remembers the way back for
+/// the back button, JumpTo starts afresh; ReadyToRace swaps the screens for UIGame, LeaveRace back.
 /// </summary>
 public class UIChange
 {
-    private const string Prefix = "UI";
-    private const string MainName = "Main";
-    private const string GameName = "Game";
-
-    private static UIChange mInstance;
-    private static UIBase mTop;
-
-    public static UIChange instance
-    {
-        get
-        {
-            if (mInstance == null)
-            {
-                mInstance = new UIChange();
-            }
-            return mInstance;
-        }
-    }
+    public static UIChange instance = new UIChange();
 
     public static UIBase top
     {
-        get
-        {
-            if (mTop == null)
-            {
-                mTop = UIManager.GetUI<UITop>();
-            }
-            return mTop;
-        }
+        get { return UIManager.GetUI<UITop>(); }
     }
 
     private UIBase current;
     private string currentName;
-    private readonly List<string> history = new List<string>();
     private string beforeRace;
+    private readonly List<string> history = new List<string>();
 
     public void ChangeTo(string name)
     {
@@ -67,7 +41,7 @@ public class UIChange
 
     internal void Back()
     {
-        string name = MainName;
+        string name = "Main";
         if (history.Count > 0)
         {
             name = history[history.Count - 1];
@@ -78,97 +52,66 @@ public class UIChange
 
     public static void DirectShow(string name, bool value)
     {
-        UIBase ui = Find(name);
-        if (ui == null)
-        {
-            return;
-        }
-        if (value && !ui.InShowing())
-        {
-            ui.Show();
-        }
-        else if (!value && ui.InShowing())
-        {
-            ui.Hide();
-        }
+        SetShown(Find(name), value);
     }
 
     public void LoadAys(Action done)
     {
-        if (done == null)
-        {
-            return;
-        }
-        TimeManager.AddTimeBack(delegate(object[] args) { done(); }, 0f, 1);
+        TimeManager.AddTimeBack(delegate { done(); }, 0f, 1);
     }
 
     public void ReadyToRace()
     {
-        UIBase game = Find(GameName);
-        if (game == null || current == game)
+        if (currentName == "Game")
         {
             return;
         }
         beforeRace = currentName;
-        if (current != null && current.InShowing())
-        {
-            current.Hide();
-        }
-        if (top.InShowing())
-        {
-            top.Hide();
-        }
-        current = game;
-        currentName = GameName;
-        game.Show();
+        SetShown(current, false);
+        SetShown(top, false);
+        current = Find("Game");
+        currentName = "Game";
+        current.Show();
     }
 
     public void LeaveRace()
     {
-        if (currentName != GameName)
+        if (currentName == "Game")
         {
-            return;
+            Switch(beforeRace ?? "Main");
         }
-        string back = beforeRace ?? MainName;
-        beforeRace = null;
-        Switch(back);
     }
 
     private void Switch(string name)
     {
         UIBase next = Find(name);
-        if (next == null)
+        if (current != null && current != next)
         {
-            return;
-        }
-        if (current != null && current != next && current.InShowing())
-        {
-            current.Hide();
+            SetShown(current, false);
         }
         current = next;
         currentName = name;
-        if (!top.InShowing())
+        SetShown(top, true);
+        SetShown(next, true);
+    }
+
+    private static void SetShown(UIBase ui, bool value)
+    {
+        if (value != ui.InShowing())
         {
-            top.Show();
-        }
-        if (!next.InShowing())
-        {
-            next.Show();
+            if (value)
+            {
+                ui.Show();
+            }
+            else
+            {
+                ui.Hide();
+            }
         }
     }
 
     private static UIBase Find(string name)
     {
-        GameObject go = UIManager.GetUIObject(Prefix + name);
-        if (go == null)
-        {
-            return null;
-        }
-        UIBase ui = go.GetComponent<UIBase>();
-        if (ui == null)
-        {
-            Debug.LogError("UIChange: " + Prefix + name + " is not a screen");
-        }
-        return ui;
+        return UIManager.GetUIObject("UI" + name).GetComponent<UIBase>();
     }
 }

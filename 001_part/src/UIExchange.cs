@@ -1,13 +1,9 @@
-using UnityEngine;
-
 /// <summary>
-/// The window after buying coins or diamonds: Refresh adds them to the pack and pops the window
-/// with the amount and the currency's icon; Ok closes it.
+/// The window after buying coins or diamonds: Refresh adds them and pops the window with the
+/// amount; Ok closes it.
 /// </summary>
 public class UIExchange : UIBase
 {
-    private const string CountFormat = "+{0}";
-
     public UISprite icon;
     public UILabel countLabel;
     public UIButton okBtn;
@@ -21,22 +17,18 @@ public class UIExchange : UIBase
     public void Refresh(PropType type, int count)
     {
         PackData pack = Save.GetPackData();
-        MoneyType money;
-        switch (type)
+        MoneyType money = MoneyType.Coin;
+        if (type == PropType.Coin)
         {
-            case PropType.Coin:
-                pack.CoinCount += count;
-                money = MoneyType.Coin;
-                break;
-            case PropType.Diamond:
-                pack.DiamondCount += count;
-                money = MoneyType.Diamond;
-                break;
-            default:
-                return;
+            pack.CoinCount += count;
+        }
+        else
+        {
+            pack.DiamondCount += count;
+            money = MoneyType.Diamond;
         }
         icon.spriteName = UIGlobal.GetCurrencySpriteName((int)money);
-        countLabel.text = string.Format(CountFormat, count);
+        countLabel.text = "+" + count;
         WindowPop.instance.PopIn(gameObject);
     }
 }

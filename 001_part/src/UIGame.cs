@@ -1,8 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// The race screen: the race time running while not paused, and the steering and pedal controls
-/// placed by the hand mode. It pauses while the quick payment window is up.
+/// The race screen: the race time, paused while the quick payment window is up, and the controls
+/// placed by the hand mode.
 /// </summary>
 public class UIGame : UIBase
 {
@@ -16,11 +16,7 @@ public class UIGame : UIBase
     {
         base.OnLoad();
         handChange.curMode = (OperateMode)Save.GetSettingsData().operateMode;
-        UIQuickPayment quickPayment = UIManager.GetUI<UIQuickPayment>();
-        if (quickPayment != null)
-        {
-            quickPayment.pause = TimerPause;
-        }
+        UIManager.GetUI<UIQuickPayment>().pause = TimerPause;
     }
 
     public override void OnShow()
@@ -38,12 +34,11 @@ public class UIGame : UIBase
 
     void Update()
     {
-        if (paused)
+        if (!paused)
         {
-            return;
+            raceTime += Time.deltaTime;
+            ShowTime();
         }
-        raceTime += Time.deltaTime;
-        ShowTime();
     }
 
     private void ShowTime()

@@ -1,16 +1,11 @@
-using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
-/// The girl screen: one girl at a time (left and right switch) with her head, texts, level and
-/// properties; Buy buys her through the store, Use makes an owned girl the chosen one.
+/// The girl screen: one girl of its switcher at a time (Left/Right) with her head, texts, level
+/// and properties; Buy buys her through the store, Use chooses an owned girl.
 /// </summary>
 public class UIGirl : UIBase
 {
-    private const string NotOwnedText = "未拥有";
-    private const string LevelFormat = "Lv{0}";
-    private const string NotForSaleText = "暂不可购买";
-
     public GirlSwitcher switcher;
 
     public UISprite head;
@@ -40,101 +35,65 @@ public class UIGirl : UIBase
     public override void OnShow()
     {
         base.OnShow();
-        GirlSave save = Save.GetGirlData();
-        if (save.selected > 0)
+        if (Save.GetGirlData().selected > 0)
         {
-            switcher.Select(save.selected);
+            switcher.Select(Save.GetGirlData().selected);
         }
         ShowGirl(switcher.current);
     }
 
     public void Getproperties(int girlID, int lv, ref string[] texts)
     {
-        List<string> found = new List<string>();
+        int n = 0;
         foreach (GirlEnhance row in CsvTable<GirlEnhance>.GetTable().Values)
         {
-            if (row.GirlID == girlID && row.Level == lv)
+            if (row.GirlID == girlID && row.Level == lv && n < texts.Length)
             {
-                found.Add(row.Des);
+                texts[n++] = row.Des;
             }
         }
-        for (int i = 0; i < texts.Length; i++)
+        while (n < texts.Length)
         {
-            texts[i] = i < found.Count ? found[i] : string.Empty;
+            texts[n++] = string.Empty;
         }
     }
 
     private void ShowGirl(int girlID)
     {
         Girl girl = CsvTable<Girl>.GetRow(girlID);
-        if (girl == null)
-        {
-            return;
-        }
-        GirlSave save = Save.GetGirlData();
-        OwnGirl own = save.FindOwn(girlID);
-        bool owned = own != null;
-        int lv = owned ? own.lv : 1;
-
-        Img icon = CsvTable<Img>.GetRow(girl.GirlHead);
-        if (icon != null)
-        {
-            head.spriteName = icon.Name;
-        }
+        OwnGirl own = Save.GetGirlData().FindOwn(girlID);
+        bool chosen = own != null && Save.GetGirlData().selected == girlID;
+        head.spriteName = CsvTable<Img>.GetRow(girl.GirlHead).Name;
         nameLabel.text = girl.Name;
         descriptionLabel.text = girl.Description;
-        levelLabel.text = owned ? string.Format(LevelFormat, lv) : NotOwnedText;
-        Getproperties(girlID, lv, ref texts);
-        for (int i = 0; i < properties.Length && i < texts.Length; i++)
+        levelLabel.text = own != null ? "Lv" + own.lv : "未拥有";
+        Getproperties(girlID, own != null ? own.lv : 1, ref texts);
+        for (int i = 0; i < properties.Length; i++)
         {
             properties[i].text = texts[i];
         }
-
-        bool chosen = owned && save.selected == girlID;
-        buyBtn.gameObject.SetActive(!owned);
-        useBtn.gameObject.SetActive(owned && !chosen);
+        buyBtn.gameObject.SetActive(own == null);
+        useBtn.gameObject.SetActive(own != null && !chosen);
         usingMark.SetActive(chosen);
     }
 
     private void Buy()
     {
-        int girlID = switcher.current;
-        StoreItem item = FindStoreItem(girlID);
-        if (item == null)
-        {
-            UINotify.Show(NotForSaleText);
-            return;
-        }
-        UIManager.GetUI<UIStore>().Item_buy(item.ID, () => ShowGirl(switcher.current));
-    }
-
-    private static StoreItem FindStoreItem(int girlID)
-    {
-        string value = girlID.ToString();
         foreach (StoreItem item in CsvTable<StoreItem>.GetTable().Values)
         {
-            if (item.CosumType != (int)PropType.Girl)
+            if (item.CosumType == (int)PropType.Girl && UIStore.CheckPresent(item.ID)
+                && CsvTable<Prop>.GetRow(item.ContentID).Value == switcher.current.ToString())
             {
-                continue;
-            }
-            Prop prop = CsvTable<Prop>.GetRow(item.ContentID);
-            if (prop != null && prop.Value == value && UIStore.CheckPresent(item.ID))
-            {
-                return item;
+                UIManager.GetUI<UIStore>().Item_buy(item.ID, () => ShowGirl(switcher.current));
+                return;
             }
         }
-        return null;
+        UINotify.Show("暂不可购买");
     }
 
     private void Use()
     {
-        int girlID = switcher.current;
-        GirlSave save = Save.GetGirlData();
-        if (save.FindOwn(girlID) == null)
-        {
-            return;
-        }
-        save.selected = girlID;
-        ShowGirl(girlID);
+        Save.GetGirlData().selected = switcher.current;
+        ShowGirl(switcher.current);
     }
 }

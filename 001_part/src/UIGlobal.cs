@@ -1,11 +1,12 @@
 using UnityEngine;
 
 /// <summary>
-/// Small helpers shared by the screens: closing the top window, finding a child widget, parenting a
-/// widget, and the sprite names of currencies and car levels.
+/// Helpers shared by the screens.
 /// </summary>
 public class UIGlobal
 {
+    private static readonly string[] currencySprites = { "", "icon_JinBi", "icon_ZuanShi", "icon_RMB" };
+
     public static void PopOut()
     {
         WindowPop.instance.PopOut();
@@ -13,13 +14,7 @@ public class UIGlobal
 
     public static T GetChildWidget<T>(Transform parent, string path) where T : Component
     {
-        Transform child = parent.Find(path);
-        T widget = child != null ? child.GetComponent<T>() : null;
-        if (widget == null)
-        {
-            Debug.LogError("UIGlobal: no " + typeof(T).Name + " at " + parent.name + "/" + path);
-        }
-        return widget;
+        return parent.Find(path).GetComponent<T>();
     }
 
     public static void AddChild(Transform child, Transform parent)
@@ -31,19 +26,10 @@ public class UIGlobal
         child.gameObject.layer = parent.gameObject.layer;
     }
 
+    // Indexed by MoneyType.
     public static string GetCurrencySpriteName(int costType)
     {
-        switch ((MoneyType)costType)
-        {
-            case MoneyType.Coin:
-                return "icon_JinBi";
-            case MoneyType.Diamond:
-                return "icon_ZuanShi";
-            case MoneyType.RMB:
-                return "icon_RMB";
-            default:
-                return string.Empty;
-        }
+        return currencySprites[costType];
     }
 
     public static string GetCarLevel(int level)

@@ -1,8 +1,6 @@
-using UnityEngine;
-
 /// <summary>
-/// The chosen level's window: its number, goal and suggested speed. Go goes to the pre-race screen
-/// for a race, or plays a story level at once with the selected car; Close closes it.
+/// The chosen level's window: its number, goal and suggested speed. Go goes to the pre-race
+/// screen, or plays a story level at once with the selected car.
 /// </summary>
 public class UILevelDetail : UIBase
 {
@@ -24,10 +22,9 @@ public class UILevelDetail : UIBase
     public override void OnShow()
     {
         base.OnShow();
-        RaceLevel race = RaceLevel.instance;
-        seqLabel.text = race.seq;
-        goalLabel.text = race.goal;
-        speedLabel.text = race.suggestSpeed;
+        seqLabel.text = RaceLevel.instance.seq;
+        goalLabel.text = RaceLevel.instance.goal;
+        speedLabel.text = RaceLevel.instance.suggestSpeed;
     }
 
     private void Go()

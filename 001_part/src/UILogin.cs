@@ -1,14 +1,11 @@
-using UnityEngine;
-
 /// <summary>
-/// The login reward window: Get gives the day's coins once and closes it; Close closes it without.
+/// The login reward window: Get gives the day's coins once and closes it; Close closes it.
 /// </summary>
 public class UILogin : UIBase
 {
-    private const string RewardFormat = "金币 x{0}";
+    private const int RewardCoins = 500;
 
     public bool isRewarded;
-    public int rewardCoins = 500;
 
     public UILabel rewardLabel;
     public UIButton getBtn;
@@ -17,14 +14,9 @@ public class UILogin : UIBase
     public override void OnLoad()
     {
         base.OnLoad();
+        rewardLabel.text = "金币 x" + RewardCoins;
         EventDelegate.Add(getBtn.onClick, GetReward);
         EventDelegate.Add(closeBtn.onClick, UIGlobal.PopOut);
-    }
-
-    public override void OnShow()
-    {
-        base.OnShow();
-        rewardLabel.text = string.Format(RewardFormat, rewardCoins);
     }
 
     private void GetReward()
@@ -32,7 +24,7 @@ public class UILogin : UIBase
         if (!isRewarded)
         {
             isRewarded = true;
-            Save.GetPackData().CoinCount += rewardCoins;
+            Save.GetPackData().CoinCount += RewardCoins;
         }
         UIGlobal.PopOut();
     }

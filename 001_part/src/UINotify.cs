@@ -1,30 +1,22 @@
 using UnityEngine;
 
 /// <summary>
-/// A short message on screen: Show puts the text on the notice's label (prefab UI/UINotify, made
-/// under the UI root) and the notice hides itself after a while.
+/// A short message on screen (prefab UI/UINotify) that hides itself after a while.
 /// </summary>
 public class UINotify : MonoBehaviour
 {
-    private const string PrefabName = "UINotify";
+    private const float Duration = 2f;
 
     public UILabel label;
-    public float duration = 2f;
 
     private float left;
 
     public static void Show(string msg)
     {
-        GameObject go = UIManager.GetUIObject(PrefabName);
-        if (go == null)
-        {
-            Debug.Log("UINotify: " + msg);
-            return;
-        }
-        UINotify notify = go.GetComponent<UINotify>();
+        UINotify notify = UIManager.GetUIObject("UINotify").GetComponent<UINotify>();
         notify.label.text = msg;
-        notify.left = notify.duration;
-        go.SetActive(true);
+        notify.left = Duration;
+        notify.gameObject.SetActive(true);
     }
 
     void Update()

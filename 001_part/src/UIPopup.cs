@@ -1,5 +1,4 @@
 using System;
-using UnityEngine;
 
 /// <summary>
 /// A window that WindowPop shows over the screen; closed is called when it pops out.

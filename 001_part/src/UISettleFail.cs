@@ -1,8 +1,5 @@
-using UnityEngine;
-
 /// <summary>
-/// The settlement of a lost race: the coins, then (after ResultControl's fail guide) Retry goes back
-/// to the pre-race screen of the same level, Back to the chapters.
+/// The settlement of a lost race: done at once; Retry goes back to the pre-race screen.
 /// </summary>
 public class UISettleFail : UISettlement
 {

@@ -1,39 +1,32 @@
 using System.Collections.Generic;
-using UnityEngine;
 
 /// <summary>
-/// The settlement of a won race: the grade, the coins and the chests won (ResultControl's UIOpenChest); it is
-/// done when every chest is opened: coins from chests are added as they open, the other props when
-/// all are open. Next goes to the pre-race screen of the next level (the chapters when the next
-/// level is in another chapter), Back to the chapters.
+/// The settlement of a won race: the grade, the coins and ResultControl's chests; done when all
+/// chests are open (coins added as each opens, other props at the end). Next goes to the next
+/// level's pre-race screen, or to the chapters when it is in another chapter.
 /// </summary>
 public class UISettleSuccess : UISettlement
 {
-    private const string GradeSpritePrefix = "cup_";
-
     public UIButton nextBtn;
     public UISprite grade;
 
     private UIOpenChest openChest;
-    private List<RewardProp> chests = new List<RewardProp>();
+    private List<RewardProp> chests;
 
     public override void OnLoad()
     {
         base.OnLoad();
         EventDelegate.Add(nextBtn.onClick, Next);
+        openChest = ResultControl.instance.openChest;
+        openChest.gainCoins += GainCoins;
+        openChest.allOpened = AllOpened;
     }
 
     public override void Own(ref RewardInfo info)
     {
         base.Own(ref info);
-        grade.spriteName = GradeSpritePrefix + (int)info.RewardLevel;
-        if (openChest == null)
-        {
-            openChest = ResultControl.instance.openChest;
-            openChest.gainCoins += GainCoins;
-            openChest.allOpened = AllOpened;
-        }
-        chests = info.chests ?? new List<RewardProp>();
+        grade.spriteName = "cup_" + (int)info.RewardLevel;
+        chests = info.chests;
         openChest.Own(chests);
     }
 
@@ -43,18 +36,17 @@ public class UISettleSuccess : UISettlement
         if (chests.Count == 0)
         {
             Done();
-            return;
         }
-        openChest.Show();
+        else
+        {
+            openChest.Show();
+        }
     }
 
     public override void OnHide()
     {
         base.OnHide();
-        if (openChest != null)
-        {
-            openChest.Hide();
-        }
+        openChest.Hide();
     }
 
     private void GainCoins(int count)
@@ -65,19 +57,12 @@ public class UISettleSuccess : UISettlement
 
     private void AllOpened()
     {
-        PackData pack = Save.GetPackData();
-        int shown = Mathf.Min(chests.Count, openChest.max);
-        for (int i = 0; i < shown; i++)
+        for (int i = 0; i < chests.Count && i < openChest.max; i++)
         {
-            if (chests[i].PropList.Count == 0)
-            {
-                continue;
-            }
             PropInfo prop = chests[i].PropList[0];
-            Prop row = CsvTable<Prop>.GetRow(prop.PropId);
-            if (row != null && row.Type != (int)PropType.Coin)
+            if (CsvTable<Prop>.GetRow(prop.PropId).Type != (int)PropType.Coin)
             {
-                pack.PickProp(prop.PropId, prop.PropCount);
+                Save.GetPackData().PickProp(prop.PropId, prop.PropCount);
             }
         }
         Done();

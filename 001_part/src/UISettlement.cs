@@ -1,14 +1,11 @@
 using UnityEngine;
 
 /// <summary>
-/// The race's settlement screen (UISettleSuccess or UISettleFail, chosen by ResultControl): Own shows
-/// the coins won and adds them to the pack; its buttons appear once the settlement is done and
-/// ResultControl has shown what comes first. Back leaves the race for the chapter screen.
+/// The race's settlement screen: Own shows the coins won and adds them; the buttons show once
+/// ResultControl is done; Back leaves the race for the chapters.
 /// </summary>
 public class UISettlement : UIBase
 {
-    private const string ChaptersName = "Chapters";
-
     public UICoinSettlement coinSettlement;
     public GameObject btns;
     public UIButton backBtn;
@@ -31,17 +28,15 @@ public class UISettlement : UIBase
         btns.SetActive(value);
     }
 
+    // The settlement is done: ResultControl goes on.
     protected void Done()
     {
-        if (ResultControl.next != null)
-        {
-            ResultControl.next();
-        }
+        ResultControl.next();
     }
 
     protected void Back()
     {
         ResultControl.instance.Finish();
-        UIChange.instance.JumpTo(ChaptersName);
+        UIChange.instance.JumpTo("Chapters");
     }
 }

@@ -1,13 +1,8 @@
-using UnityEngine;
-
 /// <summary>
-/// The window after buying one kind of prop (a common prop, a girl or a car): its icon, name and
-/// count; Ok closes it.
+/// The window after buying a common prop, a girl or a car: its icon, name and count; Ok closes it.
 /// </summary>
 public class UISinglePopup : UIPopup
 {
-    private const string CountFormat = "x{0}";
-
     public UISprite icon;
     public UILabel nameLabel;
     public UILabel countLabel;
@@ -21,10 +16,9 @@ public class UISinglePopup : UIPopup
 
     public void Set(PropType type, string name, int imgID, int count)
     {
-        Img img = CsvTable<Img>.GetRow(imgID);
-        icon.spriteName = img != null ? img.Name : string.Empty;
+        icon.spriteName = CsvTable<Img>.GetRow(imgID).Name;
         nameLabel.text = name;
-        countLabel.text = string.Format(CountFormat, count);
+        countLabel.text = "x" + count;
         countLabel.gameObject.SetActive(type == PropType.Common);
     }
 }

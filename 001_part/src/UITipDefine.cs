@@ -1,11 +1,7 @@
 using Holoville.HOTween;
-using UnityEngine;
 
-/// <summary>
-/// What the tutorial's hints share: the tween that bobs the arrow (UITip starts it, ArrowHint kills
-/// it when the arrow hides).
-/// </summary>
 public class UITipDefine
 {
+    // The arrow's bobbing, started by UITip, killed by ArrowHint.
     public static Tweener Arrow_Tweener;
 }

@@ -1,8 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// The top bar over the menu screens: the player's coins and diamonds; on the main screen the
-/// settings button ("Main"), elsewhere the back button ("Normal/Btn_Back").
+/// The top bar: the player's coins and diamonds; the settings button on the main screen
+/// ("Main"), the back button elsewhere ("Normal/Btn_Back").
 /// </summary>
 public class UITop : UIBase
 {
@@ -13,16 +13,11 @@ public class UITop : UIBase
     public UILabel coinLabel;
     public UILabel diamondLabel;
 
-    private PackData pack;
-    private int shownCoins = -1;
-    private int shownDiamonds = -1;
-
     public override void OnLoad()
     {
         base.OnLoad();
-        pack = Save.GetPackData();
-        EventDelegate.Add(backBtn.onClick, Back);
-        EventDelegate.Add(settingsBtn.onClick, OpenSettings);
+        EventDelegate.Add(backBtn.onClick, () => UIChange.instance.Back());
+        EventDelegate.Add(settingsBtn.onClick, () => WindowPop.instance.PopIn(UIManager.GetUI<UISettings>().gameObject));
         EnterMain(false);
     }
 
@@ -32,38 +27,9 @@ public class UITop : UIBase
         normal.SetActive(!value);
     }
 
-    public override void OnShow()
-    {
-        base.OnShow();
-        ShowMoney();
-    }
-
     void Update()
     {
-        ShowMoney();
-    }
-
-    private void ShowMoney()
-    {
-        if (pack.CoinCount != shownCoins)
-        {
-            shownCoins = pack.CoinCount;
-            coinLabel.text = shownCoins.ToString();
-        }
-        if (pack.DiamondCount != shownDiamonds)
-        {
-            shownDiamonds = pack.DiamondCount;
-            diamondLabel.text = shownDiamonds.ToString();
-        }
-    }
-
-    private void Back()
-    {
-        UIChange.instance.Back();
-    }
-
-    private void OpenSettings()
-    {
-        WindowPop.instance.PopIn(UIManager.GetUI<UISettings>().gameObject);
+        coinLabel.text = Save.GetPackData().CoinCount.ToString();
+        diamondLabel.text = Save.GetPackData().DiamondCount.ToString();
     }
 }

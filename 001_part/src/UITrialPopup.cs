@@ -1,8 +1,6 @@
-using UnityEngine;
-
 /// <summary>
-/// The offer after a race with a trial car: its title, text and car name; Buy buys the offered prop
-/// through the store (the store item holding it), Close closes it. Closing lets the result flow go on.
+/// The offer after a race with a trial car: title, text and car; Buy buys the offered prop through
+/// the store; closing lets ResultControl go on.
 /// </summary>
 public class UITrialPopup : UIPopup
 {
@@ -12,51 +10,30 @@ public class UITrialPopup : UIPopup
     public UIButton buyBtn;
     public UIButton closeBtn;
 
-    private int storeID = -1;
+    private int storeID;
 
     public override void OnLoad()
     {
         base.OnLoad();
         EventDelegate.Add(buyBtn.onClick, Buy);
         EventDelegate.Add(closeBtn.onClick, UIGlobal.PopOut);
-        closed += () =>
-        {
-            if (ResultControl.next != null)
-            {
-                ResultControl.next();
-            }
-        };
+        closed += () => ResultControl.next();
     }
 
     public void Set(TrialPopupData data)
     {
         titleLabel.text = data.title;
         introLabel.text = data.intro;
-        Car car = CarDataLoader.instance.GetTable(data.PropCarID);
-        carLabel.text = car != null ? car.Name : string.Empty;
-        storeID = FindStoreItem(data.propID, data.propCount);
-        buyBtn.gameObject.SetActive(storeID > 0);
-    }
-
-    private static int FindStoreItem(int propID, int count)
-    {
-        int found = -1;
+        carLabel.text = CarDataLoader.instance.GetTable(data.PropCarID).Name;
+        storeID = 0;
         foreach (StoreItem item in CsvTable<StoreItem>.GetTable().Values)
         {
-            if (item.ContentID != propID || !UIStore.CheckPresent(item.ID))
+            if (storeID == 0 && item.ContentID == data.propID && UIStore.CheckPresent(item.ID))
             {
-                continue;
-            }
-            if (item.Count == count)
-            {
-                return item.ID;
-            }
-            if (found < 0)
-            {
-                found = item.ID;
+                storeID = item.ID;
             }
         }
-        return found;
+        buyBtn.gameObject.SetActive(storeID > 0);
     }
 
     private void Buy()

@@ -1,7 +1,5 @@
-using UnityEngine;
-
 /// <summary>
-/// Sends the game's statistics; with no statistics service here, the key goes to the log.
+/// Sends the game's statistics; with no statistics service here, to the log.
 /// </summary>
 public class UIseLoader
 {

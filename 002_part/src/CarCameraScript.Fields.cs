@@ -1,8 +1,5 @@
 using UnityEngine;
 
-/// <summary>
-/// The chase camera's settings (given in its constructor) and the state LateUpdate works with.
-/// </summary>
 public partial class CarCameraScript
 {
     public Transform car;
