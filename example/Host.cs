@@ -1,5 +1,4 @@
 using System;
-using System.Collections.Generic;
 using System.Globalization;
 using System.Text;
 using UnityEngine;
@@ -7,8 +6,8 @@ using UnityEngine;
 /// <summary>
 /// The host's commands, one line each:
 /// click PATH | key NAME | tap | wait SECONDS | send OverTake |
-/// send AccountInfo GRADE COINS MISSIONCOINS [CHESTPROP:PROP:COUNT ...] | show [PATH].
-/// PATH is a path of active objects, or its end (e.g. "UIMain/Store").
+/// send AccountInfo GRADE COINS MISSIONCOINS [CHEST:PROP:COUNT ...] | show [PATH].
+/// PATH is a path of active objects, or its end (e.g. "UIMain/Store"). Any other line answers "bad command".
 /// </summary>
 public static class Host
 {
@@ -19,28 +18,33 @@ public static class Host
         {
             return "";
         }
+        string rest = string.Join(" ", words, 1, words.Length - 1);
         switch (words[0])
         {
             case "click":
-                return Click(string.Join(" ", words, 1, words.Length - 1));
-            case "key":
-                Engine.PressKey(Enum.Parse<KeyCode>(words[1]));
-                Frame();
-                return "";
+                return Click(rest);
+            case "key" when Enum.TryParse(rest, out KeyCode key):
+                Engine.PressKey(key);
+                break;
             case "tap":
                 Engine.PressMouse(0);
-                Frame();
+                break;
+            case "wait" when float.TryParse(rest, NumberStyles.Float, CultureInfo.InvariantCulture, out float seconds):
+                Wait(seconds);
                 return "";
-            case "wait":
-                Wait(float.Parse(words[1], CultureInfo.InvariantCulture));
-                return "";
-            case "send":
-                return Send(words);
+            case "send" when rest == "OverTake":
+                EventManager.SendEvent(EventKey.OverTake);
+                break;
+            case "send" when Reward(words) is RewardInfo info:
+                EventManager.SendEvent(EventKey.AccountInfo, info);
+                break;
             case "show":
-                return Show(words.Length > 1 ? string.Join(" ", words, 1, words.Length - 1) : null);
+                return Show(rest.Length > 0 ? rest : null);
             default:
-                return "unknown command: " + words[0] + "\n";
+                return "bad command: " + line.Trim() + "\n";
         }
+        Frame();
+        return "";
     }
 
     /// <summary>Runs one frame, and the race scene's objects when the game has just loaded it.</summary>
@@ -77,37 +81,29 @@ public static class Host
         return "";
     }
 
-    static string Send(string[] words)
+    /// <summary>send AccountInfo GRADE COINS MISSIONCOINS [CHEST:PROP:COUNT ...], or null when malformed.</summary>
+    static RewardInfo Reward(string[] words)
     {
-        if (words[1] == "OverTake")
+        RewardInfo info = new RewardInfo();
+        if (words.Length < 5 || words[1] != "AccountInfo" || !Enum.TryParse(words[2], out info.RewardLevel)
+            || !int.TryParse(words[3], out info.coins) || !int.TryParse(words[4], out info.missionCoins))
         {
-            EventManager.SendEvent(EventKey.OverTake);
+            return null;
         }
-        else if (words[1] == "AccountInfo")
+        for (int i = 5; i < words.Length; i++)
         {
-            RewardInfo info = new RewardInfo();
-            info.RewardLevel = Enum.Parse<GKRewardLevel>(words[2]);
-            info.coins = int.Parse(words[3]);
-            info.missionCoins = int.Parse(words[4]);
-            for (int i = 5; i < words.Length; i++)
+            string[] parts = words[i].Split(':');
+            RewardProp chest = new RewardProp();
+            PropInfo prop = new PropInfo();
+            if (parts.Length != 3 || !int.TryParse(parts[0], out chest.Id)
+                || !int.TryParse(parts[1], out prop.PropId) || !int.TryParse(parts[2], out prop.PropCount))
             {
-                string[] parts = words[i].Split(':');
-                RewardProp chest = new RewardProp();
-                chest.Id = int.Parse(parts[0]);
-                PropInfo prop = new PropInfo();
-                prop.PropId = int.Parse(parts[1]);
-                prop.PropCount = int.Parse(parts[2]);
-                chest.PropList = new List<PropInfo> { prop };
-                info.chests.Add(chest);
+                return null;
             }
-            EventManager.SendEvent(EventKey.AccountInfo, info);
+            chest.PropList.Add(prop);
+            info.chests.Add(chest);
         }
-        else
-        {
-            return "unknown event: " + words[1] + "\n";
-        }
-        Frame();
-        return "";
+        return info;
     }
 
     /// <summary>The active object at PATH, or whose path ends with PATH.</summary>

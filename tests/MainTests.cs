@@ -1,5 +1,3 @@
-using System.Collections.Generic;
-using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -14,36 +12,20 @@ public class MainTests
         Play.Start();
         UIManager.GetUI<UILogin>().isRewarded = true;
         Play.Home();
-        CarSave cars = Save.GetCarData();
-        cars.unlock = new CarUnlock();
-        var owned = (Dictionary<int, Own>)typeof(CarSave).GetField("owned", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(cars);
-        owned.Remove(2);
-        owned.Remove(3);
-        owned.Remove(4);
+        Save.GetCarData().unlock = new CarUnlock();
+        Play.Drop(Save.GetCarData(), 2, 3, 4);
         UIBase main = UIManager.GetUIObject("UIMain").GetComponent<UIBase>();
         main.Hide();
         UICarPurchase.lastChoice = index;
         UIManager.GetUI<UILogin>().isRewarded = rewarded;
         main.Show();
-        Play.Wait(0.1f);
+        Host.Wait(0.1f);
     }
 
     static void Shows(int car)
     {
-        Assert.Equal(CarSwitch.instance.center.x, Play.Find("Car10" + car + "(Clone)").transform.position.x, 3);
+        Assert.Equal(CarSwitch.instance.center.x, Host.Find("Car10" + car + "(Clone)").transform.position.x, 3);
         Assert.Equal(car, UICarPurchase.cars[CarSwitch.instance.curCarIndex]);
-    }
-
-    static bool Sound224()
-    {
-        foreach (AudioSource s in Object.FindObjectsOfType<AudioSource>())
-        {
-            if (s.clip.name == "224" && s.isPlaying)
-            {
-                return true;
-            }
-        }
-        return false;
     }
 
     [Fact]
@@ -51,13 +33,13 @@ public class MainTests
     {
         Open(0, false);
         Shows(1);
-        Assert.Equal("IconYongYou", Play.Sprite("UIMain/Status"));
-        Assert.NotNull(Play.Find("UITop/Main/Btn_Settings"));
-        Assert.Null(Play.Find("UITop/Normal"));
-        Assert.Null(Play.Find("UIMain/Ach/Badge"));
-        Assert.NotNull(Play.Find("UILogin/Get"));
-        Assert.NotNull(Play.Find(Grid + "/banner_Coin"));
-        foreach (Transform banner in Play.Find(Grid).transform)
+        Assert.Equal("IconYongYou", Play.Text("UIMain/Status"));
+        Assert.NotNull(Host.Find("UITop/Main/Btn_Settings"));
+        Assert.Null(Host.Find("UITop/Normal"));
+        Assert.Null(Host.Find("UIMain/Ach/Badge"));
+        Assert.NotNull(Host.Find("UILogin/Get"));
+        Assert.NotNull(Host.Find(Grid + "/banner_Coin"));
+        foreach (Transform banner in Host.Find(Grid).transform)
         {
             Assert.Equal(banner.name, banner.GetComponent<UISprite>().spriteName);
         }
@@ -69,71 +51,52 @@ public class MainTests
     {
         Open(1);
         Play.Click("Arrows/Left");
-        Play.Wait(1.2f);
+        Host.Wait(1.2f);
         Shows(1);
-        Assert.Null(Play.Find("Car102(Clone)"));
+        Assert.Null(Host.Find("Car102(Clone)"));
         Transform cam = Camera.main.transform;
         Resources.Load<AudioClip>("Audio/224").length = 2f;
         AudioManager.Instance.StopAll();
-        Play.Wait(2.1f);
-        Assert.NotNull(Play.Find("Car101(Clone)/Robot201(Clone)/body"));
-        Assert.Null(Play.Find("Car101(Clone)/Mesh"));
-        Assert.True(Sound224());
+        Host.Wait(2.1f);
+        Assert.NotNull(Host.Find("Car101(Clone)/Robot201(Clone)/body"));
+        Assert.Null(Host.Find("Car101(Clone)/Mesh"));
+        Assert.True(Play.Sound("224"));
         Assert.Equal(RobotZoom.instance.main.pos, cam.position);
-        Play.Wait(0.6f);
-        Assert.Equal(Vector3.one * 0.56f, Play.Find("Robot201(Clone)").transform.localScale);
+        Host.Wait(0.6f);
+        Assert.Equal(Vector3.one * 0.56f, Host.Find("Robot201(Clone)").transform.localScale);
         AudioManager.Instance.StopAll();
-        Play.Wait(5f);
-        Assert.True(Sound224());
-        Assert.NotNull(Play.Find("Car101(Clone)/Mesh"));
-        Assert.Null(Play.Find("Robot201(Clone)"));
+        Host.Wait(5f);
+        Assert.True(Play.Sound("224"));
+        Assert.NotNull(Host.Find("Car101(Clone)/Mesh"));
+        Assert.Null(Host.Find("Robot201(Clone)"));
         Assert.NotEqual(RobotZoom.instance.main.pos, cam.position);
     }
 
     [Fact]
-    public void ArrowsWrapAroundBothWaysOneSwitchPerFrame()
+    public void ArrowsWrapAroundOneSwitchPerFrameAndUnlockCarWithoutCondition()
     {
-        Open(0);
-        GameObject left = Play.Find("Arrows/Left");
-        left.SendMessage("OnClick");
-        left.SendMessage("OnClick");
-        Play.Wait(1.2f);
-        Shows(4);
-        Assert.Equal("IconKeGou", Play.Sprite("UIMain/Status"));
-        Play.Click("Arrows/Right");
-        Play.Wait(1.2f);
-        Shows(1);
-    }
-
-    [Fact]
-    public void StatusIconTellsLockedOwnedOrBuyable()
-    {
-        Open(2);
-        Assert.Equal("IconWeiJieSuo", Play.Sprite("UIMain/Status"));
-        Open(1);
-        Assert.Equal("IconKeGou", Play.Sprite("UIMain/Status"));
-        Open(0);
-        Assert.Equal("IconYongYou", Play.Sprite("UIMain/Status"));
-    }
-
-    [Fact]
-    public void LockedCarWithoutConditionUnlocksOnSight()
-    {
-        Open(2);
-        Assert.False(Save.GetCarData().unlock.Check(3));
         Open(0);
         Assert.False(Save.GetCarData().unlock.Check(2));
+        GameObject left = Host.Find("Arrows/Left");
+        left.SendMessage("OnClick");
+        left.SendMessage("OnClick");
+        Host.Wait(1.2f);
+        Shows(4);
+        Assert.Equal("IconKeGou", Play.Text("UIMain/Status"));
         Play.Click("Arrows/Right");
-        Play.Wait(1.2f);
+        Host.Wait(1.2f);
+        Shows(1);
+        Play.Click("Arrows/Right");
+        Host.Wait(1.2f);
         Assert.True(Save.GetCarData().unlock.Check(2));
-        Play.Click("Arrows/Left");
-        Play.Wait(1.2f);
     }
 
     [Fact]
     public void StatusIconAndButtonsOpenTheirScreens()
     {
         Open(2);
+        Assert.False(Save.GetCarData().unlock.Check(3));
+        Assert.Equal("IconWeiJieSuo", Play.Text("UIMain/Status"));
         Play.Click("UIMain/Status");
         Assert.Equal("通过第3关解锁", Play.Text("UINotify/Label"));
         Open(1);
@@ -149,38 +112,43 @@ public class MainTests
         {
             Open(0);
             Play.Click("UIMain/" + buttons[i]);
-            Assert.NotNull(Play.Find("UI Root/" + screens[i]));
-            Assert.Null(Play.Find("UI Root/UIMain"));
+            Assert.NotNull(Host.Find("UI Root/" + screens[i]));
+            Assert.Null(Host.Find("UI Root/UIMain"));
         }
         Open(0);
         Play.Click("UIMain/Login");
-        Assert.NotNull(Play.Find("UILogin"));
+        Assert.NotNull(Host.Find("UILogin"));
         Play.Click("UILogin/Close");
         Play.Click("UIMain/Ach");
-        Assert.NotNull(Play.Find("UI Root/AchUIMgr"));
+        Assert.NotNull(Host.Find("UI Root/AchUIMgr"));
         UIManager.GetUI<AchUIMgr>().Hide();
     }
 
     [Fact]
-    public void BannersRollAndBoughtOneTimeBannerLeaves()
+    public void BannersRollSnapAfterDragAndBoughtOneTimeBannerLeaves()
     {
         Open(0);
-        GameObject panel = Play.Find("Activities/Panel");
+        GameObject panel = Host.Find("Activities/Panel");
         float y = panel.transform.localPosition.y;
         for (int i = 0; i < 250 && (panel.transform.localPosition.y == y || panel.GetComponent<SpringPanel>().enabled); i++)
         {
-            Play.Wait(0.02f);
+            Host.Wait(0.02f);
         }
         y = panel.transform.localPosition.y;
-        Play.Wait(2.5f);
+        Host.Wait(2.5f);
         Assert.Equal(y, panel.transform.localPosition.y);
-        Play.Wait(1.5f);
+        Host.Wait(1.5f);
         Assert.Equal(y + 100, panel.transform.localPosition.y);
+        panel.SendMessage("OnPress", true);
+        panel.GetComponent<UIScrollView>().MoveRelative(Vector3.up * 70);
+        panel.SendMessage("OnPress", false);
+        Host.Wait(1);
+        Assert.Equal(y + 200, panel.transform.localPosition.y, 1);
         Save.GetPackData().CoinCount = 5000;
         Play.Click(Grid + "/banner_Girl1");
         Assert.Equal(3000, Save.GetPackData().CoinCount);
-        Play.Wait(4f);
-        Assert.Null(Play.Find(Grid + "/banner_Girl1"));
+        Host.Wait(4f);
+        Assert.Null(Host.Find(Grid + "/banner_Girl1"));
     }
 
     [Fact]
@@ -191,7 +159,7 @@ public class MainTests
         Save.GetPackData().DiamondCount = 100;
         UIManager.GetUI<UIStore>().Item_buy(7);
         Assert.Equal(50, Save.GetPackData().DiamondCount);
-        Assert.Null(Play.Find(Grid + "/banner_Pack"));
-        Assert.NotNull(Play.Find(Grid + "/banner_Coin"));
+        Assert.Null(Host.Find(Grid + "/banner_Pack"));
+        Assert.NotNull(Host.Find(Grid + "/banner_Coin"));
     }
 }

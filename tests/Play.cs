@@ -1,4 +1,3 @@
-using System.Collections.Generic;
 using System.Reflection;
 using UnityEngine;
 using Xunit;
@@ -23,33 +22,56 @@ public static class Play
         Host.Click(path);
     }
 
-    public static void Wait(float seconds)
-    {
-        Host.Wait(seconds);
-    }
-
-    public static string Show(string path = null)
-    {
-        return Host.Show(path);
-    }
-
-    public static GameObject Find(string path)
-    {
-        return Host.Find(path);
-    }
-
-    /// <summary>The label's text, or null when the object is not showing.</summary>
+    /// <summary>What the object shows: its label's text or its sprite's name; null when it is not showing.</summary>
     public static string Text(string path)
     {
         GameObject go = Host.Find(path);
-        return go == null ? null : go.GetComponent<UILabel>().text;
+        return go == null ? null : go.GetComponent<UILabel>()?.text ?? go.GetComponent<UISprite>().spriteName;
     }
 
-    /// <summary>The sprite's name, or null when the object is not showing.</summary>
-    public static string Sprite(string path)
+    /// <summary>Asserts what the objects show, in pairs: path, then text or sprite name.</summary>
+    public static void Shows(params string[] pairs)
     {
-        GameObject go = Host.Find(path);
-        return go == null ? null : go.GetComponent<UISprite>().spriteName;
+        for (int i = 0; i < pairs.Length; i += 2)
+        {
+            Assert.Equal(pairs[i + 1], Text(pairs[i]));
+        }
+    }
+
+    /// <summary>A private field's value, a static one when o is a type.</summary>
+    public static dynamic Private(object o, string field)
+    {
+        System.Type type = o as System.Type ?? o.GetType();
+        return type.GetField(field, BindingFlags.NonPublic | BindingFlags.Static | BindingFlags.Instance).GetValue(o is System.Type ? null : o);
+    }
+
+    /// <summary>Takes ids out of a car or girl save's owned set, or a CarUnlock's unlocked one.</summary>
+    public static void Drop(object save, params int[] ids)
+    {
+        foreach (int id in ids)
+        {
+            Private(save, save is CarUnlock ? "unlocked" : "owned").Remove(id);
+        }
+    }
+
+    /// <summary>Runs act with the billing service answering paid.</summary>
+    public static void Paid(System.Action act)
+    {
+        Billing.BillingService.answerPaid = true;
+        try
+        {
+            act();
+        }
+        finally
+        {
+            Billing.BillingService.answerPaid = false;
+        }
+    }
+
+    /// <summary>Whether the sound clip is playing.</summary>
+    public static bool Sound(string clip)
+    {
+        return System.Array.Exists(Object.FindObjectsOfType<AudioSource>(), s => s.clip.name == clip && s.isPlaying);
     }
 
     /// <summary>
@@ -60,7 +82,7 @@ public static class Play
     {
         Start();
         FinishStory();
-        for (int i = 0; i < 20 && WindowPopCount() > 0; i++)
+        for (int i = 0; i < 20 && Private(WindowPop.instance, "windows").Count > 0; i++)
         {
             WindowPop.instance.PopOut();
             Host.Frame();
@@ -81,13 +103,6 @@ public static class Play
 
     static int Story(string field)
     {
-        return (int)typeof(StoryManager).GetField(field, BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
-    }
-
-    static int WindowPopCount()
-    {
-        FieldInfo stack = typeof(WindowPop).GetField("windows", BindingFlags.NonPublic | BindingFlags.Instance);
-        object value = stack == null ? null : stack.GetValue(WindowPop.instance);
-        return value is System.Collections.ICollection c ? c.Count : 0;
+        return Private(typeof(StoryManager), field);
     }
 }

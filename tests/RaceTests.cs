@@ -45,9 +45,9 @@ public class RaceTests : IDisposable
     {
         Host.Run("send OverTake");
         Assert.Equal(new[] { Config.OverTakeBuff }, Ids());
-        Play.Wait(2.9f);
+        Host.Wait(2.9f);
         Assert.True(B.SpeedFxObj.activeSelf);
-        Play.Wait(0.2f);
+        Host.Wait(0.2f);
         Assert.Empty(Ids());
         Assert.False(B.SpeedFxObj.activeSelf);
     }
@@ -60,27 +60,22 @@ public class RaceTests : IDisposable
     }
 
     [Fact]
-    public void AddByTimeRunsLeftPlusOwnTime()
+    public void AddByTimeRunsLeftPlusOwnTimeUpToAddCount()
     {
         Use(1001);
         BuffBase old = B.MyBuffList[0];
-        Play.Wait(1.1f);
+        Host.Wait(1.1f);
         Assert.Equal(2, Left(old));
         Use(1001);
         Assert.False(old.BuffTimerObj);
         Assert.Equal(5, Left(B.MyBuffList[0]));
-        Play.Wait(4.8f);
-        Assert.Single(Ids());
-        Play.Wait(0.3f);
-        Assert.Empty(Ids());
-    }
-
-    [Fact]
-    public void AddCountStopsStacking()
-    {
-        Use(1001, 1001, 1001, 1001);
-        Assert.Equal(9, Left(B.MyBuffList.Single()));
+        Use(1001, 1001);
+        Assert.Equal(8, Left(B.MyBuffList.Single()));
         Assert.Equal(3, B.BuffAddCoDict[1001]);
+        Host.Wait(7.8f);
+        Assert.Single(Ids());
+        Host.Wait(0.3f);
+        Assert.Empty(Ids());
     }
 
     [Fact]
@@ -115,14 +110,14 @@ public class RaceTests : IDisposable
     public void SprintTurnsCarIntoRobotAndBack()
     {
         B.Instance.UseBuff(1005);
-        Assert.Contains(O.FindObjectsOfType<AudioSource>(), s => s.clip.name == "225" && s.isPlaying);
-        Play.Wait(0.2f);
+        Assert.True(Play.Sound("225"));
+        Host.Wait(0.2f);
         Assert.StartsWith("Robot201", P.MeshModel.name);
         Animator anim = P.MeshModel.GetComponentInChildren<Animator>();
         Assert.Equal(2, anim.GetInteger("animId"));
         Assert.Equal(1.3f, anim.speed);
         Assert.Equal(1, P.MeshModel.transform.Find("Fx").childCount);
-        Play.Wait(6.5f);
+        Host.Wait(6.5f);
         Assert.False(Sprint.isTransform);
         Assert.StartsWith("Car101", P.MeshModel.name);
     }
@@ -136,7 +131,7 @@ public class RaceTests : IDisposable
         Use(1005);
         Assert.True(Sprint.isTransform);
         Assert.Same(car, P.MeshModel);
-        Play.Wait(5.1f);
+        Host.Wait(5.1f);
         Assert.False(Sprint.isTransform);
     }
 
@@ -153,7 +148,7 @@ public class RaceTests : IDisposable
         Assert.Equal(16, magnet.gameObject.layer);
         Assert.Equal("daoJu_CiTie", HUDRoot.BuffIcon.GetComponent<UISprite>().spriteName);
         Assert.Equal("Pivot", HUDRoot.BuffIcon.GetComponent<UIFollowTarget>().target.name);
-        Play.Wait(6.1f);
+        Host.Wait(6.1f);
         Assert.False(Shield.m_IsShield || Phantom.isPhantom || Magnet.isAttract);
         Assert.Same(shader, mesh.material.shader);
         Assert.False(magnet.gameObject.activeSelf || HUDRoot.BuffIcon.activeSelf);
@@ -177,7 +172,7 @@ public class RaceTests : IDisposable
     {
         for (int k = 1; k < 5; k++) Host.Run("key Alpha" + k);
         Assert.Equal(new[] { 1005, 1001, 1006 }, Ids());
-        Play.Find("UI Root/AchUIMgr").SetActive(false);
+        Host.Find("UI Root/AchUIMgr").SetActive(false);
         new BuffObject(1001, 0);
         new BuffObject(1001, 1);
         var cubes = GameObject.FindGameObjectsWithTag("Buff");
@@ -200,13 +195,13 @@ public class RaceTests : IDisposable
         Transform car = P.CarBody.transform;
         car.position = new Vector3(5, 2, 7);
         car.rotation = Quaternion.Euler(0, 90, 0);
-        Play.Wait(1);
-        Transform cam = Play.Find("ChaseCamera").transform;
+        Host.Wait(1);
+        Transform cam = Host.Find("ChaseCamera").transform;
         Assert.True(Vector3.Distance(new Vector3(1.8f, 3.4f, 7), cam.position) < 0.05f);
         Assert.True(Vector3.Angle(cam.forward, car.position - cam.position) < 1);
         foreach (int x in new[] { 0, 1280 })
         {
-            Vector3 s = Camera.main.WorldToScreenPoint(Play.Find(x == 0 ? "CornerLeft" : "CornerRight").transform.position);
+            Vector3 s = Camera.main.WorldToScreenPoint(Host.Find(x == 0 ? "CornerLeft" : "CornerRight").transform.position);
             Assert.True(Vector3.Distance(new Vector3(x, 0, 8), s) < 0.01f);
         }
     }

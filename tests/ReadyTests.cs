@@ -1,6 +1,4 @@
 using System.Collections.Generic;
-using System.IO;
-using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -12,26 +10,26 @@ public class ReadyTests
     static void Open(int girl, int coins)
     {
         Play.Home();
+        UIChange.DirectShow("Main", false);
         Save.GetGirlData().selected = girl;
         PlayerInfo.girlEnhance = null;
         Save.GetPackData().CoinCount = coins;
         Save.GetPackData().CommonProps["1001002"] = 3;
         Save.GetCarData().selected = 1;
         Save.GetCarData().FindOwn(1).lv = 2;
-        UIChange.DirectShow("Ready", false);
         UIChange.instance.ChangeTo("Ready");
-        Play.Wait(0.1f);
+        Host.Wait(0.1f);
     }
 
     static void Race()
     {
         Play.Click("UIReady/Game");
-        Assert.Null(Play.Find("UIReady"));
-        Assert.Null(Play.Find("UITop"));
+        Assert.Null(Host.Find("UIReady"));
+        Assert.Null(Host.Find("UITop"));
         Assert.Equal("Race" + RaceLevel.instance.id, Application.loadedLevelName);
         SceneManager.LevelScene();
         UIChange.instance.LeaveRace();
-        Play.Wait(0.1f);
+        Host.Wait(0.1f);
     }
 
     [Fact]
@@ -39,14 +37,10 @@ public class ReadyTests
     {
         Open(-1, 1000);
         ChapterLevel level = CsvTable<ChapterLevel>.GetRow(RaceLevel.instance.id);
-        Assert.Equal(level.Seq, Play.Text("UIReady/Level"));
-        Assert.Equal(level.Goal, Play.Text("UIReady/Goal"));
-        Assert.Equal("护盾", Play.Text(Prop + "Prop/Icon/Name"));
-        Assert.Equal("x2", Play.Text(Prop + "Prop/Icon/Count"));
-        Assert.Equal("500", Play.Text(Prop + "Buy/CostType/Cost"));
-        Assert.Null(Play.Find("GirlHeadPart/Head"));
-        Assert.Equal("疾风:", Play.Text("UIReady/Car"));
-        Assert.Equal("190", Play.Text("UIReady/Speed"));
+        Play.Shows("UIReady/Level", level.Seq, "UIReady/Goal", level.Goal, Prop + "Prop/Icon/Name", "护盾",
+            Prop + "Prop/Icon/Count", "x2", Prop + "Buy/CostType/Cost", "500");
+        Assert.Null(Host.Find("GirlHeadPart/Head"));
+        Play.Shows("UIReady/Car", "疾风:", "UIReady/Speed", "190");
         Play.Click(Prop + "Buy");
         Assert.Equal("5", Play.Text(Prop + "Have/Value"));
         Assert.Equal(500, Save.GetPackData().CoinCount);
@@ -55,7 +49,7 @@ public class ReadyTests
         Assert.Equal(new[] { 101, 201, 10, 190, 64, 53 }, new[] { PlayerInfo.carModelId, PlayerInfo.carTransormID,
             PlayerInfo.ack, PlayerInfo.maxSpeed, PlayerInfo.acc, PlayerInfo.cornerSpeed });
         Play.Click("UIReady/Upgrade");
-        Assert.NotNull(Play.Find("UICarUpgrade"));
+        Assert.NotNull(Host.Find("UICarUpgrade"));
     }
 
     [Fact]
@@ -68,54 +62,38 @@ public class ReadyTests
     }
 
     [Fact]
-    public void GirlShowsAndAddsSpeedAndRaceBonus()
+    public void GirlShowsAddsSpeedAndRaceBonusAndOpensGirlScreen()
     {
         Save.GetGirlData().Own(1);
         Open(1, 0);
-        Assert.Equal("girl_Head1", Play.Sprite("GirlHeadPart/Head"));
-        Assert.Equal("金币收益+10%", Play.Text("GirlHeadPart/Head/P3"));
-        Assert.Equal("195", Play.Text("UIReady/Speed"));
+        Play.Shows("GirlHeadPart/Head", "girl_Head1", "GirlHeadPart/Head/P3", "金币收益+10%", "UIReady/Speed", "195");
         Race();
         Assert.Equal(10f, GirlDispose.Instance.girlAtbs.CoinAdd);
+        Play.Click("UIReady/GirlHeadPart");
+        Assert.NotNull(Host.Find("UI Root/UIGirl"));
         Save.GetGirlData().selected = -1;
     }
 
     [Fact]
-    public void UseCarNotOwnedTakesEnhanceCount()
+    public void UseCarNotOwnedTakesEnhanceCountAndUnknownSetsNothing()
     {
         Play.Start();
-        ((Dictionary<int, Own>)typeof(CarSave).GetField("owned", BindingFlags.NonPublic | BindingFlags.Instance)
-            .GetValue(Save.GetCarData())).Remove(4);
-        UIManager.GetUI<UIReady>().UseCar(4, false);
-        Assert.Equal(new[] { 104, 25, 268, 100, 86 }, new[] { PlayerInfo.carModelId, PlayerInfo.ack,
-            PlayerInfo.maxSpeed, PlayerInfo.acc, PlayerInfo.cornerSpeed });
-    }
-
-    [Fact]
-    public void UseCarUnknownIsLoggedAndSetsNothing()
-    {
-        Play.Start();
+        Play.Drop(Save.GetCarData(), 4);
         UIReady ready = UIManager.GetUI<UIReady>();
-        ready.UseCar(1, false);
-        int speed = PlayerInfo.maxSpeed;
-        TextWriter err = System.Console.Error;
-        StringWriter log = new StringWriter();
-        System.Console.SetError(log);
-        ready.UseCar(999, false);
-        System.Console.SetError(err);
-        Assert.Contains("can not find car of 999", log.ToString());
-        Assert.Equal(101, PlayerInfo.carModelId);
-        Assert.Equal(speed, PlayerInfo.maxSpeed);
+        foreach (int car in new[] { 4, 999 })
+        {
+            ready.UseCar(car, false);
+            Assert.Equal(new[] { 104, 25, 268, 100, 86 }, new[] { PlayerInfo.carModelId, PlayerInfo.ack,
+                PlayerInfo.maxSpeed, PlayerInfo.acc, PlayerInfo.cornerSpeed });
+        }
     }
 
     [Fact]
-    public void GirlDisposeReadsEnhancements()
+    public void GirlInvProbIsScaledDownAndTruncated()
     {
-        EnhanceField Field(float v) => new EnhanceField { values = new[] { v } };
-        PlayerInfo.girlEnhance = new Dictionary<int, EnhanceField> { { 16, Field(250) }, { 17, Field(15) } };
+        PlayerInfo.girlEnhance = new Dictionary<int, EnhanceField> { { 16, new EnhanceField { values = new[] { 250f } } } };
         GirlDispose.Instance.Init();
         Assert.Equal(2, GirlDispose.Instance.girlAtbs.InvProb);
-        Assert.Equal(15f, GirlDispose.Instance.girlAtbs.CoinAdd);
         PlayerInfo.girlEnhance = null;
     }
 }

@@ -1,45 +1,41 @@
 using System.Collections.Generic;
 using System.Linq;
-using System.Reflection;
 using UnityEngine;
 using Xunit;
 
 /// <summary>Race result, revive and sale popup (jobs 10-12), in a race entered as UIReady's Game does.</summary>
 public class ResultTests
 {
-    static Dictionary<int, EnhanceField> girl;
-
-    static void Race(int level = 1, bool isRace = true, Dictionary<int, EnhanceField> enhance = null)
+    static void Race(int level = 1, bool isRace = true, Dictionary<int, EnhanceField> girl = null)
     {
         Play.Home();
         UIChange.instance.JumpTo("Ready");
         RaceLevel.instance.id = level;
         UILevelDetail.isRace = isRace;
-        girl = PlayerInfo.girlEnhance;
-        PlayerInfo.girlEnhance = enhance;
+        PlayerInfo.girlEnhance = girl;
         UIChange.instance.ReadyToRace();
         SceneManager.EnterScene(level);
-        Play.Wait(0.1f);
+        Host.Wait(0.1f);
     }
 
     static void Send(string info, float wait = 3)
     {
         Host.Run("send AccountInfo " + info);
-        Play.Wait(wait);
+        Host.Wait(wait);
     }
 
     static void Leave()
     {
-        Play.Wait(3);
+        Host.Wait(3);
         ResultControl.instance.Finish();
-        PlayerInfo.girlEnhance = girl;
+        PlayerInfo.girlEnhance = null;
         SceneManager.LevelScene();
         Play.Home();
     }
 
     static UIChest Chest(int seq)
     {
-        return Play.Find("Chests").GetComponentsInChildren<UIChest>().First(c => c.seq == seq);
+        return Host.Find("Chests").GetComponentsInChildren<UIChest>().First(c => c.seq == seq);
     }
 
     static void Open(int seq)
@@ -61,22 +57,20 @@ public class ResultTests
         PackData pack = Save.GetPackData();
         int coins = pack.CoinCount, shields = pack.CommonProps["1001002"];
         Send("threeCups 100 50 1004002:1006001:200 1004003:1001002:1", 1.7f);
-        Assert.Equal("logo_Win", Play.Sprite("Logo"));
-        Assert.Equal(30, Play.Find("Logo").transform.localPosition.y, 1);
-        Play.Wait(1.5f);
-        Assert.Equal("100", Play.Text("UISettleSuccess/Coins/Collect"));
-        Assert.Equal("150", Play.Text("UISettleSuccess/Coins/Total"));
+        Assert.Equal("logo_Win", Play.Text("Logo"));
+        Assert.Equal(30, Host.Find("Logo").transform.localPosition.y, 1);
+        Host.Wait(1.5f);
+        Play.Shows("UISettleSuccess/Coins/Collect", "100", "UISettleSuccess/Coins/Total", "150");
         Assert.Equal(coins + 150, pack.CoinCount);
         Open(0);
         Open(0);
-        Assert.Equal("daoJu_JinBi", Play.Sprite("Bonus/Icon"));
-        Assert.Equal("x200", Play.Text("Bonus/Count"));
+        Play.Shows("Bonus/Icon", "daoJu_JinBi", "Bonus/Count", "x200");
         Assert.Equal(coins + 350, pack.CoinCount);
-        Assert.Null(Play.Find("UISettleSuccess/Btns"));
+        Assert.Null(Host.Find("UISettleSuccess/Btns"));
         Open(1);
         Assert.Equal(shields + 1, pack.CommonProps["1001002"]);
         Play.Click("UISettleSuccess/Btns/Next");
-        Assert.NotNull(Play.Find("UIReady"));
+        Assert.NotNull(Host.Find("UIReady"));
         Assert.Equal(2, RaceLevel.instance.id);
         Leave();
     }
@@ -89,12 +83,12 @@ public class ResultTests
         Send("oneCup 0 0 1004002:1006001:200");
         Open(0);
         Play.Click("UISettleSuccess/Btns/Back");
-        Assert.NotNull(Play.Find("UIChapters"));
-        Assert.Null(Play.Find("Levels/Level2/Lock"));
+        Assert.NotNull(Host.Find("UIChapters"));
+        Assert.Null(Host.Find("Levels/Level2/Lock"));
         Race();
         Send("twoCups 0 0 1004002:1006001:300 1004002:1006001:100");
         Open(1);
-        Assert.Null(Play.Find("UISettleSuccess/Btns"));
+        Assert.Null(Host.Find("UISettleSuccess/Btns"));
         Open(0);
         Assert.Equal(coins + 600, Save.GetPackData().CoinCount);
         Leave();
@@ -106,8 +100,7 @@ public class ResultTests
         Race(1, true, GirlDataLoader.instance.GetLevel(1, 2).enhances);
         int coins = Save.GetPackData().CoinCount;
         Send("twoCups 110 20");
-        Assert.Equal("110(+16)", Play.Text("UISettleSuccess/Coins/Collect"));
-        Assert.Equal("146", Play.Text("UISettleSuccess/Coins/Total"));
+        Play.Shows("UISettleSuccess/Coins/Collect", "110(+16)", "UISettleSuccess/Coins/Total", "146");
         Assert.Equal(coins + 146, Save.GetPackData().CoinCount);
         Leave();
     }
@@ -118,17 +111,16 @@ public class ResultTests
         Race();
         ResultControl.instance.BeginTrial(new TrialPopupData { title = "T", PropCarID = 4, propID = 1003004, propCount = 1 });
         Send("notPass 80 0", 0.1f);
-        Assert.Equal("logo_Lose", Play.Sprite("Logo"));
-        Play.Wait(3);
-        Assert.Equal("80", Play.Text("UISettleFail/Coins/Collect"));
-        Assert.Equal("T", Play.Text("UITrialPopup/Title"));
-        Assert.Null(Play.Find("UIFailGuide"));
+        Assert.Equal("logo_Lose", Play.Text("Logo"));
+        Host.Wait(3);
+        Play.Shows("UISettleFail/Coins/Collect", "80", "UITrialPopup/Title", "T");
+        Assert.Null(Host.Find("UIFailGuide"));
         Play.Click("UITrialPopup/Close");
-        Play.Wait(0.1f);
-        Assert.NotNull(Play.Find("UISettleFail/Btns"));
+        Host.Wait(0.1f);
+        Assert.NotNull(Host.Find("UISettleFail/Btns"));
         Play.Click("UIFailGuide/Upgrade");
-        Assert.Null(Play.Find("UISettleFail"));
-        Assert.NotNull(Play.Find("UICarUpgrade"));
+        Assert.Null(Host.Find("UISettleFail"));
+        Assert.NotNull(Host.Find("UICarUpgrade"));
         Leave();
     }
 
@@ -137,52 +129,44 @@ public class ResultTests
     {
         Race(3, false);
         Send("threeCups 0 0", 0.1f);
-        Assert.Null(Play.Find("Logo"));
-        Assert.NotNull(Play.Find("UIChapters"));
-        Assert.Null(Play.Find("Levels/Level4/Lock"));
+        Assert.Null(Host.Find("Logo"));
+        Assert.NotNull(Host.Find("UIChapters"));
+        Assert.Null(Host.Find("Levels/Level4/Lock"));
         Leave();
     }
 
     [Fact]
-    public void ReviveCountsDownAndSkipEndsUnrevived()
+    public void ReviveCountsDownAndEndsUnrevivedAtZeroOnSkipOrUnpaid()
     {
-        Revive();
-        Assert.Equal("10", Play.Text("UIRevive/Cd"));
-        Play.Wait(3.1f);
-        Assert.Equal("7", Play.Text("UIRevive/Cd"));
-        Play.Wait(7);
-        Assert.Null(Play.Find("UIRevive"));
-        Assert.Equal("logo_Lose", Play.Sprite("Logo"));
-        Leave();
-        Revive();
-        Play.Click("UIRevive/Skip");
-        Assert.Null(Play.Find("UIRevive"));
-        Assert.Equal("logo_Lose", Play.Sprite("Logo"));
-        Leave();
+        foreach (string end in new[] { null, "Skip", "Bounce/Revive" })
+        {
+            Revive();
+            Assert.Equal("10", Play.Text("UIRevive/Cd"));
+            Host.Wait(3.1f);
+            Assert.Equal("7", Play.Text("UIRevive/Cd"));
+            if (end == null)
+            {
+                Host.Wait(7);
+            }
+            else
+            {
+                Play.Click("UIRevive/" + end);
+            }
+            Assert.Null(Host.Find("UIRevive"));
+            Assert.Equal("logo_Lose", Play.Text("Logo"));
+            Leave();
+        }
     }
 
     [Fact]
-    public void ReviveGoesOnOnlyWhenPaid()
+    public void PaidReviveGoesOn()
     {
         Revive();
-        Play.Click("UIRevive/Bounce/Revive");
-        Assert.Null(Play.Find("UIRevive"));
-        Assert.Equal("logo_Lose", Play.Sprite("Logo"));
-        Leave();
-        Revive();
-        Billing.BillingService.answerPaid = true;
-        try
-        {
-            Play.Click("UIRevive/Bounce/Revive");
-        }
-        finally
-        {
-            Billing.BillingService.answerPaid = false;
-        }
-        Assert.Null(Play.Find("UIRevive"));
-        Play.Wait(1);
-        Assert.Null(Play.Find("Logo"));
-        Assert.NotNull(Play.Find("UIGame"));
+        Play.Paid(() => Play.Click("UIRevive/Bounce/Revive"));
+        Assert.Null(Host.Find("UIRevive"));
+        Host.Wait(1);
+        Assert.Null(Host.Find("Logo"));
+        Assert.NotNull(Host.Find("UIGame"));
         UIChange.instance.LeaveRace();
         SceneManager.LevelScene();
         Play.Home();
@@ -194,10 +178,9 @@ public class ResultTests
         Play.Home();
         PackData pack = Save.GetPackData();
         pack.DiamondCount = 60;
-        ((Dictionary<int, Own>)typeof(CarSave).GetField("owned", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(Save.GetCarData())).Remove(3);
+        Play.Drop(Save.GetCarData(), 3);
         ResultControl.instance.ShowSalePopup(new SalePopupData { pack_car_id = 7, title = "S" });
-        Assert.Equal("S", Play.Text("UISalePopup/Back/Title"));
-        Assert.Equal("240", Play.Text("UISalePopup/Props/Speed"));
+        Play.Shows("UISalePopup/Back/Title", "S", "UISalePopup/Props/Speed", "240");
         Play.Click("UISalePopup/Buy");
         Assert.True(Save.GetCarData().IsOwn(3));
         Assert.Equal(10, pack.DiamondCount);
@@ -205,6 +188,6 @@ public class ResultTests
         ResultControl.instance.ShowSalePopup(new SalePopupData { pack_car_id = 7 });
         ResultControl.instance.ShowSalePopup(new SalePopupData { pack_car_id = 1 });
         Host.Frame();
-        Assert.Null(Play.Find("UISalePopup"));
+        Assert.Null(Host.Find("UISalePopup"));
     }
 }

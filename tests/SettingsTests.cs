@@ -8,7 +8,7 @@ public class SettingsTests
     const string Title = "UIBulletin/Title", Content = "UIBulletin/Panel/Content";
 
     [Fact]
-    public void SwitchesSetVoiceAndHandHelpAboutPopAndClose()
+    public void SwitchesSetVoiceAndHandHelpAboutPopLoadedTextAndClose()
     {
         Play.Home();
         Play.Click("UITop/Main/Btn_Settings");
@@ -16,7 +16,7 @@ public class SettingsTests
         Play.Click("UISettings/Voice");
         Assert.Equal(0f, AudioListener.volume);
         Assert.False(s.isVoiceOn);
-        Assert.NotNull(Play.Find("UISettings/Voice/Off"));
+        Assert.NotNull(Host.Find("UISettings/Voice/Off"));
         Play.Click("UISettings/Voice");
         Assert.Equal(1f, AudioListener.volume);
         Play.Click("UISettings/Hand");
@@ -24,13 +24,16 @@ public class SettingsTests
         Assert.True(UIManager.GetUI<UIGame>().handChange.steer.localPosition.x < 0);
         Play.Click("UISettings/Hand");
         Play.Click("UISettings/Close");
-        Assert.Null(Play.Find("UISettings"));
+        Assert.Null(Host.Find("UISettings"));
         Play.Click("UITop/Main/Btn_Settings");
         Play.Click("UISettings/Help");
         Assert.Equal("帮助", Play.Text(Title));
         Assert.StartsWith("左右滑动切换车辆。\n在准备", Play.Text(Content));
         Play.Click("UISettings/About");
         Assert.Equal("赛车游戏\n版本：" + CurrentBundleVersion.version, Play.Text(Content));
+        InfoPopControl.instance.Load(new PopInfo { title = "T", content = "C" }, InfoPopType.About);
+        Play.Click("UISettings/About");
+        Assert.Equal("C", Play.Text(Content));
     }
 
     [Fact]
@@ -50,18 +53,6 @@ public class SettingsTests
         Object.Destroy(ui.gameObject);
     }
 
-    [Fact]
-    public void LoadOverridesCachedPopupText()
-    {
-        Play.Home();
-        InfoPopControl.instance.Pop(InfoPopType.Help);
-        PopInfo old = new PopInfo { title = Play.Text(Title), content = Play.Text(Content) };
-        InfoPopControl.instance.Load(new PopInfo { title = "T", content = "C" }, InfoPopType.Help);
-        InfoPopControl.instance.Pop(InfoPopType.Help);
-        Assert.Equal("C", Play.Text(Content));
-        InfoPopControl.instance.Load(old, InfoPopType.Help);
-    }
-
     static int Replace(string xml)
     {
         Play.Start();
@@ -77,34 +68,19 @@ public class SettingsTests
     {
         Play.Home();
         InfoPopControl.instance.Pop("News", "Line");
-        Assert.Equal("News", Play.Text(Title));
-        Assert.Equal("Line", Play.Text(Content));
+        Play.Shows(Title, "News", Content, "Line");
         Assert.Equal(24, Replace("<title>A</title><content>B</content><fontSize>24</fontSize>"));
-        Assert.Equal("A", Play.Text(Title));
-        Assert.Equal("B", Play.Text(Content));
+        Play.Shows(Title, "A", Content, "B");
+        Assert.Equal(30, Replace("<content>C</content>"));
     }
 
     [Fact]
-    public void BulletinFontSizeDefaultsTo30()
-    {
-        Assert.Equal(30, Replace("<content>B</content>"));
-    }
-
-    [Fact]
-    public void QuitDialogBlocksPop()
+    public void QuitDialogBlocksBulletinAndYesQuits()
     {
         Play.Home();
         WindowPop.instance.PopIn(UIManager.GetUI<UIQuitDialog>().gameObject);
         InfoPopControl.instance.Pop("News", "Line");
-        Assert.Null(Play.Find("UIBulletin"));
-        Assert.NotNull(Play.Find("UIQuitDialog"));
-    }
-
-    [Fact]
-    public void QuitYesQuits()
-    {
-        Play.Home();
-        WindowPop.instance.PopIn(UIManager.GetUI<UIQuitDialog>().gameObject);
+        Assert.Null(Host.Find("UIBulletin"));
         Play.Click("UIQuitDialog/Yes");
         Assert.True(Application.quitRequested);
         Application.quitRequested = false;

@@ -1,4 +1,3 @@
-using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -24,21 +23,14 @@ public class StoreTests
                 ArrowManager.StoreItemNum++;
             }
         }
-        Drop(Save.GetCarData(), 3);
-        Drop(Save.GetCarData(), 4);
-        Drop(Save.GetGirlData(), 2);
+        Play.Drop(Save.GetCarData(), 3, 4);
+        Play.Drop(Save.GetGirlData(), 2);
         Pack.CoinCount = 5000;
         Pack.DiamondCount = 100;
         UIChange.instance.ChangeTo("Store");
-        Play.Wait(0.1f);
+        Host.Wait(0.1f);
         Store.dealSuccess -= OnDeal;
         Store.dealSuccess += OnDeal;
-    }
-
-    static void Drop(object save, int id)
-    {
-        object owned = save.GetType().GetField("owned", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(save);
-        owned.GetType().GetMethod("Remove", new[] { typeof(int) }).Invoke(owned, new object[] { id });
     }
 
     static bool Buy(int id)
@@ -64,21 +56,18 @@ public class StoreTests
         foreach (StoreItem s in StoreSystem.analysis.stores)
         {
             string p = G + s.ID + "/";
-            Assert.Equal(s.Name, Play.Text(p + "Name"));
-            Assert.Equal(s.Description, Play.Text(p + "Description"));
-            Assert.Equal(s.Cost.ToString(), Play.Text(p + "Buy/Price"));
-            Assert.Equal(new[] { "", "icon_JinBi", "icon_ZuanShi", "icon_RMB" }[s.CostType], Play.Sprite(p + "Buy/PriceType"));
+            Play.Shows(p + "Name", s.Name, p + "Description", s.Description, p + "Buy/Price", s.Cost.ToString(),
+                p + "Buy/PriceType", new[] { "", "icon_JinBi", "icon_ZuanShi", "icon_RMB" }[s.CostType]);
         }
         int nitro = Pack.CommonProps["1001001"];
         Assert.True(Buy(3));
         Assert.Equal(3800, Pack.CoinCount);
         Assert.Equal(nitro + 5, Pack.CommonProps["1001001"]);
-        Assert.Equal("氮气", Play.Text("UISinglePopup/Name"));
-        Assert.Equal("x5", Play.Text("UISinglePopup/Count"));
-        Assert.False(Play.Find(G + "4/Buy").GetComponent<Collider>().enabled);
+        Play.Shows("UISinglePopup/Name", "氮气", "UISinglePopup/Count", "x5");
+        Assert.False(Host.Find(G + "4/Buy").GetComponent<Collider>().enabled);
         Play.Click("UISinglePopup/Ok");
-        Assert.Null(Play.Find("UISinglePopup"));
-        Assert.True(Play.Find(G + "4/Buy").GetComponent<Collider>().enabled);
+        Assert.Null(Host.Find("UISinglePopup"));
+        Assert.True(Host.Find(G + "4/Buy").GetComponent<Collider>().enabled);
         AssertGuardReleased();
     }
 
@@ -90,15 +79,7 @@ public class StoreTests
     public void GrantsEachKindWithItsPopupAndHidesOneTimeItems(int id, string popup, string text, int coins, int diamonds, int car, int girl)
     {
         Open();
-        Billing.BillingService.answerPaid = CsvTable<StoreItem>.GetRow(id).CostType == (int)MoneyType.RMB;
-        try
-        {
-            Assert.True(Buy(id));
-        }
-        finally
-        {
-            Billing.BillingService.answerPaid = false;
-        }
+        Play.Paid(() => Assert.True(Buy(id)));
         Assert.Equal(text, Play.Text(popup));
         Assert.Equal((coins, diamonds), (Pack.CoinCount, Pack.DiamondCount));
         Assert.Equal(car > 0, Save.GetCarData().IsOwn(car));
@@ -106,9 +87,9 @@ public class StoreTests
         AssertGuardReleased();
         Play.Home();
         UIChange.instance.ChangeTo("Store");
-        Play.Wait(0.1f);
-        Assert.Equal(CsvTable<StoreItem>.GetRow(id).IsNonCosum, Play.Find(G + id) == null);
-        Drop(Save.GetCarData(), car);
+        Host.Wait(0.1f);
+        Assert.Equal(CsvTable<StoreItem>.GetRow(id).IsNonCosum, Host.Find(G + id) == null);
+        Play.Drop(Save.GetCarData(), car);
     }
 
     [Theory]
@@ -121,8 +102,8 @@ public class StoreTests
         int nitro = Pack.CommonProps["1001001"];
         Assert.False(Buy(id));
         Assert.Equal((100, 100, nitro), (Pack.CoinCount, Pack.DiamondCount, Pack.CommonProps["1001001"]));
-        Assert.Null(Play.Find("UISinglePopup"));
-        Assert.Null(Play.Find("UIExchange"));
+        Assert.Null(Host.Find("UISinglePopup"));
+        Assert.Null(Host.Find("UIExchange"));
         AssertGuardReleased();
     }
 
@@ -130,15 +111,7 @@ public class StoreTests
     public void QuickBuyAndQuickPaymentBuyTheirItem()
     {
         Open();
-        Billing.BillingService.answerPaid = true;
-        try
-        {
-            Play.Click("UITop/Diamond/Add");
-        }
-        finally
-        {
-            Billing.BillingService.answerPaid = false;
-        }
+        Play.Paid(() => Play.Click("UITop/Diamond/Add"));
         Assert.Equal(160, Pack.DiamondCount);
         Play.Home();
         UIManager.GetUI<UIGame>();
@@ -146,11 +119,11 @@ public class StoreTests
         quick.Set(MoneyType.Coin, "daoJu_DanQi", "1200", 3);
         UIChange.instance.ReadyToRace();
         WindowPop.instance.PopIn(quick.gameObject);
-        Play.Wait(1.1f);
+        Host.Wait(1.1f);
         Assert.Equal("00:00", Play.Text("UIGame/Time"));
         Play.Click("UIQuickPayment/Ok");
         Assert.Equal(3800, Pack.CoinCount);
-        Play.Wait(1.1f);
+        Host.Wait(1.1f);
         Assert.Equal("00:01", Play.Text("UIGame/Time"));
         UIChange.instance.LeaveRace();
         Play.Home();

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -10,28 +9,28 @@ public class TutorialTests
 
     static bool Enabled(string path)
     {
-        return Play.Find(path).GetComponent<Collider>().enabled;
+        return Host.Find(path).GetComponent<Collider>().enabled;
     }
 
     [Fact]
     public void MainStoryPointsWaitsForTapThenClickAndStaysDone()
     {
         Play.Home();
-        ((HashSet<int>)typeof(StoryManager).GetField("done", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null)).Clear();
+        Play.Private(typeof(StoryManager), "done").Clear();
         UIChange.instance.JumpTo("Store");
         UIChange.instance.JumpTo("Main");
-        Play.Wait(0.1f);
+        Host.Wait(0.1f);
         Assert.Equal("Store", Tutorial.instance.aHint.widget.name);
         Assert.Equal("欢迎来到车库!\n点击任意处继续。", Play.Text(Tip));
         Assert.False(Enabled("UIMain/Girl"));
         Host.Run("tap");
         Assert.Equal("点击商城购买道具。", Play.Text(Tip));
         Host.Run("tap");
-        Assert.NotNull(Play.Find(Tip));
+        Assert.NotNull(Host.Find(Tip));
         Play.Click("UIMain/Store");
-        Assert.NotNull(Play.Find("UIStore"));
+        Assert.NotNull(Host.Find("UIStore"));
         Play.Click("UITop/Normal/Btn_Back");
-        Assert.Null(Play.Find(Arrow));
+        Assert.Null(Host.Find(Arrow));
         Assert.True(Enabled("UIMain/Girl"));
         Assert.True(Enabled("UITop/Main/Btn_Settings"));
     }
@@ -55,7 +54,7 @@ public class TutorialTests
         Assert.False(upgrade.collider.enabled);
         Play.Click("UITop/Normal/Btn_Back");
         lv.SetActive(true);
-        Assert.Null(Play.Find(Arrow));
+        Assert.Null(Host.Find(Arrow));
         Assert.True(upgrade.collider.enabled);
         Assert.True(Enabled("UITop/Main/Btn_Settings"));
     }
@@ -65,10 +64,10 @@ public class TutorialTests
     {
         Play.Home();
         UIManager.Instance.LoadUI("UIOption", true);
-        Play.Wait(0.1f);
+        Host.Wait(0.1f);
         int chosen = 0;
         UIManager.GetUIObject("UIOption").GetComponent<UIOption>().onClick += c => chosen = c;
-        Assert.Equal(3, Play.Find("UIOption/Table").transform.childCount);
+        Assert.Equal(3, Host.Find("UIOption/Table").transform.childCount);
         Assert.Equal("kill the enemey", Play.Text("UIOption/Table/Option1"));
         Play.Click("UIOption/Table/Option1");
         Assert.Equal(2, chosen);
@@ -80,16 +79,16 @@ public class TutorialTests
     {
         Play.Home();
         Assert.NotNull(GameObject.Find("UI Root").transform.Find("UICarPurchase"));
-        Assert.Null(Play.Find("UICarPurchase"));
+        Assert.Null(Host.Find("UICarPurchase"));
         Assert.Equal("Model/Car101", ModelManager.GetAssetPath(101));
         SellCarDescriptionPart part = Object.Instantiate(Resources.Load<GameObject>("UI/SellCarDescriptionPart")).GetComponent<SellCarDescriptionPart>();
         part.flipIn.direction = Vector3.right;
-        Play.Wait(0.02f);
+        Host.Wait(0.02f);
         part.FlipShow("car_104");
         Assert.Equal("car_104", part.sprite.spriteName);
         Transform img = part.sprite.transform;
         part.flipIn.Play();
-        Play.Wait(1.1f);
+        Host.Wait(1.1f);
         Assert.Equal(5f, img.position.x, 3);
         part.flipIn.Play();
         Assert.Equal(0f, img.position.x, 3);
