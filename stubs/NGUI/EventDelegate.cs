@@ -26,17 +26,13 @@ public class EventDelegate
         {
             return;
         }
-        const BindingFlags flags = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly;
         foreach (MonoBehaviour mb in target.GetComponents<MonoBehaviour>())
         {
-            for (Type t = mb.GetType(); t != typeof(MonoBehaviour); t = t.BaseType)
+            MethodInfo m = Engine.FindMessage(mb.GetType(), method);
+            if (m != null)
             {
-                MethodInfo m = t.GetMethod(method, flags, null, Type.EmptyTypes, null);
-                if (m != null)
-                {
-                    m.Invoke(mb, BindingFlags.DoNotWrapExceptions, null, null, null);
-                    return;
-                }
+                m.Invoke(mb, BindingFlags.DoNotWrapExceptions, null, null, null);
+                return;
             }
         }
         Debug.LogWarning("EventDelegate: no " + method + "() on " + target.name);

@@ -1,5 +1,4 @@
 // Stand-in for NGUI (the UI toolkit): NGUITools helpers, RealTime, UIFollowTarget and TweenPosition.
-using System.Collections.Generic;
 using UnityEngine;
 
 public static class NGUITools
@@ -28,19 +27,6 @@ public static class NGUITools
         }
         return null;
     }
-
-    internal static List<Transform> Children(Transform parent, bool hideInactive)
-    {
-        List<Transform> list = new List<Transform>();
-        foreach (Transform child in parent)
-        {
-            if (!hideInactive || child.gameObject.activeSelf)
-            {
-                list.Add(child);
-            }
-        }
-        return list;
-    }
 }
 
 public static class RealTime
@@ -48,31 +34,14 @@ public static class RealTime
     public static float deltaTime => Time.unscaledDeltaTime;
 }
 
-/// <summary>Keeps its object over target (through the game camera onto the UI camera when both are known).</summary>
+/// <summary>Keeps its object on target.</summary>
 public class UIFollowTarget : MonoBehaviour
 {
     public Transform target;
-    public Camera gameCamera;
-    public Camera uiCamera;
 
     void LateUpdate()
     {
-        if (target == null)
-        {
-            return;
-        }
-        if (gameCamera == null)
-        {
-            gameCamera = Camera.main;
-        }
-        if (gameCamera != null && uiCamera != null)
-        {
-            Vector3 screen = gameCamera.WorldToScreenPoint(target.position);
-            transform.position = uiCamera.ScreenToWorldPoint(new Vector3(screen.x, screen.y, 0f));
-            Vector3 local = transform.localPosition;
-            transform.localPosition = new Vector3(local.x, local.y, 0f);
-        }
-        else
+        if (target != null)
         {
             transform.position = target.position;
         }

@@ -17,14 +17,11 @@ public class UIPanel : MonoBehaviour
     }
 }
 
-/// <summary>A scrollable panel: MoveRelative scrolls it; a release (OnPress false) after scrolling ends the drag.</summary>
+/// <summary>A vertically scrollable panel: MoveRelative scrolls it; a release (OnPress false) after scrolling ends the drag.</summary>
 public class UIScrollView : MonoBehaviour
 {
-    public enum Movement { Horizontal, Vertical }
-
     public delegate void OnDragNotification();
 
-    public Movement movement = Movement.Vertical;
     public OnDragNotification onDragFinished;
 
     bool pressed, dragged;
@@ -35,7 +32,7 @@ public class UIScrollView : MonoBehaviour
         if (enabled && panel != null)
         {
             dragged |= pressed;
-            panel.MoveTo(transform.localPosition + (movement == Movement.Horizontal ? new Vector3(relative.x, 0f, 0f) : new Vector3(0f, relative.y, 0f)));
+            panel.MoveTo(transform.localPosition + new Vector3(0f, relative.y, 0f));
         }
     }
 
@@ -60,14 +57,15 @@ public class SpringPanel : MonoBehaviour
 {
     public delegate void OnFinished();
 
+    const float Strength = 10f;
+
     public Vector3 target;
-    public float strength = 10f;
     public OnFinished onFinished;
 
     void Update()
     {
         Vector3 before = transform.localPosition;
-        float factor = Mathf.Clamp01(strength * RealTime.deltaTime);
+        float factor = Mathf.Clamp01(Strength * RealTime.deltaTime);
         Vector3 after = before + (target - before) * factor;
         bool arrived = factor >= 1f || (target - after).sqrMagnitude < 0.25f;
         if (arrived)
@@ -91,14 +89,13 @@ public class SpringPanel : MonoBehaviour
     }
 }
 
-/// <summary>An endless list: children itemSize apart, those leaving one end moved round to the other.</summary>
+/// <summary>An endless vertical list: children itemSize apart, those leaving one end moved round to the other.</summary>
 public class UIWrapContent : MonoBehaviour
 {
     public int itemSize = 100;
     public BetterList<Transform> mChildren = new BetterList<Transform>();
 
     UIPanel panel;
-    bool horizontal;
 
     void Start() => SortBasedOnScrollMovement();
 
@@ -112,26 +109,24 @@ public class UIWrapContent : MonoBehaviour
 
     void OnMove(UIPanel p) => WrapContent();
 
-    bool CacheScrollView()
+    bool CachePanel()
     {
         if (panel == null && (panel = NGUITools.FindInParents<UIPanel>(gameObject)) != null)
         {
             panel.onClipMove += OnMove;
         }
-        UIScrollView scroll = NGUITools.FindInParents<UIScrollView>(gameObject);
-        horizontal = scroll != null && scroll.movement == UIScrollView.Movement.Horizontal;
         return panel != null;
     }
 
     public void SortBasedOnScrollMovement()
     {
-        CacheScrollView();
+        CachePanel();
         mChildren.Clear();
         foreach (Transform child in transform)
         {
             mChildren.Add(child);
         }
-        mChildren.Sort(horizontal ? (a, b) => a.localPosition.x.CompareTo(b.localPosition.x) : (a, b) => b.localPosition.y.CompareTo(a.localPosition.y));
+        mChildren.Sort((a, b) => b.localPosition.y.CompareTo(a.localPosition.y));
         Layout();
     }
 
@@ -147,7 +142,7 @@ public class UIWrapContent : MonoBehaviour
     {
         for (int i = 0; i < mChildren.size; i++)
         {
-            mChildren[i].localPosition = horizontal ? new Vector3(i * itemSize, 0f, 0f) : new Vector3(0f, -i * itemSize, 0f);
+            mChildren[i].localPosition = new Vector3(0f, -i * itemSize, 0f);
         }
         WrapContent();
     }
@@ -155,7 +150,7 @@ public class UIWrapContent : MonoBehaviour
     // Children more than half the list's length from the clip centre go round.
     void WrapContent()
     {
-        if (mChildren.size == 0 || itemSize <= 0 || !CacheScrollView())
+        if (mChildren.size == 0 || itemSize <= 0 || !CachePanel())
         {
             return;
         }
@@ -169,7 +164,7 @@ public class UIWrapContent : MonoBehaviour
                 continue;
             }
             Vector3 pos = child.localPosition;
-            float distance = horizontal ? pos.x - center.x : pos.y - center.y, shift = 0f;
+            float distance = pos.y - center.y, shift = 0f;
             while (distance + shift < -extents)
             {
                 shift += extents * 2f;
@@ -178,14 +173,7 @@ public class UIWrapContent : MonoBehaviour
             {
                 shift -= extents * 2f;
             }
-            if (horizontal)
-            {
-                pos.x += shift;
-            }
-            else
-            {
-                pos.y += shift;
-            }
+            pos.y += shift;
             child.localPosition = pos;
         }
     }

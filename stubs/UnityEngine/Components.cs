@@ -5,15 +5,15 @@ using System.Linq;
 
 namespace UnityEngine;
 
-// Projects through its transform, field of view (or orthographic size) and the 1280x720 screen.
+// Projects through its transform, a 60° field of view (or orthographic size 5) and the 1280x720 screen.
 public class Camera : Behaviour
 {
-    public float fieldOfView = 60f, orthographicSize = 5f;
+    const float FieldOfView = 60f, OrthographicSize = 5f;
     public bool orthographic;
 
     public static Camera main => Engine.behaviours.OfType<Camera>().FirstOrDefault(c => !c.destroyed && c.enabled && c.go.Live && c.go.tag == "MainCamera");
 
-    float HalfHeight(float distance) => orthographic ? orthographicSize : distance * MathF.Tan(fieldOfView * Mathf.Deg2Rad / 2f);
+    float HalfHeight(float distance) => orthographic ? OrthographicSize : distance * MathF.Tan(FieldOfView * Mathf.Deg2Rad / 2f);
     const float Aspect = 1280f / 720f;
 
     public Vector3 ScreenToWorldPoint(Vector3 p)

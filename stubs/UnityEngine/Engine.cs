@@ -39,20 +39,12 @@ public static class Engine
         finally { Input.EndFrame(); }
     }
 
-    public static void RunFor(float seconds, float step = 0.02f)
-    {
-        for (int i = (int)Math.Ceiling(seconds / step - 1e-4); i > 0; i--) Tick(step);
-    }
-
     public static void PressKey(KeyCode key) => Input.Press(key);
     public static void PressMouse(int button = 0) => Input.Press(KeyCode.Mouse0 + button);
 
-    // An asset, outside the scene.
-    public static GameObject LoadPrefab(string json) => Prefab.FromJson(json, null);
-
     public static GameObject Spawn(string json)
     {
-        GameObject go = LoadPrefab(json);
+        GameObject go = Prefab.FromJson(json, null);
         Enter(go);
         return go;
     }
@@ -80,8 +72,12 @@ public static class Engine
         return null;
     }
 
+    // A parameterless method (lifecycle messages, EventDelegate's methods).
+    internal static MethodInfo FindMessage(Type type, string name) =>
+        FindMethod(type, name, false) is MethodInfo m && m.GetParameters().Length == 0 ? m : null;
+
     static object Message(Behaviour b, string name) =>
-        b is MonoBehaviour mb && FindMethod(mb.GetType(), name, false) is MethodInfo m && m.GetParameters().Length == 0 ? Call(mb, m) : null;
+        b is MonoBehaviour mb && FindMessage(mb.GetType(), name) is MethodInfo m ? Call(mb, m) : null;
 
     static bool Running(Behaviour b) => !b.destroyed && b.awoken && b.enabled && b.go.Live;
 

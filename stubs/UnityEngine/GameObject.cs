@@ -171,7 +171,6 @@ public class Component : Object
     public Renderer renderer => go.GetComponent<Renderer>();
     public Camera camera => go.GetComponent<Camera>();
     public T GetComponent<T>() where T : Component => go.GetComponent<T>();
-    public T[] GetComponents<T>() where T : Component => go.GetComponents<T>();
     public T GetComponentInChildren<T>(bool includeInactive = false) where T : Component => go.GetComponentInChildren<T>(includeInactive);
     public T[] GetComponentsInChildren<T>(bool includeInactive = false) where T : Component => go.GetComponentsInChildren<T>(includeInactive);
 }

@@ -1,4 +1,4 @@
-// Stand-in for UnityEngine (Unity's engine API): Resources (assets from the Resources folder beside the app), TextAsset, AudioClip, Texture.
+// Stand-in for UnityEngine (Unity's engine API): Resources (assets from the Resources folder beside the app), TextAsset, AudioClip.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -19,9 +19,6 @@ public class AudioClip : Object
     internal float length;
 }
 
-// None are loaded.
-public class Texture : Object { }
-
 // AppContext.BaseDirectory/Resources/<path>.<ext>; each asset is made once.
 public static class Resources
 {
@@ -33,11 +30,11 @@ public static class Resources
 
     internal static Object Load(string path, Type type)
     {
+        bool component = typeof(Component).IsAssignableFrom(type);
         foreach (string file in Files(path))
         {
             string ext = Path.GetExtension(file).ToLowerInvariant();
             Type yields = ext == ".prefab" ? typeof(GameObject) : ext == ".wav" ? typeof(AudioClip) : typeof(TextAsset);
-            bool component = typeof(Component).IsAssignableFrom(type);
             if (!type.IsAssignableFrom(yields) && !(ext == ".prefab" && component)) continue;
             if (!cache.TryGetValue(file, out Object asset) || Object.IsNull(asset)) cache[file] = asset = Make(file, ext);
             if (type.IsInstanceOfType(asset)) return asset;
