@@ -47,7 +47,7 @@ public class Player
 
     private GameObject MakeModel(int modelId)
     {
-        GameObject model = AssetManager.LoadRightNow(CsvTable<Model>.GetRow(modelId).AssetPath, -1).CreateGameObject();
+        GameObject model = AssetManager.LoadRightNow(ModelManager.GetAssetPath(modelId), -1).CreateGameObject();
         model.transform.parent = CarBody.transform;
         model.transform.localPosition = Vector3.zero;
         model.transform.localRotation = Quaternion.identity;

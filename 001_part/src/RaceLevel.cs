@@ -11,24 +11,29 @@ public class RaceLevel
 
     public int id = 1;
 
+    private ChapterLevel row
+    {
+        get { return CsvTable<ChapterLevel>.GetRow(id); }
+    }
+
     public string seq
     {
-        get { return CsvTable<ChapterLevel>.GetRow(id).Seq; }
+        get { return row.Seq; }
     }
 
     public string raceImg
     {
-        get { return CsvTable<ChapterLevel>.GetRow(id).RaceImg; }
+        get { return row.RaceImg; }
     }
 
     public string goal
     {
-        get { return CsvTable<ChapterLevel>.GetRow(id).Goal; }
+        get { return row.Goal; }
     }
 
     public string suggestSpeed
     {
-        get { return CsvTable<ChapterLevel>.GetRow(id).SuggestSpeed; }
+        get { return row.SuggestSpeed; }
     }
 
     public UIChapters uiChapter

@@ -41,7 +41,7 @@ public class TimeManager
         {
             foreach (TimeBack back in timers.ToArray())
             {
-                if (back.frame == Time.frameCount || !timers.Contains(back) || (back.left -= Time.deltaTime) > 0f)
+                if (back.frame == Time.frameCount || (back.left -= Time.deltaTime) > 0f)
                 {
                     continue;
                 }

@@ -24,7 +24,7 @@ public class UI3D : MonoBehaviour
         {
             if (hall.type == type && hall.obj == null)
             {
-                hall.obj = AssetManager.LoadRightNow(CsvTable<Model>.GetRow(hall.modelId).AssetPath, -1).CreateGameObject();
+                hall.obj = AssetManager.LoadRightNow(ModelManager.GetAssetPath(hall.modelId), -1).CreateGameObject();
                 hall.trans = hall.obj.transform;
                 hall.trans.parent = transform;
                 hall.obj.SetActive(false);

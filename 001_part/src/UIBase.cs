@@ -34,4 +34,20 @@ public class UIBase : MonoBehaviour
     {
         return gameObject.activeInHierarchy;
     }
+
+    // Show or Hide, unless it already is so.
+    internal void SetShown(bool value)
+    {
+        if (value != InShowing())
+        {
+            if (value)
+            {
+                Show();
+            }
+            else
+            {
+                Hide();
+            }
+        }
+    }
 }

@@ -52,7 +52,7 @@ public class UIChange
 
     public static void DirectShow(string name, bool value)
     {
-        SetShown(Find(name), value);
+        Find(name).SetShown(value);
     }
 
     public void LoadAys(Action done)
@@ -67,8 +67,8 @@ public class UIChange
             return;
         }
         beforeRace = currentName;
-        SetShown(current, false);
-        SetShown(top, false);
+        current.SetShown(false);
+        top.SetShown(false);
         current = Find("Game");
         currentName = "Game";
         current.Show();
@@ -87,27 +87,12 @@ public class UIChange
         UIBase next = Find(name);
         if (current != null && current != next)
         {
-            SetShown(current, false);
+            current.SetShown(false);
         }
         current = next;
         currentName = name;
-        SetShown(top, true);
-        SetShown(next, true);
-    }
-
-    private static void SetShown(UIBase ui, bool value)
-    {
-        if (value != ui.InShowing())
-        {
-            if (value)
-            {
-                ui.Show();
-            }
-            else
-            {
-                ui.Hide();
-            }
-        }
+        top.SetShown(true);
+        next.SetShown(true);
     }
 
     private static UIBase Find(string name)

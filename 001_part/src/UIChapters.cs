@@ -59,7 +59,7 @@ public class UIChapters : UIBase
             return GKType.NextLevel;
         }
         unlocked.Add(next.ID);
-        if (next.Chapter != levels.Find(l => l.ID == RaceLevel.instance.id).Chapter)
+        if (next.Chapter != CsvTable<ChapterLevel>.GetRow(RaceLevel.instance.id).Chapter)
         {
             return GKType.NextLevel;
         }

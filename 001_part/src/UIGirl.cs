@@ -45,9 +45,9 @@ public class UIGirl : UIBase
     public void Getproperties(int girlID, int lv, ref string[] texts)
     {
         int n = 0;
-        foreach (GirlEnhance row in CsvTable<GirlEnhance>.GetTable().Values)
+        foreach (GirlEnhance row in GirlDataLoader.Rows(girlID, lv))
         {
-            if (row.GirlID == girlID && row.Level == lv && n < texts.Length)
+            if (n < texts.Length)
             {
                 texts[n++] = row.Des;
             }
@@ -79,16 +79,14 @@ public class UIGirl : UIBase
 
     private void Buy()
     {
-        foreach (StoreItem item in CsvTable<StoreItem>.GetTable().Values)
+        StoreItem item = StoreSystem.analysis.stores.Find(i => i.CosumType == (int)PropType.Girl && UIStore.CheckPresent(i.ID)
+            && CsvTable<Prop>.GetRow(i.ContentID).Value == switcher.current.ToString());
+        if (item == null)
         {
-            if (item.CosumType == (int)PropType.Girl && UIStore.CheckPresent(item.ID)
-                && CsvTable<Prop>.GetRow(item.ContentID).Value == switcher.current.ToString())
-            {
-                UIManager.GetUI<UIStore>().Item_buy(item.ID, () => ShowGirl(switcher.current));
-                return;
-            }
+            UINotify.Show("暂不可购买");
+            return;
         }
-        UINotify.Show("暂不可购买");
+        UIManager.GetUI<UIStore>().Item_buy(item.ID, () => ShowGirl(switcher.current));
     }
 
     private void Use()

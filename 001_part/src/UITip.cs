@@ -15,16 +15,14 @@ public class UITip
         if (t == null)
         {
             t = new GameObject("UITip").transform;
-            t.SetParent(parent, false);
-            t.gameObject.layer = parent.gameObject.layer;
+            UIGlobal.AddChild(t, parent);
             t.gameObject.AddComponent<UISprite>().spriteName = "tip_bubble";
             Transform label = new GameObject("Label").transform;
-            label.SetParent(t, false);
-            label.gameObject.layer = parent.gameObject.layer;
+            UIGlobal.AddChild(label, t);
             label.gameObject.AddComponent<UILabel>();
         }
         bubble = t.gameObject;
-        t.Find("Label").GetComponent<UILabel>().text = msg;
+        UIGlobal.GetChildWidget<UILabel>(t, "Label").text = msg;
 
         // Indexed by ArrowDirection.
         Vector3 toTarget = new[] { Vector3.left, Vector3.right, Vector3.up, Vector3.down }[arrowDir];

@@ -25,14 +25,8 @@ public class UITrialPopup : UIPopup
         titleLabel.text = data.title;
         introLabel.text = data.intro;
         carLabel.text = CarDataLoader.instance.GetTable(data.PropCarID).Name;
-        storeID = 0;
-        foreach (StoreItem item in CsvTable<StoreItem>.GetTable().Values)
-        {
-            if (storeID == 0 && item.ContentID == data.propID && UIStore.CheckPresent(item.ID))
-            {
-                storeID = item.ID;
-            }
-        }
+        StoreItem item = StoreSystem.analysis.stores.Find(i => i.ContentID == data.propID && UIStore.CheckPresent(i.ID));
+        storeID = item == null ? 0 : item.ID;
         buyBtn.gameObject.SetActive(storeID > 0);
     }
 

@@ -71,13 +71,9 @@ public class WindowPop
         {
             obj.SetActive(value);
         }
-        else if (value && !ui.InShowing())
+        else
         {
-            ui.Show();
-        }
-        else if (!value && ui.InShowing())
-        {
-            ui.Hide();
+            ui.SetShown(value);
         }
     }
 }
