@@ -71,12 +71,10 @@ public static class Host
             return "no active object " + path + "\n";
         }
         Collider collider = go.GetComponent<Collider>();
-        if (collider == null || !collider.enabled)
+        if (collider != null && collider.enabled)
         {
-            Frame();
-            return "";
+            go.SendMessage("OnClick");
         }
-        go.SendMessage("OnClick");
         Frame();
         return "";
     }

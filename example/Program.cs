@@ -10,7 +10,6 @@ public static class Program
     {
         Console.OutputEncoding = System.Text.Encoding.UTF8;
         Scene.Build();
-        Host.Wait(0.1f);
         string line;
         while ((line = Console.ReadLine()) != null)
         {

@@ -13,6 +13,7 @@ public static class Scene
     static bool built;
     static List<GameObject> race = new List<GameObject>();
 
+    /// <summary>Builds the scene once and runs frames until the first screen shows.</summary>
     public static void Build()
     {
         if (built)
@@ -21,7 +22,7 @@ public static class Scene
         }
         built = true;
         Spawn("Menu.json");
-        Host.Frame();
+        Host.Wait(0.12f);
     }
 
     /// <summary>Called after each frame: follows the level that the game loaded.</summary>

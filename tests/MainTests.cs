@@ -9,7 +9,7 @@ public class MainTests
     /// <summary>The main screen shown again on the car at index, only car 1 owned and unlocked.</summary>
     static void Open(int index, bool rewarded = true)
     {
-        Play.Start();
+        Scene.Build();
         UIManager.GetUI<UILogin>().isRewarded = true;
         Play.Home();
         Save.GetCarData().unlock = new CarUnlock();

@@ -9,17 +9,16 @@ using Xunit;
 /// </summary>
 public static class Play
 {
-    /// <summary>Builds the scene once and runs frames until the first screen shows.</summary>
-    public static void Start()
-    {
-        Scene.Build();
-        Host.Wait(0.1f);
-    }
-
+    /// <summary>A click on an object that must be showing.</summary>
     public static void Click(string path)
     {
-        Assert.NotNull(Host.Find(path));
-        Host.Click(path);
+        Assert.Equal("", Host.Click(path));
+    }
+
+    /// <summary>Whether the showing object's collider takes touches.</summary>
+    public static bool Enabled(string path)
+    {
+        return Host.Find(path).GetComponent<Collider>().enabled;
     }
 
     /// <summary>What the object shows: its label's text or its sprite's name; null when it is not showing.</summary>
@@ -75,13 +74,17 @@ public static class Play
     }
 
     /// <summary>
-    /// Back to the main screen with no popup and no tutorial running: finishes a running story by
-    /// clicking where its arrow points.
+    /// Back to the main screen with no popup and no tutorial running: a running story is ended step
+    /// by step, as its clicks would.
     /// </summary>
     public static void Home()
     {
-        Start();
-        FinishStory();
+        Scene.Build();
+        for (int i = 0; i < 20 && Story("running") >= 0; i++)
+        {
+            StoryManager.FinishAction(Story("running"), Story("runningStep"), 0);
+            Host.Frame();
+        }
         for (int i = 0; i < 20 && Private(WindowPop.instance, "windows").Count > 0; i++)
         {
             WindowPop.instance.PopOut();
@@ -89,16 +92,6 @@ public static class Play
         }
         UIChange.instance.JumpTo("Main");
         Host.Wait(0.1f);
-    }
-
-    /// <summary>Ends a running tutorial story step by step, as its clicks would.</summary>
-    public static void FinishStory()
-    {
-        for (int i = 0; i < 20 && Story("running") >= 0; i++)
-        {
-            StoryManager.FinishAction(Story("running"), Story("runningStep"), 0);
-            Host.Frame();
-        }
     }
 
     static int Story(string field)

@@ -12,7 +12,7 @@ public class RaceTests : IDisposable
 
     static void Enter(int car, int robot)
     {
-        Play.Start();
+        Scene.Build();
         PlayerInfo.carModelId = car;
         PlayerInfo.carTransormID = robot;
         UIChange.instance.ReadyToRace();

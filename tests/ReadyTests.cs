@@ -77,7 +77,7 @@ public class ReadyTests
     [Fact]
     public void UseCarNotOwnedTakesEnhanceCountAndUnknownSetsNothing()
     {
-        Play.Start();
+        Scene.Build();
         Play.Drop(Save.GetCarData(), 4);
         UIReady ready = UIManager.GetUI<UIReady>();
         foreach (int car in new[] { 4, 999 })

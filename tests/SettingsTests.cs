@@ -55,7 +55,6 @@ public class SettingsTests
 
     static int Replace(string xml)
     {
-        Play.Start();
         XmlDocument doc = new XmlDocument();
         doc.LoadXml("<b>" + xml + "</b>");
         UIBulletin b = UIManager.GetUI<UIBulletin>();

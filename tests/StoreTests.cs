@@ -64,10 +64,10 @@ public class StoreTests
         Assert.Equal(3800, Pack.CoinCount);
         Assert.Equal(nitro + 5, Pack.CommonProps["1001001"]);
         Play.Shows("UISinglePopup/Name", "氮气", "UISinglePopup/Count", "x5");
-        Assert.False(Host.Find(G + "4/Buy").GetComponent<Collider>().enabled);
+        Assert.False(Play.Enabled(G + "4/Buy"));
         Play.Click("UISinglePopup/Ok");
         Assert.Null(Host.Find("UISinglePopup"));
-        Assert.True(Host.Find(G + "4/Buy").GetComponent<Collider>().enabled);
+        Assert.True(Play.Enabled(G + "4/Buy"));
         AssertGuardReleased();
     }
 

@@ -7,11 +7,6 @@ public class TutorialTests
 {
     const string Arrow = "Tutorial/ArrowHint/Arrow", Tip = "UITip/Label";
 
-    static bool Enabled(string path)
-    {
-        return Host.Find(path).GetComponent<Collider>().enabled;
-    }
-
     [Fact]
     public void MainStoryPointsWaitsForTapThenClickAndStaysDone()
     {
@@ -22,7 +17,7 @@ public class TutorialTests
         Host.Wait(0.1f);
         Assert.Equal("Store", Tutorial.instance.aHint.widget.name);
         Assert.Equal("欢迎来到车库!\n点击任意处继续。", Play.Text(Tip));
-        Assert.False(Enabled("UIMain/Girl"));
+        Assert.False(Play.Enabled("UIMain/Girl"));
         Host.Run("tap");
         Assert.Equal("点击商城购买道具。", Play.Text(Tip));
         Host.Run("tap");
@@ -31,8 +26,8 @@ public class TutorialTests
         Assert.NotNull(Host.Find("UIStore"));
         Play.Click("UITop/Normal/Btn_Back");
         Assert.Null(Host.Find(Arrow));
-        Assert.True(Enabled("UIMain/Girl"));
-        Assert.True(Enabled("UITop/Main/Btn_Settings"));
+        Assert.True(Play.Enabled("UIMain/Girl"));
+        Assert.True(Play.Enabled("UITop/Main/Btn_Settings"));
     }
 
     [Fact]
@@ -56,7 +51,7 @@ public class TutorialTests
         lv.SetActive(true);
         Assert.Null(Host.Find(Arrow));
         Assert.True(upgrade.collider.enabled);
-        Assert.True(Enabled("UITop/Main/Btn_Settings"));
+        Assert.True(Play.Enabled("UITop/Main/Btn_Settings"));
     }
 
     [Fact]
