@@ -29,13 +29,18 @@ public static class Screen
     public static int height => 720;
 }
 
-// Quit and LoadLevel are only recorded.
+// Quit and LoadLevel are only recorded; the host hears of each load (levelLoaded) to make that level's scene.
 public static class Application
 {
     public static bool quitRequested;
+    public static event Action<string> levelLoaded;
     public static string loadedLevelName { get; private set; } = "";
     public static void Quit() => quitRequested = true;
-    public static void LoadLevel(string name) => loadedLevelName = name;
+    public static void LoadLevel(string name)
+    {
+        loadedLevelName = name;
+        levelLoaded?.Invoke(name);
+    }
 }
 
 // To standard error.
