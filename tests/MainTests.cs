@@ -55,7 +55,6 @@ public class MainTests
         Shows(1);
         Assert.Null(Host.Find("Car102(Clone)"));
         Transform cam = Camera.main.transform;
-        Resources.Load<AudioClip>("Audio/224").length = 2f;
         AudioManager.Instance.StopAll();
         Host.Wait(2.1f);
         Assert.NotNull(Host.Find("Car101(Clone)/Robot201(Clone)/body"));

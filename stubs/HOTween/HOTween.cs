@@ -85,7 +85,7 @@ namespace Holoville.HOTween
         }
     }
 
-    /// <summary>One tween of float, Vector3 or Color members; killed when its target is destroyed.</summary>
+    /// <summary>One tween of float, Vector3 or Color members (relative ones Vector3); killed when its target is destroyed.</summary>
     public class Tweener
     {
         sealed class Channel
@@ -173,12 +173,7 @@ namespace Holoville.HOTween
                 foreach (Channel c in channels)
                 {
                     c.start = Get(c.member);
-                    c.end = !c.relative ? c.given : c.start switch
-                    {
-                        Vector3 v => v + (Vector3)c.given,
-                        Color col => col + (Color)c.given,
-                        _ => (float)c.start + System.Convert.ToSingle(c.given),
-                    };
+                    c.end = c.relative ? (Vector3)c.start + (Vector3)c.given : c.given;
                 }
             }
             elapsed += deltaTime;

@@ -48,23 +48,9 @@ public class UIFollowTarget : MonoBehaviour
     }
 }
 
-/// <summary>Moves its object from from to to (local) over duration seconds while enabled, then switches itself off.</summary>
+/// <summary>A position tween (UIStore only gets the component).</summary>
 public class TweenPosition : MonoBehaviour
 {
-    public Vector3 from, to;
-    public float duration = 1f;
-
-    float factor;
-
-    void Update()
-    {
-        factor = duration > 0f ? Mathf.Clamp01(factor + RealTime.deltaTime / duration) : 1f;
-        transform.localPosition = from * (1f - factor) + to * factor;
-        if (factor >= 1f)
-        {
-            enabled = false;
-        }
-    }
 }
 
 namespace AnimationOrTween

@@ -99,14 +99,6 @@ public class UIWrapContent : MonoBehaviour
 
     void Start() => SortBasedOnScrollMovement();
 
-    void OnDestroy()
-    {
-        if (panel != null)
-        {
-            panel.onClipMove -= OnMove;
-        }
-    }
-
     void OnMove(UIPanel p) => WrapContent();
 
     bool CachePanel()

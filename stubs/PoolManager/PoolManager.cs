@@ -9,12 +9,12 @@ namespace PathologicalGames
         public static readonly SpawnPoolsDict Pools = new SpawnPoolsDict();
     }
 
-    /// <summary>The live pools, by poolName (or the object's name while that is empty).</summary>
+    /// <summary>The live pools, by poolName.</summary>
     public class SpawnPoolsDict
     {
         internal readonly List<SpawnPool> pools = new List<SpawnPool>();
 
-        public SpawnPool this[string poolName] => pools.Find(p => p.poolName == poolName || string.IsNullOrEmpty(p.poolName) && p.name == poolName)
+        public SpawnPool this[string poolName] => pools.Find(p => p.poolName == poolName)
             ?? throw new KeyNotFoundException("No SpawnPool named " + poolName);
     }
 
@@ -50,8 +50,6 @@ namespace PathologicalGames
         }
 
         void Awake() => PoolManager.Pools.pools.Add(this);
-
-        void OnDestroy() => PoolManager.Pools.pools.Remove(this);
 
         public Transform Spawn(Transform prefab)
         {

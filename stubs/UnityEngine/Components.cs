@@ -57,7 +57,6 @@ public class MeshFilter : Component { }
 // `material` gives this renderer's own copy.
 public class Renderer : Component
 {
-    public bool enabled = true;
     [SerializeField] Material[] m_Materials = new Material[0];
     bool owned;
 
@@ -123,44 +122,19 @@ public class Animator : Behaviour
     internal override void Advance(float deltaTime) => time += deltaTime * speed;
 }
 
+// Nothing is drawn here.
 public class ParticleSystem : Component
 {
-    public bool isPlaying { get; private set; }
-
-    public void Play(bool withChildren = true)
-    {
-        foreach (ParticleSystem ps in withChildren ? go.GetComponentsInChildren<ParticleSystem>(true) : new[] { this }) ps.isPlaying = true;
-    }
+    public void Play(bool withChildren = true) { }
 }
 
-// Plays until stopped, or until the clip's length has passed when not looping.
+// Plays until stopped (the clips are empty placeholders).
 public class AudioSource : Behaviour
 {
     public AudioClip clip;
-    [SerializeField] float m_Volume = 1f;
-    public bool loop;
-    public float volume { get => m_Volume; set => m_Volume = Mathf.Clamp01(value); }
     public bool isPlaying { get; private set; }
-    public float time { get; set; }
-
-    public void Play()
-    {
-        isPlaying = clip != null;
-        time = 0f;
-    }
-
-    public void Stop()
-    {
-        isPlaying = false;
-        time = 0f;
-    }
-
-    internal override void Advance(float deltaTime)
-    {
-        if (!isPlaying) return;
-        time += deltaTime;
-        if (!loop && (clip == null || time >= clip.length)) isPlaying = false;
-    }
+    public void Play() => isPlaying = clip != null;
+    public void Stop() => isPlaying = false;
 }
 
 public class AudioListener : Behaviour

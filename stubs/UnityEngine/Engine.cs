@@ -1,6 +1,5 @@
 // Stand-in for UnityEngine (Unity's engine API): the host's frame driver (Engine) and the scene's lifecycle rules.
 using System;
-using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
@@ -64,20 +63,21 @@ public static class Engine
         return methods[(type, name, withArgument)] = found;
     }
 
-    static object Call(MonoBehaviour target, MethodInfo method, object[] args = null)
+    static void Call(MonoBehaviour target, MethodInfo method, object[] args = null)
     {
-        try { return method.Invoke(target, args); }
+        try { method.Invoke(target, args); }
         catch (TargetInvocationException e) { Debug.LogException(e.InnerException ?? e); }
         catch (ArgumentException e) { Debug.LogException(e); }
-        return null;
     }
 
     // A parameterless method (lifecycle messages, EventDelegate's methods).
     internal static MethodInfo FindMessage(Type type, string name) =>
         FindMethod(type, name, false) is MethodInfo m && m.GetParameters().Length == 0 ? m : null;
 
-    static object Message(Behaviour b, string name) =>
-        b is MonoBehaviour mb && FindMessage(mb.GetType(), name) is MethodInfo m ? Call(mb, m) : null;
+    static void Message(Behaviour b, string name)
+    {
+        if (b is MonoBehaviour mb && FindMessage(mb.GetType(), name) is MethodInfo m) Call(mb, m);
+    }
 
     static bool Running(Behaviour b) => !b.destroyed && b.awoken && b.enabled && b.go.Live;
 
@@ -162,8 +162,7 @@ public static class Engine
         foreach (MonoBehaviour mb in go.components.OfType<MonoBehaviour>().ToArray())
         {
             if (mb.destroyed || FindMethod(mb.GetType(), methodName, value != null) is not MethodInfo m) continue;
-            if (Call(mb, m, m.GetParameters().Length == 1 ? new[] { value } : null) is IEnumerator routine && m.ReturnType == typeof(IEnumerator))
-                mb.StartRoutine(routine);
+            Call(mb, m, m.GetParameters().Length == 1 ? new[] { value } : null);
         }
     }
 
@@ -176,7 +175,7 @@ public static class Engine
             {
                 if (mb.started || !Running(mb)) continue;
                 mb.started = any = true;
-                if (Message(mb, "Start") is IEnumerator routine) mb.StartRoutine(routine);
+                Message(mb, "Start");
             }
             if (!any) break;
         }
@@ -199,7 +198,7 @@ public static class Engine
         coroutines.RemoveAll(c => c.done);
     }
 
-    // Also what OnDestroy destroys in turn.
+    // Also what OnDisable destroys in turn.
     static void ProcessDestroys()
     {
         for (int round = 0; round < 100 && doomed.Count > 0; round++)
@@ -219,7 +218,6 @@ public static class Engine
             GameObject[] nodes = Tree(go).ToArray();
             Behaviour[] all = nodes.SelectMany(n => n.components).OfType<Behaviour>().ToArray();
             Quiet(all);
-            foreach (Behaviour b in all) Farewell(b);
             go.transform.parentT?.children.Remove(go.transform);
             roots.Remove(go);
             foreach (GameObject node in nodes)
@@ -231,21 +229,10 @@ public static class Engine
         else if (obj is Transform) Debug.LogError("Destroying the transform component is not permitted; destroy the GameObject instead.");
         else if (obj is Component c)
         {
-            if (c is Behaviour b)
-            {
-                Quiet(new[] { b });
-                Farewell(b);
-            }
+            if (c is Behaviour b) Quiet(new[] { b });
             c.go.components.Remove(c);
             c.destroyed = true;
         }
         else obj.destroyed = true;
-    }
-
-    static void Farewell(Behaviour b)
-    {
-        if (!b.awoken || b.destroyed) return;
-        b.awoken = false;
-        Message(b, "OnDestroy");
     }
 }

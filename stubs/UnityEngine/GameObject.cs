@@ -75,7 +75,6 @@ public sealed class GameObject : Object
     internal bool Live => !isAsset && !destroyed && ActiveChain;
 
     public bool activeInHierarchy => !destroyed && ActiveChain;
-    public Renderer renderer => GetComponent<Renderer>();
     public Camera camera => GetComponent<Camera>();
 
     internal void SetActiveRaw(bool value) => activeSelf = value;
@@ -122,12 +121,12 @@ public sealed class GameObject : Object
         if (Live) Engine.Send(this, methodName, value);
     }
 
-    // By name or path ("a/b"; "/a/b" from a root).
+    // By name or path ("a/b").
     public static GameObject Find(string name)
     {
         if (string.IsNullOrEmpty(name)) return null;
-        string[] parts = name.Trim('/').Split('/');
-        foreach (GameObject start in name.StartsWith("/") ? Engine.roots.ToArray() : Engine.SceneObjects())
+        string[] parts = name.Split('/');
+        foreach (GameObject start in Engine.SceneObjects())
         {
             if (!start.Live || start.name != parts[0]) continue;
             Transform t = start.transform;
@@ -169,7 +168,6 @@ public class Component : Object
 
     public Collider collider => go.GetComponent<Collider>();
     public Renderer renderer => go.GetComponent<Renderer>();
-    public Camera camera => go.GetComponent<Camera>();
     public T GetComponent<T>() where T : Component => go.GetComponent<T>();
     public T GetComponentInChildren<T>(bool includeInactive = false) where T : Component => go.GetComponentInChildren<T>(includeInactive);
     public T[] GetComponentsInChildren<T>(bool includeInactive = false) where T : Component => go.GetComponentsInChildren<T>(includeInactive);
@@ -193,7 +191,7 @@ public class Behaviour : Component
 
     internal void SetEnabledRaw(bool value) => enabledValue = value;
 
-    // Per-frame work of the engine's own behaviours (animators, audio).
+    // Per-frame work of the engine's own behaviours (animators).
     internal virtual void Advance(float deltaTime) { }
 }
 
@@ -203,9 +201,7 @@ public class MonoBehaviour : Behaviour
     internal bool started;
     internal readonly List<Coroutine> routines = new();
 
-    public Coroutine StartCoroutine(IEnumerator routine) => StartRoutine(routine);
-
-    internal Coroutine StartRoutine(IEnumerator routine)
+    public Coroutine StartCoroutine(IEnumerator routine)
     {
         if (routine == null) return null;
         if (go == null || !go.Live)
@@ -231,22 +227,19 @@ public sealed class WaitForSeconds(float seconds)
     internal readonly float seconds = seconds;
 }
 
-// A stack of iterators (nested ones run inside) and what it waits for; one waiting for
-// another coroutine goes on as soon as that one ends.
+// Steps its iterator once a frame, or once the WaitForSeconds it yielded has passed.
 public sealed class Coroutine
 {
     internal readonly MonoBehaviour owner;
-    readonly Stack<IEnumerator> stack = new();
-    readonly List<Coroutine> waiters = new();
+    readonly IEnumerator routine;
     internal bool done;
     int resumeFrame;
     double resumeTime;
-    Coroutine waitFor;
 
     internal Coroutine(MonoBehaviour owner, IEnumerator routine)
     {
         this.owner = owner;
-        stack.Push(routine);
+        this.routine = routine;
     }
 
     internal void Stop()
@@ -255,49 +248,24 @@ public sealed class Coroutine
         owner.routines.Remove(this);
     }
 
-    internal bool Ready => !done && (waitFor == null || waitFor.done) && Time.frameCount >= resumeFrame && Time.timeD + 1e-5 >= resumeTime;
+    internal bool Ready => !done && Time.frameCount >= resumeFrame && Time.timeD + 1e-5 >= resumeTime;
 
     internal void Step()
     {
-        waitFor = null;
-        while (!done)
+        bool moved;
+        try { moved = routine.MoveNext(); }
+        catch (Exception e)
         {
-            if (stack.Count == 0)
-            {
-                Stop();
-                foreach (Coroutine w in waiters)
-                    if (!w.done && w.waitFor == this && !w.owner.destroyed && w.owner.go.Live) w.Step();
-                return;
-            }
-            IEnumerator top = stack.Peek();
-            bool moved;
-            try { moved = top.MoveNext(); }
-            catch (Exception e)
-            {
-                Debug.LogException(e);
-                Stop();
-                return;
-            }
-            if (done) return;
-            if (!moved)
-            {
-                stack.Pop();
-                continue;
-            }
-            switch (top.Current)
-            {
-                case Coroutine other:
-                    if (other.done) continue;
-                    waitFor = other;
-                    other.waiters.Add(this);
-                    return;
-                case IEnumerator nested:
-                    stack.Push(nested);
-                    continue;
-            }
-            resumeFrame = Time.frameCount + 1;
-            resumeTime = top.Current is WaitForSeconds wait ? Time.timeD + wait.seconds : 0;
+            Debug.LogException(e);
+            Stop();
             return;
         }
+        if (!moved)
+        {
+            Stop();
+            return;
+        }
+        resumeFrame = Time.frameCount + 1;
+        resumeTime = routine.Current is WaitForSeconds wait ? Time.timeD + wait.seconds : 0;
     }
 }

@@ -153,7 +153,7 @@ internal static class Prefab
         return obj;
     }
 
-    // Prefab JSON: an object has "name", "active", "tag", "layer", "position", "rotation" (Euler or x, y, z, w), "scale",
+    // Prefab JSON: an object has "name", "active", "tag", "layer", "position",
     // "components" (type → field or property → value), "children", or "prefab": a copy of that asset, the keys given overriding.
     // Values are set once the tree is built.
     static readonly Dictionary<string, Type> types = new();
@@ -209,8 +209,6 @@ internal static class Prefab
                 case "tag": go.tag = v.GetString(); break;
                 case "layer": go.layer = v.GetInt32(); break;
                 case "position": go.transform.localPosition = (Vector3)Convert(v, typeof(Vector3), null, ctx); break;
-                case "rotation": go.transform.localRotation = (Quaternion)Convert(v, typeof(Quaternion), null, ctx); break;
-                case "scale": go.transform.localScale = (Vector3)Convert(v, typeof(Vector3), null, ctx); break;
                 case "components":
                     foreach (JsonProperty entry in v.EnumerateObject()) AddComponent(go, entry, ctx);
                     break;
@@ -302,7 +300,7 @@ internal static class Prefab
         t = Nullable.GetUnderlyingType(t) ?? t;
         if (v.ValueKind == JsonValueKind.Null) return t.IsValueType ? Activator.CreateInstance(t) : null;
         if (t == typeof(string)) return v.ValueKind == JsonValueKind.String ? v.GetString() : v.GetRawText();
-        if (t.IsEnum) return v.ValueKind == JsonValueKind.String ? Enum.Parse(t, v.GetString(), true) : Enum.ToObject(t, v.GetInt64());
+        if (t.IsEnum) return Enum.Parse(t, v.GetString(), true);
         if (t.IsPrimitive || t == typeof(decimal))
             return System.Convert.ChangeType(v.ValueKind switch
             {
@@ -310,16 +308,12 @@ internal static class Prefab
                 JsonValueKind.Number => v.TryGetInt64(out long whole) ? whole : v.GetDouble(),
                 _ => v.GetBoolean(),
             }, t, CultureInfo.InvariantCulture);
-        if (t == typeof(Vector2) || t == typeof(Vector3) || t == typeof(Quaternion) || t == typeof(Color))
+        if (t == typeof(Vector2) || t == typeof(Vector3))
         {
-            // [x, y, z] or {"x": .., "y": ..}; a colour [r, g, b, a] or {"r": ..}
-            float[] f = v.ValueKind == JsonValueKind.Array ? v.EnumerateArray().Select(x => x.GetSingle()).ToArray()
-                : (t == typeof(Color) ? "rgba" : "xyzw").TakeWhile(k => v.TryGetProperty(k.ToString(), out _)).Select(k => v.GetProperty(k.ToString()).GetSingle()).ToArray();
-            float At(int i, float or = 0f) => i < f.Length ? f[i] : or;
-            if (t == typeof(Vector2)) return new Vector2(At(0), At(1));
-            if (t == typeof(Vector3)) return new Vector3(At(0), At(1), At(2));
-            if (t == typeof(Color)) return new Color(At(0), At(1), At(2), At(3, 1f));
-            return f.Length == 4 ? new Quaternion(f[0], f[1], f[2], f[3]) : Quaternion.Euler(At(0), At(1), At(2));
+            // [x, y, z]
+            float[] f = v.EnumerateArray().Select(x => x.GetSingle()).ToArray();
+            float At(int i) => i < f.Length ? f[i] : 0f;
+            return t == typeof(Vector2) ? new Vector2(At(0), At(1)) : new Vector3(At(0), At(1), At(2));
         }
         if (typeof(Object).IsAssignableFrom(t)) return Reference(v.GetString(), t, ctx);
         if (t.IsArray || IsList(t))
@@ -348,14 +342,12 @@ internal static class Prefab
         if (path.StartsWith("@") || t != typeof(GameObject) && !typeof(Component).IsAssignableFrom(t))
         {
             string asset = path.TrimStart('@');
-            if (t == typeof(Shader)) return Shader.Find(asset);
             if (t == typeof(Material)) return new Material(Shader.Find("Diffuse")) { name = asset };
             Object found = Resources.Load(asset, t);
             if (found == null) Debug.LogError(ctx.source + ": no " + t.Name + " asset " + asset);
             return found;
         }
         Transform target = path.Length == 0 ? ctx.root.transform : ctx.root.transform.Find(path);
-        if (target == null && path.StartsWith(ctx.root.name + "/")) target = ctx.root.transform.Find(path.Substring(ctx.root.name.Length + 1));
         if (target == null)
         {
             Debug.LogError(ctx.source + ": no object at " + path);

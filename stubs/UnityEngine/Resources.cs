@@ -16,13 +16,12 @@ public class TextAsset : Object
 
 public class AudioClip : Object
 {
-    internal float length;
 }
 
 // AppContext.BaseDirectory/Resources/<path>.<ext>; each asset is made once.
 public static class Resources
 {
-    static readonly string[] order = { ".prefab", ".txt", ".csv", ".xml", ".json", ".bytes", ".wav" };
+    static readonly string[] order = { ".prefab", ".csv", ".wav" };
     static readonly Dictionary<string, Object> cache = new();
 
     public static Object Load(string path) => Load(path, typeof(Object));
@@ -62,16 +61,6 @@ public static class Resources
                 return null;
             }
         }
-        if (ext != ".wav") return new TextAsset { name = name, bytes = b };
-        // seconds: the data chunk's size / the byte rate
-        float length = 0f;
-        int rate = b.Length >= 44 && Encoding.ASCII.GetString(b, 0, 4) == "RIFF" ? BitConverter.ToInt32(b, 28) : 0;
-        for (int at = 12; rate > 0 && at + 8 <= b.Length && BitConverter.ToInt32(b, at + 4) >= 0; at += 8 + BitConverter.ToInt32(b, at + 4))
-            if (Encoding.ASCII.GetString(b, at, 4) == "data")
-            {
-                length = (float)BitConverter.ToInt32(b, at + 4) / rate;
-                break;
-            }
-        return new AudioClip { name = name, length = length };
+        return ext == ".wav" ? new AudioClip { name = name } : new TextAsset { name = name, bytes = b };
     }
 }

@@ -116,8 +116,6 @@ public class Transform : Component, IEnumerable
         else rotation = turn * rotation;
     }
 
-    public void LookAt(Transform target) => LookAt(target.position);
-
     // No roll (world up).
     public void LookAt(Vector3 worldPosition)
     {
