@@ -2,21 +2,11 @@ using System;
 using System.Collections.Generic;
 
 /// <summary>
-/// The car upgrade screen: the owned cars in the showroom, the shown car's level, stats and the
-/// coins for its next level (Car.Enhances[level]); Upgrade pays them and raises the level.
+/// The car upgrade screen: the owned cars in the showroom; the car left shown is saved as selected.
 /// </summary>
 public class UICarUpgrade : UIBase
 {
-    private const string MaxLevelText = "已满级";
-
     public SwitcherLayout layout;
-    public UILabel nameLabel;
-    public UILabel levelLabel;
-    public UILabel speedLabel;
-    public UILabel accLabel;
-    public UILabel cornerLabel;
-    public UILabel costLabel;
-    public UIButton upgradeBtn;
 
     private int[] cars = new int[0];
     private int curCar = -1;
@@ -24,12 +14,6 @@ public class UICarUpgrade : UIBase
     public int lastCar
     {
         get { return Math.Max(0, Array.IndexOf(cars, Save.GetCarData().selected)); }
-    }
-
-    public override void OnLoad()
-    {
-        base.OnLoad();
-        EventDelegate.Add(upgradeBtn.onClick, Upgrade);
     }
 
     public void SetCars()
@@ -80,33 +64,5 @@ public class UICarUpgrade : UIBase
     private void ShowCar(int carID)
     {
         curCar = carID;
-        Car car = CarDataLoader.instance.GetTable(carID);
-        int lv = Save.GetCarData().FindOwn(carID).lv;
-        CarLevelData data = CarDataLoader.instance.GetCarLevelData(carID, lv);
-        nameLabel.text = car.Name;
-        levelLabel.text = lv + "/" + car.Enhances.Length;
-        speedLabel.text = data.maxSpeed.ToString();
-        accLabel.text = data.acc.ToString();
-        cornerLabel.text = data.cornerSpeed.ToString();
-        costLabel.text = lv < car.Enhances.Length ? car.Enhances[lv].ToString() : MaxLevelText;
-    }
-
-    private void Upgrade()
-    {
-        Car car = CarDataLoader.instance.GetTable(curCar);
-        Own own = Save.GetCarData().FindOwn(curCar);
-        if (own.lv >= car.Enhances.Length)
-        {
-            UINotify.Show(MaxLevelText);
-            return;
-        }
-        bool paid;
-        Save.GetPackData().Cost(MoneyType.Coin, car.Enhances[own.lv], out paid);
-        if (paid)
-        {
-            own.lv++;
-            ShowCar(curCar);
-        }
-        UINotify.Show(paid ? car.Name + "升到" + own.lv + "级!" : "金币不足!");
     }
 }
