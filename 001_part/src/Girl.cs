@@ -5,7 +5,6 @@ public class Girl
 {
     public int ID;
     public string Name;
-    public string Description;
     public int GirlHead;
     public bool IsShow;
 }
