@@ -10,6 +10,7 @@ public class ResultTests
     {
         Play.Home();
         UIChange.instance.JumpTo("Ready");
+        UIManager.GetUI<UIReady>().UseCar(Save.GetCarData().selected, false);
         RaceLevel.instance.id = level;
         UILevelDetail.isRace = isRace;
         PlayerInfo.girlEnhance = girl;
