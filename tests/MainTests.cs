@@ -39,9 +39,9 @@ public class MainTests
         Assert.Null(Host.Find("UIMain/Ach/Badge"));
         Assert.NotNull(Host.Find("UILogin/Get"));
         Assert.NotNull(Host.Find(Grid + "/banner_Coin"));
-        foreach (Transform banner in Host.Find(Grid).transform)
+        foreach (ActivityData banner in Play.Private(Host.Find("UIMain/Activities").GetComponent<UIActivityContainer>(), "datas"))
         {
-            Assert.Equal(banner.name, banner.GetComponent<UISprite>().spriteName);
+            Assert.Equal(CsvTable<Img>.GetRow(banner.imgID).Name, banner.pic.GetComponent<UISprite>().spriteName);
         }
         Play.Click("UILogin/Close");
     }
