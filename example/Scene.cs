@@ -5,12 +5,13 @@ using System.Text.Json;
 using UnityEngine;
 
 /// <summary>
-/// What Unity's scenes would hold, built once from Scene/Menu.json; the race scene's objects
-/// (Scene/Race.json) are made while the game has a race level loaded and removed when it leaves.
+/// What Unity's scenes would hold, built once from Scene/Menu.json; each level load removes the race
+/// scene's objects, and a race level's load makes them afresh (Scene/Race.json).
 /// </summary>
 public static class Scene
 {
     static bool built;
+    static string loaded;
     static List<GameObject> race = new List<GameObject>();
 
     /// <summary>Builds the scene once and runs frames until the first screen shows.</summary>
@@ -21,15 +22,24 @@ public static class Scene
             return;
         }
         built = true;
+        Application.levelLoaded += level => loaded = level;
         Spawn("Menu.json");
         Host.Wait(0.12f);
     }
 
-    /// <summary>Called after each frame: follows the level that the game loaded.</summary>
+    /// <summary>Called after each frame: makes the scene of the level that the game loaded in it.</summary>
     public static void Follow()
     {
-        bool inRace = (Application.loadedLevelName ?? "").StartsWith("Race");
-        if (inRace && race.Count == 0)
+        if (loaded == null)
+        {
+            return;
+        }
+        foreach (GameObject go in race)
+        {
+            UnityEngine.Object.DestroyImmediate(go);
+        }
+        race.Clear();
+        if (loaded.StartsWith("Race"))
         {
             race = Spawn("Race.json");
             CarCameraScript chase = UnityEngine.Object.FindObjectOfType<CarCameraScript>();
@@ -39,14 +49,7 @@ public static class Scene
                 chase.car = player.CarBody.transform;
             }
         }
-        else if (!inRace && race.Count > 0)
-        {
-            foreach (GameObject go in race)
-            {
-                UnityEngine.Object.DestroyImmediate(go);
-            }
-            race.Clear();
-        }
+        loaded = null;
     }
 
     static List<GameObject> Spawn(string file)

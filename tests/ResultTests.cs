@@ -190,4 +190,24 @@ public class ResultTests
         Host.Frame();
         Assert.Null(Host.Find("UISalePopup"));
     }
+
+    static void Type(params string[] lines)
+    {
+        foreach (string line in lines)
+        {
+            Assert.Equal("", Host.Run(line));
+        }
+    }
+
+    [Fact]
+    public void NextRaceChaseCameraFollowsNewCar()
+    {
+        Race();
+        Type("send AccountInfo oneCup 10 0", "wait 2.6", "click UISettleSuccess/Btns/Next", "click UIReady/Game");
+        Transform car = PlayerManager.GetPlayer().CarBody.transform;
+        car.position = new Vector3(5, 2, 7);
+        Host.Wait(1);
+        Assert.True(Vector3.Distance(new Vector3(5, 3.4f, 3.8f), Host.Find("ChaseCamera").transform.position) < 0.05f);
+        Leave();
+    }
 }
