@@ -1,5 +1,6 @@
 using System;
 using System.Globalization;
+using System.Linq;
 using System.Text;
 using UnityEngine;
 
@@ -7,7 +8,9 @@ using UnityEngine;
 /// The host's commands, one line each:
 /// click PATH | key NAME | tap | wait SECONDS | send OverTake |
 /// send AccountInfo GRADE COINS MISSIONCOINS [CHEST:PROP:COUNT ...] | show [PATH].
-/// PATH is a path of active objects, or its end (e.g. "UIMain/Store"). Any other line answers "bad command".
+/// PATH is a path of active objects, or its end (e.g. "UIMain/Store"); of active objects that share a name
+/// under one parent, the second on are named NAME#2, NAME#3, ... as show prints them. Any other line answers
+/// "bad command".
 /// </summary>
 public static class Host
 {
@@ -109,7 +112,7 @@ public static class Host
     {
         foreach (GameObject root in Engine.Roots)
         {
-            GameObject found = Find(root, root.name, path);
+            GameObject found = Find(root, Name(root), path);
             if (found != null)
             {
                 return found;
@@ -130,13 +133,32 @@ public static class Host
         }
         foreach (Transform child in go.transform)
         {
-            GameObject found = Find(child.gameObject, full + "/" + child.name, path);
+            GameObject found = Find(child.gameObject, full + "/" + Name(child.gameObject), path);
             if (found != null)
             {
                 return found;
             }
         }
         return null;
+    }
+
+    /// <summary>The object's name, with "#N" when it is the Nth active one of that name under its parent (N > 1).</summary>
+    static string Name(GameObject go)
+    {
+        int place = 1;
+        Transform parent = go.transform.parent;
+        foreach (GameObject sibling in parent == null ? Engine.Roots : parent.Cast<Transform>().Select(t => t.gameObject))
+        {
+            if (sibling == go)
+            {
+                break;
+            }
+            if (sibling.activeInHierarchy && sibling.name == go.name)
+            {
+                place++;
+            }
+        }
+        return place > 1 ? go.name + "#" + place : go.name;
     }
 
     /// <summary>The screen: active objects with their labels' text and sprites' names.</summary>
@@ -168,7 +190,7 @@ public static class Host
         {
             return;
         }
-        text.Append(' ', depth * 2).Append(go.name);
+        text.Append(' ', depth * 2).Append(Name(go));
         UILabel label = go.GetComponent<UILabel>();
         if (label != null && label.enabled)
         {

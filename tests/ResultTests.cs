@@ -210,4 +210,14 @@ public class ResultTests
         Assert.True(Vector3.Distance(new Vector3(5, 3.4f, 3.8f), Host.Find("ChaseCamera").transform.position) < 0.05f);
         Leave();
     }
+
+    [Fact]
+    public void TypedClicksOpenEachChestThenBack()
+    {
+        Race();
+        Type("send AccountInfo twoCups 0 0 1004002:1006001:300 1004003:1001002:1", "wait 3",
+            "click Chests/UIChest(Clone)", "click Chests/UIChest(Clone)#2", "click UISettleSuccess/Btns/Back");
+        Assert.NotNull(Host.Find("UIChapters"));
+        Leave();
+    }
 }
