@@ -191,4 +191,34 @@ public class ResultTests
         Host.Frame();
         Assert.Null(Host.Find("UISalePopup"));
     }
+
+    static void Type(params string[] lines)
+    {
+        foreach (string line in lines)
+        {
+            Assert.Equal("", Host.Run(line));
+        }
+    }
+
+    [Fact]
+    public void NextRaceChaseCameraFollowsNewCar()
+    {
+        Race();
+        Type("send AccountInfo oneCup 10 0", "wait 2.6", "click UISettleSuccess/Btns/Next", "click UIReady/Game");
+        Transform car = PlayerManager.GetPlayer().CarBody.transform;
+        car.position = new Vector3(5, 2, 7);
+        Host.Wait(1);
+        Assert.True(Vector3.Distance(new Vector3(5, 3.4f, 3.8f), Host.Find("ChaseCamera").transform.position) < 0.05f);
+        Leave();
+    }
+
+    [Fact]
+    public void TypedClicksOpenEachChestThenBack()
+    {
+        Race();
+        Type("send AccountInfo twoCups 0 0 1004002:1006001:300 1004003:1001002:1", "wait 3",
+            "click Chests/UIChest(Clone)", "click Chests/UIChest(Clone)#2", "click UISettleSuccess/Btns/Back");
+        Assert.NotNull(Host.Find("UIChapters"));
+        Leave();
+    }
 }
