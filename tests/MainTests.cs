@@ -22,6 +22,13 @@ public class MainTests
         Host.Wait(0.1f);
     }
 
+    /// <summary>The main screen on car 1, car 2's model to be loaded again on its next switch.</summary>
+    static void Uncached()
+    {
+        Open(0);
+        Play.Private(CarSwitch.instance, "loadedCars").Remove(2);
+    }
+
     static void Shows(int car)
     {
         Assert.Equal(CarSwitch.instance.center.x, Host.Find("Car10" + car + "(Clone)").transform.position.x, 3);
@@ -89,6 +96,43 @@ public class MainTests
         Play.Click("Arrows/Right");
         Host.Wait(1.2f);
         Assert.True(Save.GetCarData().unlock.Check(2));
+    }
+
+    [Fact]
+    public void TapWhileLoadingIsIgnoredAndLeavingMidSlideHidesBothCars()
+    {
+        Uncached();
+        Play.Click("Arrows/Right");
+        Play.Click("Arrows/Left");
+        Host.Wait(1.2f);
+        Shows(2);
+        Play.Click("Arrows/Left");
+        Host.Wait(0.4f);
+        Play.Click("UIMain/Store");
+        Play.Click("Btn_Back");
+        Host.Wait(0.1f);
+        Assert.Null(Host.Find("Car102(Clone)"));
+        Shows(1);
+        Play.Click("Arrows/Right");
+        Host.Frame();
+        Assert.Equal(CarSwitch.instance.sideL.x, Host.Find("Car102(Clone)").transform.position.x, 1);
+    }
+
+    [Fact]
+    public void CarLoadedAfterLeavingIsDroppedAndAskedTwiceIsShownOnce()
+    {
+        Uncached();
+        Play.Click("Arrows/Right");
+        Play.Click("UIMain/Store");
+        Host.Wait(0.1f);
+        Assert.Null(Host.Find("Car101(Clone)"));
+        Assert.Null(Host.Find("Car102(Clone)"));
+        Uncached();
+        Play.Click("Arrows/Right");
+        Play.Click("UIMain/CarPurchase");
+        Host.Wait(0.1f);
+        Assert.Single(Engine.Roots, car => car.name == "Car102(Clone)" && car.activeSelf);
+        Shows(2);
     }
 
     [Fact]

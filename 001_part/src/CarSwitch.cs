@@ -262,13 +262,13 @@ public class CarSwitch : MonoBehaviour
     /// </summary>
     void FinishLoadCar(AssetResout pAssetResout, params object[] pArgs)
     {
-        Transform model = pAssetResout.CreateGameObject().transform;
         int id = Convert.ToInt16(pArgs[0]);
+        // A second load of a car, or one that ends after Stop or a move on, is dropped.
+        if (id != curCarID || loadedCars.ContainsKey(id)) return;
+        Transform model = pAssetResout.CreateGameObject().transform;
         StartCoroutine(UseGreatShader(model));
         if (model != null)
         {
-            // Add throws if the id is already present. Only ids missing from loadedCars are
-            // requested.
             loadedCars.Add(id, model);
             cur = model;
             Vector3 pos;
@@ -339,9 +339,9 @@ public class CarSwitch : MonoBehaviour
     /// </summary>
     private void TouchSide(Side side)
     {
-        this.side = side;
         if (state == Op.Finished)
         {
+            this.side = side;
             if (begin != null)
             {
                 begin();
@@ -408,6 +408,9 @@ public class CarSwitch : MonoBehaviour
         {
             cur.gameObject.SetActive(false);
         }
+        if (last != null) last.gameObject.SetActive(false);
+        delta = 0;
+        curCarID = 0;
         robotTrigger.Clear();
         btnLayout.isVisible = false;
         carShow.car = null;
