@@ -25,7 +25,6 @@ public class RaceTests : IDisposable
     public void Dispose()
     {
         B.Instance.BuffListRelease();
-        SceneManager.LevelScene();
         UIChange.instance.LeaveRace();
         Host.Frame();
     }

@@ -27,7 +27,6 @@ public class ReadyTests
         Assert.Null(Host.Find("UIReady"));
         Assert.Null(Host.Find("UITop"));
         Assert.Equal("Race" + RaceLevel.instance.id, Application.loadedLevelName);
-        SceneManager.LevelScene();
         UIChange.instance.LeaveRace();
         Host.Wait(0.1f);
     }

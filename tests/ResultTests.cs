@@ -85,6 +85,8 @@ public class ResultTests
         Play.Click("UISettleSuccess/Btns/Back");
         Assert.NotNull(Host.Find("UIChapters"));
         Assert.Null(Host.Find("Levels/Level2/Lock"));
+        Assert.Equal("Menu", Application.loadedLevelName);
+        Assert.Null(Host.Find("HUDRoot"));
         Race();
         Send("twoCups 0 0 1004002:1006001:300 1004002:1006001:100");
         Open(1);

@@ -3,7 +3,8 @@ using System.Collections.Generic;
 
 /// <summary>
 /// Shows one screen (UI&lt;name&gt;) at a time under the top bar. ChangeTo remembers the way back for
-/// the back button, JumpTo starts afresh; ReadyToRace swaps the screens for UIGame, LeaveRace back.
+/// the back button, JumpTo starts afresh; ReadyToRace swaps the screens for UIGame, LeaveRace back
+/// to the menu scene and the screen before.
 /// </summary>
 public class UIChange
 {
@@ -78,6 +79,8 @@ public class UIChange
     {
         if (currentName == "Game")
         {
+            Camera3DSwitch.instance.ForUI();
+            SceneManager.LevelScene();
             Switch(beforeRace ?? "Main");
         }
     }
