@@ -63,7 +63,7 @@ public class SettingsTests
     }
 
     [Fact]
-    public void PopShowsTitleAndTextAndXmlSetsBulletin()
+    public void PopShowsTitleAndTextXmlSetsBulletinAndMaskClosesIt()
     {
         Play.Home();
         InfoPopControl.instance.Pop("News", "Line");
@@ -71,6 +71,8 @@ public class SettingsTests
         Assert.Equal(24, Replace("<title>A</title><content>B</content><fontSize>24</fontSize>"));
         Play.Shows(Title, "A", Content, "B");
         Assert.Equal(30, Replace("<content>C</content>"));
+        Play.Click("PopMask");
+        Assert.Null(Host.Find("UIBulletin"));
     }
 
     [Fact]

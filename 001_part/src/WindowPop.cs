@@ -3,8 +3,8 @@ using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
-/// The windows popped over the screen, last in first out, with a mask behind the top one; poping
-/// hears true on each PopIn and false on each PopOut.
+/// The windows popped over the screen, last in first out, with a mask behind the top one that pops it
+/// out when clicked; poping hears true on each PopIn and false on each PopOut.
 /// </summary>
 public class WindowPop
 {
@@ -58,6 +58,7 @@ public class WindowPop
             sprite.width = UIManager.activeWidth;
             sprite.height = Screen.height;
             mask.AddComponent<BoxCollider>();
+            UIEventListener.Get(mask).onClick = delegate { PopOut(); };
         }
         mask.transform.SetParent(obj.transform.parent, false);
         mask.layer = obj.layer;
