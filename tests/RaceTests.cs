@@ -19,12 +19,10 @@ public class RaceTests : IDisposable
         Host.Frame();
         SceneManager.EnterScene(RaceLevel.instance.id);
         Host.Frame();
-        B.BuffAddCoDict.Clear();
     }
 
     public void Dispose()
     {
-        B.Instance.BuffListRelease();
         SceneManager.LevelScene();
         UIChange.instance.LeaveRace();
         Host.Frame();
@@ -60,7 +58,7 @@ public class RaceTests : IDisposable
     }
 
     [Fact]
-    public void AddByTimeRunsLeftPlusOwnTimeUpToAddCount()
+    public void AddByTimeRunsLeftPlusOwnTimeUpToAddCountPerRace()
     {
         Use(1001);
         BuffBase old = B.MyBuffList[0];
@@ -76,6 +74,12 @@ public class RaceTests : IDisposable
         Assert.Single(Ids());
         Host.Wait(0.3f);
         Assert.Empty(Ids());
+        Dispose();
+        Enter(101, 201);
+        Use(1001);
+        Host.Wait(1.1f);
+        Use(1001);
+        Assert.Equal(5, Left(B.MyBuffList[0]));
     }
 
     [Fact]

@@ -364,6 +364,7 @@ public class BuffManager : ManagerBase
         Phantom.isPhantom = false;
         Magnet.isAttract = false;
         SpeedBuffNum = 0;
+        BuffAddCoDict.Clear();
     }
     //生成特效
     private void BirthFx()

@@ -11,6 +11,7 @@ public class SceneManager
         {
             BuffManager.Instance.BuffListRelease();
         }
+        BuffManager.BuffAddCoDict.Clear();
         PlayerManager.Release();
         Application.LoadLevel("Menu");
     }
