@@ -85,9 +85,9 @@ public class RaceTests : IDisposable
     [Fact]
     public void AddByValueSumsAttributes()
     {
-        Use(1002, 1002, 1002);
-        Assert.Equal(new[] { 1002, 1002 }, Ids());
-        BuffInfo i = B.MyBuffInfoList[1];
+        Use(1002, 1010, 1002, 1002);
+        Assert.Equal(new[] { 1002, 1010, 1002 }, Ids());
+        BuffInfo i = B.MyBuffInfoList[2];
         Assert.Equal(new[] { 20f, 10f }, new[] { i.Accelerate, i.TurnSpeed });
     }
 
@@ -174,8 +174,8 @@ public class RaceTests : IDisposable
     [Fact]
     public void BuffKeysAndPickups()
     {
-        for (int k = 1; k < 5; k++) Host.Run("key Alpha" + k);
-        Assert.Equal(new[] { 1005, 1001, 1006 }, Ids());
+        foreach (int k in new[] { 1, 2, 3, 2, 4 }) Host.Run("key Alpha" + k);
+        Assert.Equal(new[] { 1005, 1006, 1001 }, Ids());
         Host.Find("UI Root/AchUIMgr").SetActive(false);
         new BuffObject(1001, 0);
         new BuffObject(1001, 1);

@@ -20,7 +20,7 @@ public class BuffManager : ManagerBase
     {
         /// <summary>
         /// Mutual blocks the new buff, Replaced ends listed buffs and starts the new one, Add
-        /// stacks onto the newest buff, Coexist runs it alongside the others with summed stats.
+        /// stacks onto the matched buff, Coexist runs it alongside the others with summed stats.
         /// </summary>
         Mutual,
         Replaced,
@@ -192,6 +192,7 @@ public class BuffManager : ManagerBase
                 {
                     if (MyBuffList[j].BuffId == CsvTable<Buff>.GetRow(pBuffId).AddBuffObj[i])
                     {
+                        m_Index = j;
                         mBuffRelation = BuffRelation.Add;
                         break;
                     }
@@ -243,11 +244,10 @@ public class BuffManager : ManagerBase
     //叠加方式
     private void GetAddType(int pBuffId)
     {
-        // AddType 0 extends time, any other value merges attributes; both use the most recently
-        // added buff, not necessarily the matched one.
+        // AddType 0 extends time, any other value merges attributes; both use the matched buff.
         if (CsvTable<Buff>.GetRow(pBuffId).AddType == 0)
         {
-            GameObject addBuff = MyBuffList[MyBuffList.Count - 1].BuffTimerObj;
+            GameObject addBuff = MyBuffList[m_Index].BuffTimerObj;
             // Stops the countdown before reading mbuffTime so the old buff cannot end on its own
             // mid-swap.
             addBuff.GetComponent<BuffTimer>().StopAllCoroutines();
@@ -256,11 +256,11 @@ public class BuffManager : ManagerBase
             // 8.
             BuffBase buff = BuffBase.CreateBuff(pBuffId, addBuff.GetComponent<BuffTimer>().mbuffTime + CsvTable<Buff>.GetRow(pBuffId).BuffTime);
             GameObject.Destroy(addBuff);
-            if (MyBuffList[MyBuffList.Count - 1].EffectObj)
+            if (MyBuffList[m_Index].EffectObj)
             {
-                GameObject.Destroy(MyBuffList[MyBuffList.Count - 1].EffectObj);
+                GameObject.Destroy(MyBuffList[m_Index].EffectObj);
             }
-            MyBuffList[MyBuffList.Count - 1].BuffEnd();
+            MyBuffList[m_Index].BuffEnd();
             int index = MyBuffList.Count - 1;
             if (MyBuffList.Count < index)
             {
@@ -284,9 +284,9 @@ public class BuffManager : ManagerBase
             {
                 // This branch leaves the previous buff running and adds the new one with merged
                 // values.
-                for (int j = MyBuffList[MyBuffList.Count - 1].AttributeData.Count, k = 0; k < j; k++)
+                for (int j = MyBuffList[m_Index].AttributeData.Count, k = 0; k < j; k++)
                 {
-                    if (buff.AttributeId[i] == MyBuffList[MyBuffList.Count - 1].AttributeId[k])
+                    if (buff.AttributeId[i] == MyBuffList[m_Index].AttributeId[k])
                     {
                         //飙速和穿墙不做属性累加
                         if (buff.AttributeId[i] == 101 || buff.AttributeId[i] == 109)
@@ -295,9 +295,9 @@ public class BuffManager : ManagerBase
                         }
                         else
                         {
-                            // Matching attribute ids sum: 10 on the last buff plus 10 on the new
+                            // Matching attribute ids sum: 10 on the matched buff plus 10 on the new
                             // gives 20.
-                            buff.AttributeData[i] += MyBuffList[MyBuffList.Count - 1].AttributeData[k];
+                            buff.AttributeData[i] += MyBuffList[m_Index].AttributeData[k];
                         }
                     }
                 }
