@@ -64,7 +64,7 @@ public class ResultTests
         Assert.Equal(coins + 150, pack.CoinCount);
         Open(0);
         Open(0);
-        Play.Shows("Bonus/Icon", "daoJu_JinBi", "Bonus/Count", "x200");
+        Play.Shows("Bonus/Icon", "daoJu_JinBi", "Bonus/Count", "x200", "UISettleSuccess/Coins/Total", "350");
         Assert.Equal(coins + 350, pack.CoinCount);
         Assert.Null(Host.Find("UISettleSuccess/Btns"));
         Open(1);

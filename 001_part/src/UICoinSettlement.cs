@@ -28,11 +28,9 @@ public class UICoinSettlement : MonoBehaviour
 		totalLabel.text = total.ToString();
     }
 	
-	/// <summary>
-	/// Only the field changes; the total label is not updated.
-	/// </summary>
 	public void Add(int chestCoins)
 	{
 		total += chestCoins;
+		totalLabel.text = total.ToString();
 	}
 }
