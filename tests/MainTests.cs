@@ -75,6 +75,8 @@ public class MainTests
     [Fact]
     public void ArrowsWrapAroundOneSwitchPerFrameAndUnlockCarWithoutCondition()
     {
+        Open(99);
+        Shows(4);
         Open(0);
         Assert.False(Save.GetCarData().unlock.Check(2));
         GameObject left = Host.Find("Arrows/Left");

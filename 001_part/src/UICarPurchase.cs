@@ -4,7 +4,7 @@ public class UICarPurchase : UIBase
 {
     static int m_choice = 0;
     /// <summary>
-    /// The clamp allows cars.Length, which is one past the last index. It also reads cars, so cars
+    /// The clamp keeps a valid index, 0 to cars.Length - 1. It also reads cars, so cars
     /// must be set before lastChoice is assigned.
     /// </summary>
     public static int lastChoice
@@ -15,7 +15,7 @@ public class UICarPurchase : UIBase
         }
         set
         {
-            m_choice = UnityEngine.Mathf.Clamp(value, 0, cars.Length);
+            m_choice = UnityEngine.Mathf.Clamp(value, 0, cars.Length - 1);
         }
     }
     public static int[] cars
