@@ -55,17 +55,21 @@ public class TutorialTests
     }
 
     [Fact]
-    public void OptionsSpawnIntoTableAndClickReportsChoice()
+    public void OptionsSpawnIntoTableAndClickReportsChoiceOnce()
     {
         Play.Home();
         UIManager.Instance.LoadUI("UIOption", true);
         Host.Wait(0.1f);
-        int chosen = 0;
-        UIManager.GetUIObject("UIOption").GetComponent<UIOption>().onClick += c => chosen = c;
+        var chosen = new List<int>();
+        UIOption ui = UIManager.GetUIObject("UIOption").GetComponent<UIOption>();
+        ui.onClick += chosen.Add;
         Assert.Equal(3, Host.Find("UIOption/Table").transform.childCount);
         Assert.Equal("kill the enemey", Play.Text("UIOption/Table/Option1"));
         Play.Click("UIOption/Table/Option1");
-        Assert.Equal(2, chosen);
+        ui.Unload();
+        ui.GenerateOptions(new OptionData[2]);
+        Play.Click("UIOption/Table/Option1");
+        Assert.Equal(new[] { 2, 0 }, chosen);
         UIManager.GetUIObject("UIOption").SetActive(false);
     }
 

@@ -58,8 +58,6 @@ public class UIOption : MonoBehaviour
             Addchild(widget, table.transform);
             widget.gameObject.name = "Option" + i;
             Option comp = widget. GetComponent<Option>();
-            // The handler is added on every spawn, so a reused pooled option gets it again and
-            // fires more than once.
             comp.onClick+=OnClickOption;
             comp.Set(datas[i]);
             widgets.Add(widget);
@@ -94,6 +92,7 @@ public class UIOption : MonoBehaviour
         // The list is not cleared, so entries stay after despawn.
         for (int i = 0; i < widgets.Count; i++)
         {
+            widgets[i].GetComponent<Option>().onClick -= OnClickOption;
             pool.Despawn(widgets[i]);
         }
     }
