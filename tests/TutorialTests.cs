@@ -31,17 +31,22 @@ public class TutorialTests
     }
 
     [Fact]
-    public void BackStepHidesSkipsEnablesAndOnlyItsStoryEnds()
+    public void BackStepsPointAtBackHideSkipEnableAndOnlyTheirStoryEnds()
     {
         Play.Home();
         Dictionary<int, StoryStep> rows = CsvTable<StoryStep>.GetTable();
-        rows[901] = new StoryStep { StoryId = 90, UI = "UICarPurchase", Path = "@back", ClickEnable = true, Hide = "Nope;Sell/Lv", Enable = "GoToCarUpgrade" };
+        rows[900] = new StoryStep { StoryId = 90, UI = "UICarPurchase", Path = "@back" };
+        rows[901] = new StoryStep { StoryId = 90, Step = 1, UI = "UICarPurchase", Path = "Sell/Lv" };
+        rows[902] = new StoryStep { StoryId = 90, Step = 2, UI = "UICarPurchase", Path = "@back", ClickEnable = true, Hide = "Nope;Sell/Lv", Enable = "GoToCarUpgrade" };
         Transform buy = UIManager.GetUI<UICarPurchase>().transform;
         GameObject lv = buy.Find("Sell/Lv").gameObject;
         UIButton upgrade = buy.Find("GoToCarUpgrade").GetComponent<UIButton>();
         upgrade.enabled = false;
         Play.Click("UIMain/CarPurchase");
-        rows.Remove(901);
+        Host.Run("tap");
+        Assert.Equal("Lv", Tutorial.instance.aHint.widget.name);
+        Host.Run("tap");
+        for (int i = 900; i < 903; i++) rows.Remove(i);
         Assert.Equal("Btn_Back", Tutorial.instance.aHint.widget.name);
         Assert.False(lv.activeSelf);
         Assert.True(upgrade.enabled);

@@ -235,8 +235,8 @@ public class Tutorial : MonoBehaviour {
     if (data.path.Contains("@back")) {
       var top = UIChange.top.transform;
       // The top back button is looked up only once and kept in topBack for later steps.
+      data.path = "Normal/Btn_Back";
       if (topBack == null) {
-        data.path = "Normal/Btn_Back";
         topBack = top.FindChild(data.path);
         var btn = topBack.GetComponent<UIButton>();
         btn.SetState(UIButtonColor.State.Normal, false);
