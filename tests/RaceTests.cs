@@ -19,12 +19,10 @@ public class RaceTests : IDisposable
         Host.Frame();
         SceneManager.EnterScene(RaceLevel.instance.id);
         Host.Frame();
-        B.BuffAddCoDict.Clear();
     }
 
     public void Dispose()
     {
-        B.Instance.BuffListRelease();
         UIChange.instance.LeaveRace();
         Host.Frame();
     }
@@ -59,7 +57,7 @@ public class RaceTests : IDisposable
     }
 
     [Fact]
-    public void AddByTimeRunsLeftPlusOwnTimeUpToAddCount()
+    public void AddByTimeRunsLeftPlusOwnTimeUpToAddCountPerRace()
     {
         Use(1001);
         BuffBase old = B.MyBuffList[0];
@@ -75,14 +73,20 @@ public class RaceTests : IDisposable
         Assert.Single(Ids());
         Host.Wait(0.3f);
         Assert.Empty(Ids());
+        Dispose();
+        Enter(101, 201);
+        Use(1001);
+        Host.Wait(1.1f);
+        Use(1001);
+        Assert.Equal(5, Left(B.MyBuffList[0]));
     }
 
     [Fact]
     public void AddByValueSumsAttributes()
     {
-        Use(1002, 1002, 1002);
-        Assert.Equal(new[] { 1002, 1002 }, Ids());
-        BuffInfo i = B.MyBuffInfoList[1];
+        Use(1002, 1010, 1002, 1002);
+        Assert.Equal(new[] { 1002, 1010, 1002 }, Ids());
+        BuffInfo i = B.MyBuffInfoList[2];
         Assert.Equal(new[] { 20f, 10f }, new[] { i.Accelerate, i.TurnSpeed });
     }
 
@@ -169,8 +173,8 @@ public class RaceTests : IDisposable
     [Fact]
     public void BuffKeysAndPickups()
     {
-        for (int k = 1; k < 5; k++) Host.Run("key Alpha" + k);
-        Assert.Equal(new[] { 1005, 1001, 1006 }, Ids());
+        foreach (int k in new[] { 1, 2, 3, 2, 4 }) Host.Run("key Alpha" + k);
+        Assert.Equal(new[] { 1005, 1006, 1001 }, Ids());
         Host.Find("UI Root/AchUIMgr").SetActive(false);
         new BuffObject(1001, 0);
         new BuffObject(1001, 1);
