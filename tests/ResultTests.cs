@@ -30,7 +30,6 @@ public class ResultTests
         Host.Wait(3);
         ResultControl.instance.Finish();
         PlayerInfo.girlEnhance = null;
-        SceneManager.LevelScene();
         Play.Home();
     }
 
@@ -171,7 +170,6 @@ public class ResultTests
         Assert.Null(Host.Find("Logo"));
         Assert.NotNull(Host.Find("UIGame"));
         UIChange.instance.LeaveRace();
-        SceneManager.LevelScene();
         Play.Home();
     }
 
