@@ -137,6 +137,23 @@ public class MainTests
     }
 
     [Fact]
+    public void PreloadBeforeAnyCarShowsTheSelectedCarAtTheCentre()
+    {
+        Open(0);
+        CarSwitch fresh = AssetManager.LoadRightNow("UI/CarSwitch", 2).CreateGameObject().GetComponent<CarSwitch>();
+        fresh.center = CarSwitch.instance.center;
+        UI3D.instance.GetOutsides(out fresh.sideL, out fresh.SideR);
+        fresh.Preload();
+        Host.Wait(0.1f);
+        Transform car = Play.Private(fresh, "cur");
+        float x = car.position.x;
+        Object.Destroy(fresh.gameObject);
+        Object.Destroy(car.gameObject);
+        Object.Destroy(Play.Private(fresh, "robotTrigger").fx);
+        Assert.Equal(fresh.center.x, x, 3);
+    }
+
+    [Fact]
     public void StatusIconAndButtonsOpenTheirScreens()
     {
         Open(2);

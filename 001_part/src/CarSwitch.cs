@@ -58,7 +58,7 @@ public class CarSwitch : MonoBehaviour
     public CarDataLoader loader;
     private bool isPreload = true;
     public float duration = 1f;
-    bool isFirst = false;
+    bool isFirst = true;
     public SwitchBtnLayout btnLayout;
     /// <summary>
     /// Every car shown is reset to this yaw of 160 degrees, so each switch starts from the same
