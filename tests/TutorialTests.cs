@@ -75,6 +75,8 @@ public class TutorialTests
         ui.GenerateOptions(new OptionData[2]);
         Play.Click("UIOption/Table/Option1");
         Assert.Equal(new[] { 2, 0 }, chosen);
+        ui.Unload();
+        Assert.Empty(Play.Private(ui, "widgets"));
         UIManager.GetUIObject("UIOption").SetActive(false);
     }
 

@@ -89,11 +89,11 @@ public class UIOption : MonoBehaviour
     /// </summary>
     public void Unload()
     {
-        // The list is not cleared, so entries stay after despawn.
         for (int i = 0; i < widgets.Count; i++)
         {
             widgets[i].GetComponent<Option>().onClick -= OnClickOption;
             pool.Despawn(widgets[i]);
         }
+        widgets.Clear();
     }
 }
