@@ -34,6 +34,7 @@ public class ChestShake {
 			float deltaX = Mathf.Sin (w *  t) * Magnitude;
 			if (t >= duration) {
 				Stop ();
+				return;
 			}
 			euler.z = deltaX;
 			trans.eulerAngles = euler;
