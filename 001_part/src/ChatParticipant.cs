@@ -32,7 +32,8 @@ public class ChatParticipant : MonoBehaviour
         UISprite sprit = icon.GetComponentInChildren<UISprite>();
         if (!sprit)
         {
-            // Returns null when the prefab has no UISprite; the created icon is then left unnamed.
+            // Returns null when the prefab has no UISprite; the created icon is then destroyed.
+            GameObject.Destroy(icon);
             return null;
         }
         sprit.spriteName = pSpriteName;
