@@ -31,12 +31,11 @@ public class Move : UIEffectBase
         : base(duration)
     {
         this.obj = obj;
+        tween = new TweenVar(0, 1, duration);
     }
     public override void Update()
     {
-        // Adds Time.time, the total time since start, on every call rather than the per-frame
-        // delta.
-        time += Time.time;
+        time += Time.deltaTime;
         interpolation = tween.Update(time);
         pos = Vector3.Lerp(first, end, interpolation);
     }
