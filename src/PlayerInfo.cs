@@ -7,7 +7,7 @@ public static class PlayerInfo
 {
     public static int carModelId;
     public static int carTransormID;
-    public static int ack;
+    public static int atk;
     public static int maxSpeed;
     public static int acc;
     public static int cornerSpeed;

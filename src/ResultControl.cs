@@ -183,7 +183,7 @@ public class ResultControl:MonoBehaviour
 	void BackToChapters()
 	{
 		Camera3DSwitch.instance.ForUI();
-		SceneManager.LevelScene();
+		SceneManager.LeaveScene();
 		UIChange.instance.JumpTo("Chapters");
 	}
 	

@@ -5,7 +5,7 @@ using UnityEngine;
 /// </summary>
 public class SceneManager
 {
-    public static void LevelScene()
+    public static void LeaveScene()
     {
         if (BuffManager.MyBuffList.Count > 0)
         {

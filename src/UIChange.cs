@@ -80,7 +80,7 @@ public class UIChange
         if (currentName == "Game")
         {
             Camera3DSwitch.instance.ForUI();
-            SceneManager.LevelScene();
+            SceneManager.LeaveScene();
             Switch(beforeRace ?? "Main");
         }
     }

@@ -161,7 +161,7 @@ public class UIReady:UIBase
 		// race scene loads.
 		UseCar (curCar, true);
 		UIChange.instance.ReadyToRace ();
-		SceneManager.LevelScene ();
+		SceneManager.LeaveScene ();
 		int id = RaceLevel.instance.id;
 
 		SceneManager.EnterScene(id);
@@ -209,7 +209,7 @@ public class UIReady:UIBase
 			
 			PlayerInfo.carModelId = info.ModelID;
 			PlayerInfo.carTransormID = info.TransformID;
-			PlayerInfo.ack = info.ATK;
+			PlayerInfo.atk = info.ATK;
 			
 			own = cs.FindOwn(carID);
 			if(own != null)

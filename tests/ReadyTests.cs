@@ -46,7 +46,7 @@ public class ReadyTests
         Race();
         Assert.Equal(1, Save.GetCarData().selected);
         Assert.Equal(new[] { 101, 201, 10, 190, 64, 53 }, new[] { PlayerInfo.carModelId, PlayerInfo.carTransormID,
-            PlayerInfo.ack, PlayerInfo.maxSpeed, PlayerInfo.acc, PlayerInfo.cornerSpeed });
+            PlayerInfo.atk, PlayerInfo.maxSpeed, PlayerInfo.acc, PlayerInfo.cornerSpeed });
         Play.Click("UIReady/Upgrade");
         Assert.NotNull(Host.Find("UICarUpgrade"));
     }
@@ -82,7 +82,7 @@ public class ReadyTests
         foreach (int car in new[] { 4, 999 })
         {
             ready.UseCar(car, false);
-            Assert.Equal(new[] { 104, 25, 268, 100, 86 }, new[] { PlayerInfo.carModelId, PlayerInfo.ack,
+            Assert.Equal(new[] { 104, 25, 268, 100, 86 }, new[] { PlayerInfo.carModelId, PlayerInfo.atk,
                 PlayerInfo.maxSpeed, PlayerInfo.acc, PlayerInfo.cornerSpeed });
         }
     }
