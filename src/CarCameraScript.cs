@@ -47,7 +47,7 @@ public partial class CarCameraScript : MonoBehaviour
 		transform.position -= currentRotation * Vector3.forward * distance;	
 		// The damped height replaces Y after the offset, so the car's height does not enter the
 		// result directly.
-		Vector3 whv=transform.position; whv.y=currentHeight; transform.position=whv;
+		Vector3 pos=transform.position; pos.y=currentHeight; transform.position=pos;
 		
 		
 		//看著車子

@@ -6,7 +6,7 @@ public class CarSellPart : MonoBehaviour
     public CarPropertyBar maxSpeedBar, accBar, turnBar;
     const string OwnHint = "您已经购买了该车辆";
     public UILabel bottomInfo;
-    GameObject bIObj;
+    GameObject bottomInfoObj;
     public Cost cost;
     public event Action<MoneyType, int, int> buy;
 
@@ -21,7 +21,7 @@ public class CarSellPart : MonoBehaviour
         maxSpeedBar.Load();
         accBar.Load();
         turnBar.Load();
-        bIObj = bottomInfo.gameObject;
+        bottomInfoObj = bottomInfo.gameObject;
     }
     /// <summary>
     /// The cost is shown even for locked cars. A locked car shows its unlock text and hides the buy
@@ -45,14 +45,14 @@ public class CarSellPart : MonoBehaviour
     public void Locked(ref string info)
     {
         bottomInfo.text = info;
-        bIObj.SetActive(true);
+        bottomInfoObj.SetActive(true);
         buyBtn.gameObject.SetActive(false);
     }
     public void Purchased()
     {
         bottomInfo.text = OwnHint;
         buyBtn.gameObject.SetActive(false);
-        bIObj.SetActive(true);
+        bottomInfoObj.SetActive(true);
     }
     /// <summary>
     /// Buys using the cost shown last and the car id passed to ShowProperties, so both must already

@@ -37,8 +37,7 @@ public class CarSwitch : MonoBehaviour
             }
             if (mInstance == null)
             {
-                GameObject obj = AssetManager.LoadRightNow("UI/CarSwitch", 2).CreateGameObject();
-                mInstance = obj.GetComponent<CarSwitch>();
+                mInstance = AssetManager.LoadRightNow("UI/CarSwitch", 2).CreateGameObject().GetComponent<CarSwitch>();
             }
             return mInstance;
         }
@@ -177,7 +176,7 @@ public class CarSwitch : MonoBehaviour
         cur = null;
         // Left moves the index back by one. The new car enters from SideR and slides in the
         // negative x direction.
-        dir = (int)side == (int)Side.Left ? -1 : 1;
+        dir = side == Side.Left ? -1 : 1;
         index += dir;
         if (index >= carIDs.Length)
         {
@@ -208,7 +207,7 @@ public class CarSwitch : MonoBehaviour
         else
         {
             cur = loadedCars[carID];
-            Vector3 pos = (int)side == (int)Side.Left ? SideR : sideL;
+            Vector3 pos = side == Side.Left ? SideR : sideL;
             // The first car appears directly at the centre with no slide, so state is left
             // unchanged.
             if (isFirst)
@@ -279,7 +278,7 @@ public class CarSwitch : MonoBehaviour
             }
             else
             {
-                pos = (int)side == (int)Side.Left ? SideR : sideL;
+                pos = side == Side.Left ? SideR : sideL;
                 state = Op.Change;
             }
             ShowAt(ref pos);
@@ -297,10 +296,10 @@ public class CarSwitch : MonoBehaviour
     {
         int id = Convert.ToInt16(pArgs[0]);
         Transform car = pArgs[1] as Transform;
-        GameObject src = pAssetResout.CreateGameObject();
+        GameObject robotObj = pAssetResout.CreateGameObject();
 
-        RobotCar robotCar = new RobotCar(src, car);
-        CarDispose.ToFlashShader(src.transform);
+        RobotCar robotCar = new RobotCar(robotObj, car);
+        CarDispose.ToFlashShader(robotObj.transform);
         robots.Add(id, robotCar);
 
         // The robot may finish loading after the user has moved on. Playback starts only if this
@@ -348,15 +347,14 @@ public class CarSwitch : MonoBehaviour
             }
             robotTrigger.Clear();
             state = Op.Load;
-            Vector3 p = (int)side == (int)Side.Left ? SideR : sideL;
-            float dis = Mathf.Abs(p.x - center.x);
-            move.endVal = dis;
+            Vector3 pos = side == Side.Left ? SideR : sideL;
+            move.endVal = Mathf.Abs(pos.x - center.x);
         }
     }
-    float delta = 0f;
+    float elapsed = 0f;
     float lastDistance = 0f;
     float distance = 0f;
-    float t;
+    float step;
     RobotTrigger robotTrigger;
     void Update()
     {
@@ -375,13 +373,13 @@ public class CarSwitch : MonoBehaviour
                 // Both cars move by the per-frame increase in tween distance. Their total travel
                 // therefore equals endVal, whatever the frame rate.
                 lastDistance = distance;
-                delta += Time.deltaTime;
-                distance = move.Update(delta);
+                elapsed += Time.deltaTime;
+                distance = move.Update(elapsed);
                 // On completion the outgoing car is hidden. The final translate below still
                 // applies this frame's last step.
                 if (distance >= move.endVal)
                 {
-                    delta = 0;
+                    elapsed = 0;
                     state = Op.Finished;
                     last.gameObject.SetActive(false);
                     if (robots.ContainsKey(curCarID))
@@ -389,9 +387,9 @@ public class CarSwitch : MonoBehaviour
                         robotTrigger.Begin(robots[curCarID]);
                     }
                 }
-                t = distance - lastDistance;
-                last.Translate(Vector3.right * dir * t, Space.World);
-                cur.Translate(Vector3.right * dir * t, Space.World);
+                step = distance - lastDistance;
+                last.Translate(Vector3.right * dir * step, Space.World);
+                cur.Translate(Vector3.right * dir * step, Space.World);
                 break;
             case Op.Finished:
                 break;
@@ -409,7 +407,7 @@ public class CarSwitch : MonoBehaviour
             cur.gameObject.SetActive(false);
         }
         if (last != null) last.gameObject.SetActive(false);
-        delta = 0;
+        elapsed = 0;
         curCarID = 0;
         robotTrigger.Clear();
         btnLayout.isVisible = false;
@@ -541,9 +539,9 @@ public class CarSwitch : MonoBehaviour
                 }
             }
         }
-        bool IsAniming(string name, float p)
+        bool IsAniming(string name, float fraction)
         {
-            if (model.robotAnimator.GetCurrentAnimatorStateInfo(0).normalizedTime > p && !model.robotAnimator.IsInTransition(0))
+            if (model.robotAnimator.GetCurrentAnimatorStateInfo(0).normalizedTime > fraction && !model.robotAnimator.IsInTransition(0))
             {
                 return true;
             }

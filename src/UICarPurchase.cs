@@ -43,22 +43,22 @@ public class UICarPurchase : UIBase
         // Only cars flagged IsShow appear in the showroom. Their order follows the table
         // enumeration.
         int count = loader.table.Count;
-        BetterList<int> caches = new BetterList<int>();
+        BetterList<int> shownIds = new BetterList<int>();
         foreach (var item in loader.table)
         {
             if (item.Value.IsShow)
             {
-                caches.Add(item.Key);
+                shownIds.Add(item.Key);
             }
         }
-        cars = caches.ToArray();
+        cars = shownIds.ToArray();
 
         carSave = Save.GetCarData();
         sell.buy += BuyCar;
 
         Transform goCarUpgrade=transform.Find("GoToCarUpgrade");
-        UIButton progressButton = goCarUpgrade.GetComponent<UIButton>();
-        EventDelegate.Add(progressButton.onClick, () =>
+        UIButton upgradeButton = goCarUpgrade.GetComponent<UIButton>();
+        EventDelegate.Add(upgradeButton.onClick, () =>
         {
             UIChange.instance.ChangeTo("CarUpgrade");
         });

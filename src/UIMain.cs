@@ -54,8 +54,8 @@ class UIMain : UIBase
         isCarLocked = !carSave.unlock.Check(id);
         if (isCarLocked)
         {
-            bool isCarFree = UnlockSearch.instance.car.IsNeedUnlock(id);
-            if (!isCarFree)
+            bool needsUnlock = UnlockSearch.instance.car.IsNeedUnlock(id);
+            if (!needsUnlock)
             {
                 carSave.unlock.Now(id);
                 isCarLocked = false;
