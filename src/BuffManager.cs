@@ -70,9 +70,8 @@ public class BuffManager : ManagerBase
         {
             return;
         }
-        int nBuffCount = MyBuffList.Count;
 
-        if (nBuffCount == 0)
+        if (MyBuffList.Count == 0)
         {
             BuffBase pBuff = BuffBase.CreateBuff(pBuffId, CsvTable<Buff>.GetRow(pBuffId).BuffTime);
             if (!BuffAddCoDict.ContainsKey(pBuffId))
@@ -139,8 +138,7 @@ public class BuffManager : ManagerBase
     //判断buff是否存在
     private bool IsExistBuff(int pBuffId)
     {
-        Dictionary<int, Buff> data = CsvTable<Buff>.GetTable();
-        return (data.ContainsKey(pBuffId))?true:false;
+        return (CsvTable<Buff>.GetTable().ContainsKey(pBuffId))?true:false;
     }
 
 
@@ -247,15 +245,15 @@ public class BuffManager : ManagerBase
         // AddType 0 extends time, any other value merges attributes; both use the matched buff.
         if (CsvTable<Buff>.GetRow(pBuffId).AddType == 0)
         {
-            GameObject addBuff = MyBuffList[m_Index].BuffTimerObj;
+            GameObject timerObj = MyBuffList[m_Index].BuffTimerObj;
             // Stops the countdown before reading mbuffTime so the old buff cannot end on its own
             // mid-swap.
-            addBuff.GetComponent<BuffTimer>().StopAllCoroutines();
+            timerObj.GetComponent<BuffTimer>().StopAllCoroutines();
 
             // New duration is the remaining time plus a full BuffTime: 3 seconds left plus 5 gives
             // 8.
-            BuffBase buff = BuffBase.CreateBuff(pBuffId, addBuff.GetComponent<BuffTimer>().mbuffTime + CsvTable<Buff>.GetRow(pBuffId).BuffTime);
-            GameObject.Destroy(addBuff);
+            BuffBase buff = BuffBase.CreateBuff(pBuffId, timerObj.GetComponent<BuffTimer>().mbuffTime + CsvTable<Buff>.GetRow(pBuffId).BuffTime);
+            GameObject.Destroy(timerObj);
             if (MyBuffList[m_Index].EffectObj)
             {
                 GameObject.Destroy(MyBuffList[m_Index].EffectObj);
@@ -284,7 +282,7 @@ public class BuffManager : ManagerBase
             {
                 // This branch leaves the previous buff running and adds the new one with merged
                 // values.
-                for (int j = MyBuffList[m_Index].AttributeData.Count, k = 0; k < j; k++)
+                for (int count = MyBuffList[m_Index].AttributeData.Count, k = 0; k < count; k++)
                 {
                     if (buff.AttributeId[i] == MyBuffList[m_Index].AttributeId[k])
                     {
@@ -324,7 +322,7 @@ public class BuffManager : ManagerBase
         // Set first so the loop adds active totals on top of the new buff's own values: active
         // MaxSpeed 5 plus new 3 gives 8.
         buff.SetBuffInfo();
-        for (int i = MyBuffList.Count, j = 0; j < i; j++)
+        for (int count = MyBuffList.Count, j = 0; j < count; j++)
         {
             buff.BuffInfo.MaxSpeed += MyBuffInfoList[j].MaxSpeed;
             buff.BuffInfo.PerMaxSpeed += MyBuffInfoList[j].PerMaxSpeed;
@@ -369,8 +367,7 @@ public class BuffManager : ManagerBase
     //生成特效
     private void BirthFx()
     {
-        string assetpath = CsvTable<Effect>.GetRow(Config.SpeedFxId).AssetPath;
-        AssetManager.LoadAsync(this, assetpath, FinishBirthFx);
+        AssetManager.LoadAsync(this, CsvTable<Effect>.GetRow(Config.SpeedFxId).AssetPath, FinishBirthFx);
     }
     private void FinishBirthFx(AssetResout pAssetResout, params object[] pArgs)
     {

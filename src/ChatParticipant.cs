@@ -20,23 +20,23 @@ public class ChatParticipant : MonoBehaviour
     public GameObject  BirthIcon(string path, string pSpriteName)
     {
         // An existing BuffIcon child is destroyed first so repeated calls leave only one.
-        Transform temhudtran = ToolDispose.GetChild(HUDRoot.go.transform, "BuffIcon");
-        if (temhudtran)
+        Transform oldIcon = ToolDispose.GetChild(HUDRoot.go.transform, "BuffIcon");
+        if (oldIcon)
         {
-            GameObject.Destroy(temhudtran.gameObject);
+            GameObject.Destroy(oldIcon.gameObject);
         }
         GameObject icon = Instantiate(Resources.Load(path)) as GameObject;
         icon.transform.parent = HUDRoot.go.transform;
         icon.AddComponent<UIFollowTarget>().target = this.transform;
         icon.transform.localScale = Vector3.one;
-        UISprite sprit = icon.GetComponentInChildren<UISprite>();
-        if (!sprit)
+        UISprite sprite = icon.GetComponentInChildren<UISprite>();
+        if (!sprite)
         {
             // Returns null when the prefab has no UISprite; the created icon is then destroyed.
             GameObject.Destroy(icon);
             return null;
         }
-        sprit.spriteName = pSpriteName;
+        sprite.spriteName = pSpriteName;
         icon.name = "BuffIcon";
         return icon;
     }

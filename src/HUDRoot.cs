@@ -26,8 +26,7 @@ public class HUDRoot : MonoBehaviour
     //设置图标信息
    public  static void SetIconInfo(Transform pTrans)
     {
-        UIFollowTarget pFollow = BuffIcon.GetComponent<UIFollowTarget>();
-        pFollow.target = pTrans;
+        BuffIcon.GetComponent<UIFollowTarget>().target = pTrans;
     }
     //设置图标Sptite
 

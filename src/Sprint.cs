@@ -1,7 +1,6 @@
 using UnityEngine;
 using AnimationOrTween;
 using DataAnalyze;
-using AnimationOrTween;
 
  public  class Sprint: SpBuff
 {
@@ -101,12 +100,12 @@ using AnimationOrTween;
             }
             // m_TransformBody is set in SpBuffStart before BirthFx is called; without an "Fx"
             // child the effect stays unparented.
-            Transform Fxtemp = ToolDispose.GetChild(m_TransformBody.transform, "Fx");
-            if (!Fxtemp)
+            Transform fxParent = ToolDispose.GetChild(m_TransformBody.transform, "Fx");
+            if (!fxParent)
             {
                 return;
             }
-            m_TransFxObj.transform.parent = Fxtemp;
+            m_TransFxObj.transform.parent = fxParent;
             m_TransFxObj.transform.localPosition = Vector3.zero;
             m_TransFxObj.transform.localRotation = Quaternion.Euler(0, 0, 0);
             m_TransFxObj.transform.localScale = Vector3.one;
