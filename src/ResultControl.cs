@@ -218,9 +218,9 @@ public class ResultControl:MonoBehaviour
 		UIChange.DirectShow("Game", false);
         // Any reward level except notPass counts as a win, and only a win can unlock the next
         // level.
-        bool aIsAward = info.RewardLevel != GKRewardLevel.notPass;
+        bool isAward = info.RewardLevel != GKRewardLevel.notPass;
         isUnlockNext = false;
-        if (aIsAward)
+        if (isAward)
         {
             if (RaceLevel.instance.RefreshCupsAndUnlockGoods(info.RewardLevel))
             {
@@ -228,7 +228,7 @@ public class ResultControl:MonoBehaviour
             }
         }
 
-        Pass(aIsAward, info);
+        Pass(isAward, info);
 	}
 	
 	public void Pass(bool value, RewardInfo info)

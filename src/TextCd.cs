@@ -67,18 +67,18 @@ public class TextCd {
       // shows 3, 2, 1 and finishes when it reaches 0.
       if (last - sec >= 1f) {
         //整数位置滞后一秒进行文本更改
-        var num = (int)(sec + 0.5f);
-        last = num;
+        var wholeSecs = (int)(sec + 0.5f);
+        last = wholeSecs;
         // Resetting past makes the fade and scale start over for each second.
         past = 0f;
-        if (num < 1) {
+        if (wholeSecs < 1) {
           Stop();
           if (finished != null) {
             finished();
           }
         }
         else {
-          label.text = num.ToString();
+          label.text = wholeSecs.ToString();
         }
       }
     }

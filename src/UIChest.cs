@@ -14,14 +14,14 @@ public class ChestShake {
 	const float initW = 90;
 
 	/// <summary>
-	/// px is the amplitude in degrees of z rotation, despite the name.
+	/// amplitude is in degrees of z rotation.
 	/// </summary>
-	public ChestShake (Transform chest, float duration,float px) {
+	public ChestShake (Transform chest, float duration,float amplitude) {
 		this.trans = chest;
 		euler = trans.eulerAngles;
 		defZ = euler.z;
 		this.duration = duration;
-		Magnitude = px;
+		Magnitude = amplitude;
 		w = initW;
 	}
 
@@ -31,12 +31,12 @@ public class ChestShake {
 			// The frequency drops from 90 to 45 over the duration, so the wobble slows down before
 			// it stops.
 			w = Mathf.Lerp (initW, initW / 2, t / duration);
-			float deltaX = Mathf.Sin (w *  t) * Magnitude;
+			float angleZ = Mathf.Sin (w *  t) * Magnitude;
 			if (t >= duration) {
 				Stop ();
 				return;
 			}
-			euler.z = deltaX;
+			euler.z = angleZ;
 			trans.eulerAngles = euler;
 		}
 	}
@@ -61,7 +61,7 @@ public class UIChest:MonoBehaviour
 {
     const float shakeTime = 2.0f;
     const float delay = 2;
-    const float shakePx = 3;
+    const float shakeAngle = 3;
 	private const string openSuffix = "_open";
 	
 	public UISprite sprite;
@@ -87,7 +87,7 @@ public class UIChest:MonoBehaviour
 		openFrame = closeFrame + openSuffix;
 
 		if (shake == null) {
-			shake = new ChestShake (sprite.transform, shakeTime, shakePx);
+			shake = new ChestShake (sprite.transform, shakeTime, shakeAngle);
 		}
 		UIGlobal.AddChild (transform, parent);
         transform.localPosition = localPos;

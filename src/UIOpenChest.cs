@@ -14,7 +14,7 @@ public class UIOpenChest:MonoBehaviour
     
     public Transform chestCenter;
     
-	List<UIChest> unused;
+	List<UIChest> chestPool;
 	public GameObject chestPrefab;
 	
 	public UIChestBonus propBonus;
@@ -29,7 +29,7 @@ public class UIOpenChest:MonoBehaviour
 
 	public void Init () {
 		Transform trans = transform;
-		unused = new List<UIChest>(max);
+		chestPool = new List<UIChest>(max);
 		owns = new RewardProp[max];
 
 		for (int i = 0; i < max; i++) {
@@ -37,7 +37,7 @@ public class UIOpenChest:MonoBehaviour
 			UIChest chest = go.GetComponent<UIChest>();
 			chest.opening += Chest_opened;
 			go.SetActive(false);
-            unused.Add (chest);
+            chestPool.Add (chest);
 		}
 	}
 	
@@ -45,7 +45,7 @@ public class UIOpenChest:MonoBehaviour
 	{
 		for(int i=0; i<total;i++)
 		{
-			unused[i].Hide();
+			chestPool[i].Hide();
 		}
 	}
 
@@ -54,16 +54,16 @@ public class UIOpenChest:MonoBehaviour
 		PropInfo  pInfo = owns[seq].PropList[0];
 		
 		int propID =pInfo.PropId;
-		Prop p = CsvTable<Prop>.GetRow(propID);
+		Prop prop = CsvTable<Prop>.GetRow(propID);
 		
-		int iconID = p.ImgID;
+		int iconID = prop.ImgID;
 		string icon = CsvTable<Img>.GetRow (iconID).Name;
 		
-		unused[seq].bonus.Set(icon,pInfo.PropCount);
+		chestPool[seq].bonus.Set(icon,pInfo.PropCount);
 		
 		// Type 6 props are coins. gainCoins has no null check, so it must have a listener before
 		// chests open.
-		bool isCoin = p.Type == 6;
+		bool isCoin = prop.Type == (int)PropType.Coin;
 		if(isCoin){
 			gainCoins(pInfo.PropCount);
 		}
@@ -97,7 +97,7 @@ public class UIOpenChest:MonoBehaviour
             pos.x = i * chestWidth +start;
             pos.y = 0;
             pos.z = 0;
-            unused[i].SetFace(i, icon, pos, chestCenter);
+            chestPool[i].SetFace(i, icon, pos, chestCenter);
         }
     }
     
@@ -105,7 +105,7 @@ public class UIOpenChest:MonoBehaviour
 	{
 		for(int i=0;i<total;i++)
 		{
-			unused[i].Show();
+			chestPool[i].Show();
 		}
 	}
 	
