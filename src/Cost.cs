@@ -14,8 +14,7 @@ public class Cost : MonoBehaviour
     {
         this.type = type;
         this.count = count;
-        string img = UIGlobal.GetCurrencySpriteName((int)type);
-        sprite.spriteName = img;
+        sprite.spriteName = UIGlobal.GetCurrencySpriteName((int)type);
         countLabel.text = count.ToString();
     }
 }

@@ -30,15 +30,13 @@ public class GirlHeadPart : MonoBehaviour
         {
             return;
         }
-        OwnGirl og = save.FindOwn(girlid);
-        int curLv = og.lv;
+        int curLv = save.FindOwn(girlid).lv;
         // Text is rebuilt only when the companion or level differs from the last shown.
         if (IsGirlChanged(ref girlid, ref curLv))
         {
             Girl girl = CsvTable<Girl>.GetRow(girlid);
 
-            int headId = girl.GirlHead;
-            Img icon = CsvTable<Img>.GetRow(headId);
+            Img icon = CsvTable<Img>.GetRow(girl.GirlHead);
             // The sprite is left as it was when there is no image row.
             if (icon != null)
             {

@@ -28,11 +28,11 @@ public class InfoPopControl : MonoBehaviour
     {
         PopInfo info = new PopInfo();
         info.title = config.Des;
-        string con = config.StrValue + extra;
+        string content = config.StrValue + extra;
         // Config text stores line breaks as the two characters backslash and n; they are turned
         // into real newlines here.
-        con = con.Replace("\\n", "\n");
-        info.content = con;
+        content = content.Replace("\\n", "\n");
+        info.content = content;
         return info;
     }
 
@@ -61,19 +61,18 @@ public class InfoPopControl : MonoBehaviour
         if (!infos.ContainsKey(type))
         {
             // The enum value doubles as the MainConfig row id.
-            MainConfig info = CsvTable<MainConfig>.GetRow((int)type);
+            MainConfig config = CsvTable<MainConfig>.GetRow((int)type);
             string ext = string.Empty;
             if (type == InfoPopType.About)
             {
                 // Only the About popup gets the bundle version appended to its config text.
                 ext = CurrentBundleVersion.version;
             }
-            PopInfo popinfo = Load(info, ext);
-            infos.Add(type, popinfo);
+            infos.Add(type, Load(config, ext));
         }
-        PopInfo pp = infos[type];
-        bulletin.titleLabel.text = pp.title;
-        bulletin.contentLabel.text = pp.content;
+        PopInfo info = infos[type];
+        bulletin.titleLabel.text = info.title;
+        bulletin.contentLabel.text = info.content;
         WindowPop.instance.PopIn(bulletin.gameObject);
         // Runs after PopIn so the collider matches the newly set content.
         bulletin.FixCollider();

@@ -27,8 +27,7 @@ public class PropItem : MonoBehaviour
         SetText(me, "Buy/CostType/Cost", cost.ToString());
         // CostType is cast directly, so the table values must match MoneyType.
         this.costType = (MoneyType)prop.CostType;
-        string curType = UIGlobal.GetCurrencySpriteName(prop.CostType);
-        SetImg(me, "Buy/CostType", curType);
+        SetImg(me, "Buy/CostType", UIGlobal.GetCurrencySpriteName(prop.CostType));
         SetImg(me, "Prop/Icon", img);
         owned = UIGlobal.GetChildWidget<UILabel>(me, "Have/Value");
         UIButton btn = me.FindChild("Buy").GetComponent<UIButton>();

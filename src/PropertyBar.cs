@@ -24,8 +24,7 @@ public class PropertyBar : MonoBehaviour
     protected int logicToPx(int value)
     {
         float factor = (float)value / full;
-        int x = (int)(factor * pxLength);
-        return x;
+        return (int)(factor * pxLength);
     }
 }
 public class CarPropertyBar : PropertyBar

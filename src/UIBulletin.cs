@@ -30,8 +30,7 @@ public class UIBulletin : UIPopup
     {
         titleLabel.text = XMLManager.GetStr(root, "title", string.Empty);
         // Content font size defaults to 30 when the node has none.
-        int size = XMLManager.GetInt(root, "fontSize", 30);
-        contentLabel.fontSize = size;
+        contentLabel.fontSize = XMLManager.GetInt(root, "fontSize", 30);
         contentLabel.text = XMLManager.GetStr(root, "content", string.Empty);
     }
 

@@ -10,8 +10,8 @@ public class UIQuitDialog : UIPopup
     public override void OnLoad()
     {
         base.OnLoad();
-        UIButton y = transform.Find("Yes").GetComponent<UIButton>();
-        EventDelegate.Add(y.onClick, () =>
+        UIButton yesBtn = transform.Find("Yes").GetComponent<UIButton>();
+        EventDelegate.Add(yesBtn.onClick, () =>
         {
             // Yes quits the app at once with no further confirmation.
             Application.Quit();

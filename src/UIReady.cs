@@ -162,9 +162,8 @@ public class UIReady:UIBase
 		UseCar (curCar, true);
 		UIChange.instance.ReadyToRace ();
 		SceneManager.LeaveScene ();
-		int id = RaceLevel.instance.id;
 
-		SceneManager.EnterScene(id);
+		SceneManager.EnterScene(RaceLevel.instance.id);
 	}
 	
 	static void UseGirl()
@@ -182,8 +181,7 @@ public class UIReady:UIBase
 		bool hasChange = girlCheck.Check (girlSave.selected, lv);
 		if(hasChange )
 		{	
-			GirlDataLoader loader = GirlDataLoader.instance;
-			PlayerInfo.girlEnhance = loader.GetLevel(girlSave.selected,lv).enhances;
+			PlayerInfo.girlEnhance = GirlDataLoader.instance.GetLevel(girlSave.selected,lv).enhances;
 		}
 	}
 	

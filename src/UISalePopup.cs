@@ -64,23 +64,22 @@ public class UISalePopup:UIPopup
 			StoreItem item = CsvTable<StoreItem>.GetRow(data.pack_car_id);
 			// Cost type 4 is a bundle and the first prop of type 3 in it supplies the car id; cost
 			// type 3 is a single car prop. Any other type leaves carID at -1.
-			if(item.CosumType == 4)
+			if(item.CosumType == (int)PropType.Pack)
 			{
 				List<PropInfo> list = PropManager.GetPack(item.ContentID);
 				for(int i= 0;i<list.Count;i++)
 				{
 					Prop db = prop_dict[list[i].PropId];
-					if(db.Type   == 3)
+					if(db.Type   == (int)PropType.Car)
 					{
 						carID = int.Parse(db.Value);
 						break;
 					}
 				}
 			}
-			else if(item.CosumType == 3)
+			else if(item.CosumType == (int)PropType.Car)
 			{
-				int ID = item.ContentID;
-				Prop db = prop_dict[ID];
+				Prop db = prop_dict[item.ContentID];
 				carID = int.Parse(db.Value);
 			}
             
