@@ -30,9 +30,9 @@ public class ArrowHint : MonoBehaviour {
   /// when no parent scales or rotates.
   /// </summary>
   Vector3 GetPxPos(Transform t) {
-    Vector3 wi = Vector3.zero;
+    Vector3 pxPos = Vector3.zero;
     while (true) {
-      wi += t.localPosition;
+      pxPos += t.localPosition;
 
       var parent = t.parent;
       if (parent == null) {
@@ -42,7 +42,7 @@ public class ArrowHint : MonoBehaviour {
         t = parent;
       }
     }
-    return wi;
+    return pxPos;
   }
 
   float x;

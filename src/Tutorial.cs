@@ -146,7 +146,7 @@ public class Tutorial : MonoBehaviour {
   #region 新手引导按钮管理
 
   public bool Enter(UIBase ui) {
-    var name = (ui as MonoBehaviour).GetType().Name;
+    var name = ui.GetType().Name;
     ToolLog.Log(LogUser.MIVIVEX, new object[] { "准备进入教程: " + name });
     return Enter(name);
   }
@@ -213,8 +213,7 @@ public class Tutorial : MonoBehaviour {
       #region 全局按钮无响应处理相关
 
       // uiName has to be set through Enter first, or the lookup has nothing to find.
-      var ui = UIManager.GetUIObject(uiName).gameObject;
-      uiTrans = ui.transform;
+      uiTrans = UIManager.GetUIObject(uiName).gameObject.transform;
       focus.Collect(uiTrans.gameObject);
 
       #endregion 全局按钮无响应处理相关
@@ -252,17 +251,16 @@ public class Tutorial : MonoBehaviour {
     m_UITip = new UITip(this.transform, data.msg, data.arrowDir);
     cur = data;
 
-    var btnObj = aHint.widget.gameObject;
-    var isBtn = btnObj.activeSelf;
+    var isActive = aHint.widget.gameObject.activeSelf;
 
     // Set true only when the target is active and has a button or listener.
-    var plus40 = false;
-    if (isBtn) {
-      listener.CheckBtn(aHint.widget, out plus40);
+    var hasBtn = false;
+    if (isActive) {
+      listener.CheckBtn(aHint.widget, out hasBtn);
     }
     //验证一下在新手指导的时候按钮是否被激活
 
-    if (plus40 && data.isClickEnable) {
+    if (hasBtn && data.isClickEnable) {
       listener.Order(NextHint);
     }
     else {

@@ -79,20 +79,20 @@ public class UIActivityContainer : MonoBehaviour
     /// <summary>
     /// 移除单个活动图
     /// </summary>
-    /// <param name="a"></param>
-    private void RemoveActivity(ActivityData a)
+    /// <param name="activity"></param>
+    private void RemoveActivity(ActivityData activity)
     {
-        GameObject g = a.pic;
-        g.SetActive(false);
+        GameObject pic = activity.pic;
+        pic.SetActive(false);
         // Scroll position is reset to the top before the child is dropped so the wrap layout is
         // not left offset.
         Vector3 pos = panel.transform.localPosition;
         pos.y = 0;
         panel.transform.localPosition = pos;
         panel.clipOffset = Vector2.zero;
-        wrapContent.Remove(g);
+        wrapContent.Remove(pic);
         ModifyClipRegion();
-        datas.Remove(a);
+        datas.Remove(activity);
         CheckRollEnable();
     }
 
@@ -264,10 +264,10 @@ public class UIActivityContainer : MonoBehaviour
             }
         }
 
-        float one = wrapContent.mChildren[pivot].localPosition.y;
+        float pivotY = wrapContent.mChildren[pivot].localPosition.y;
 
         // Distance of the nearest child from the clip centre; the panel is shifted by it to snap.
-        float offset = one - panel.clipOffset.y;
+        float offset = pivotY - panel.clipOffset.y;
         // 得到的是真正 content 的位置
         Vector3 pos = panel.transform.localPosition - offset * Vector3.up;
 

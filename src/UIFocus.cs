@@ -25,10 +25,10 @@ public class UIFocus {
     }
   }
 
-  Dictionary<string, List<BtnFocus>> dic;
+  Dictionary<string, List<BtnFocus>> buttonsByUI;
 
   UIFocus() {
-    dic = new Dictionary<string, List<BtnFocus>>();
+    buttonsByUI = new Dictionary<string, List<BtnFocus>>();
   }
 
   /// <summary>
@@ -41,26 +41,26 @@ public class UIFocus {
     for (int i = 0; i < btns.Length; i++) {
       foci.Add(new BtnFocus(btns[i]));
     }
-    dic.Add(ui.name, foci);
+    buttonsByUI.Add(ui.name, foci);
   }
 
   public void On(UIBase ui, bool value) {
-    if (!dic.ContainsKey(ui.name)) {
+    if (!buttonsByUI.ContainsKey(ui.name)) {
       Record(ui);
     }
 
-    var foci = dic[ui.name];
+    var foci = buttonsByUI[ui.name];
     for (int i = 0; i < foci.Count; i++) {
       foci[i].On(value);
     }
   }
 
   public void Remove(UIBase ui, UIButton btn) {
-    if (!dic.ContainsKey(ui.name)) {
+    if (!buttonsByUI.ContainsKey(ui.name)) {
       return;
     }
 
-    var foci = dic[ui.name];
+    var foci = buttonsByUI[ui.name];
     // If btn is not recorded, Find returns null and nothing is removed.
     foci.Remove(foci.Find((BtnFocus one) => { return one.btn == btn; }));
   }

@@ -17,13 +17,13 @@ public class UISettings : UIBase
         hand.switched += Hand_Switched;
         // LoadStart fires the handlers, so subscribing must come first to apply saved values.
         voice.LoadStart(settings.isVoiceOn);
-        hand.LoadStart(settings.operateMode == 1);
+        hand.LoadStart(settings.operateMode == (int)OperateMode.Right);
     }
 
     private void Hand_Switched(bool isRightHand)
     {
         // 1 means right hand and 0 left, matching Settings.operateMode.
-        OperateMode mode = (OperateMode)(isRightHand ? 1 : 0);
+        OperateMode mode = isRightHand ? OperateMode.Right : OperateMode.Left;
         settings.operateMode = (int)mode;
         UIManager.GetUI<UIGame>().handChange.curMode = mode;
     }
