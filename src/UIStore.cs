@@ -91,7 +91,7 @@ public class UIStore : UIBase {
     bag.closed = PopupClosed;
 
     // Saved so OnHide can put the panel back after a slide or tween has moved it.
-    tempPos = transform.position;
+    srcPos = transform.position;
 
     exchangePart = UIManager.GetUI<UIExchange>();
   }
@@ -290,12 +290,12 @@ public class UIStore : UIBase {
     }
   }
 
-  Vector3 tempPos;
+  Vector3 srcPos;
 
   public override void OnHide() {
     base.OnHide();
 
-    transform.position = tempPos;
+    transform.position = srcPos;
   }
 
   /// <summary>
