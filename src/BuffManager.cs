@@ -362,7 +362,6 @@ public class BuffManager : ManagerBase
         Phantom.isPhantom = false;
         Magnet.isAttract = false;
         SpeedBuffNum = 0;
-        BuffAddCoDict.Clear();
     }
     //生成特效
     private void BirthFx()
